@@ -1,0 +1,86 @@
+using System;
+using System.Windows.Forms;
+using System.IO;
+#pragma warning disable CS0105
+using System.Drawing.Printing;
+#pragma warning restore CS0105
+using MySql.Data.MySqlClient;
+using System.Runtime.InteropServices;
+using System.Xml.Serialization;
+using System.Windows.Forms.Ribbon;
+using PosnetThermalPrinter;
+using DevComponents.Editors;
+using DevComponents.DotNetBar.Metro.ColorTables;
+using DevComponents.DotNetBar;
+using DevComponents.DotNetBar.Ribbon;
+using Pechkin;
+using Pechkin.Synchronized;
+using QRCoder;
+
+namespace Program
+{
+    public partial class Drukuj : System.Windows.Forms.Form
+    {
+        private static readonly string KatalogQR = Path.Combine(Path.GetTempPath(), "KsefQR");
+
+        public static class EmlBuilder
+        {
+            public static string CreateEml(string subject, string body, string attachmentPath, string recipient)
+            {
+                // A random GUID keeps the boundary from appearing inside the body or the base64
+                // data, which would split the message.
+                string boundary = "====BOUNDARY_" + Guid.NewGuid().ToString("N");
+                string fileName = Path.GetFileName(attachmentPath);
+                string emlPath = Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString("N") + ".eml");
+                // InsertLineBreaks wraps the base64 at 76 characters per line, the maximum line
+                // length MIME allows; one unbroken line would exceed it.
+                string base64 = Convert.ToBase64String(File.ReadAllBytes(attachmentPath), Base64FormattingOptions.InsertLineBreaks);
+                var sb = new System.Text.StringBuilder();
+                // The empty From header lets the mail client fill in the sending account when the
+                // draft is opened.
+                sb.AppendLine("From:");
+                sb.AppendLine("Date: " + DateTime.Now.ToString("ddd, dd MMM yyyy HH:mm:ss zzz", System.Globalization.CultureInfo.InvariantCulture));
+                // X-Unsent: 1 makes mail clients such as Outlook open the file as an editable
+                // draft rather than a received message.
+                sb.AppendLine("X-Unsent: 1");
+                if (!string.IsNullOrWhiteSpace(recipient))
+                    sb.AppendLine("To: " + recipient);
+                sb.AppendLine("Subject: " + subject);
+                sb.AppendLine("MIME-Version: 1.0");
+                sb.AppendLine("Content-Type: multipart/mixed; boundary=\"" + boundary + "\"");
+                // The blank line ends the headers; without it the first boundary would be read as
+                // a header.
+                sb.AppendLine();
+                sb.AppendLine("--" + boundary);
+                sb.AppendLine("Content-Type: text/plain; charset=\"utf-8\"");
+                sb.AppendLine("Content-Transfer-Encoding: 8bit");
+                sb.AppendLine();
+                sb.AppendLine(body);
+                sb.AppendLine();
+                sb.AppendLine("--" + boundary);
+                sb.AppendLine("Content-Type: application/pdf; name=\"" + fileName + "\"");
+                sb.AppendLine("Content-Disposition: attachment; filename=\"" + fileName + "\"");
+                sb.AppendLine("Content-Transfer-Encoding: base64");
+                sb.AppendLine();
+                sb.AppendLine(base64);
+                // The closing boundary needs the trailing "--" to mark the end of the multipart
+                // body.
+                sb.AppendLine("--" + boundary + "--");
+                File.WriteAllText(emlPath, sb.ToString(), System.Text.Encoding.UTF8);
+                return emlPath;
+            }
+
+            public static void OpenEml(string emlPath)
+            {
+                // Opens the file with whatever program is associated with .eml, so no particular
+                // mail client is required.
+                System.Diagnostics.Process.Start(emlPath);
+            }
+        }
+        public static class myPrinters
+        {
+            [DllImport("Winspool.drv", CharSet = CharSet.Auto, SetLastError = true)]
+            public static extern bool SetDefaultPrinter(string Name);
+        }
+    }
+}
