@@ -10,8 +10,6 @@ using System.Text;
 using System.Text.Json;
 using System.Linq;
 using System.Diagnostics.Contracts;
-using KSeF_ValraNex.KSeF;
-using KSeF_ValraNex.Logging;
 
 namespace KSeF_ValraNex
 {

@@ -146,7 +146,7 @@ namespace KSeF_ValraNex
                     BaseQRUrl = adres_portal
                 });
                 byte[] invoiceBytes = File.ReadAllBytes(plik);
-                string invoiceHashBase64 = Convert.ToBase64String(SHA256.HashData(invoiceBytes));
+                string invoiceHashBase64 = Convert.ToBase64String(SHA256.Create().ComputeHash(invoiceBytes));
                 // KSeFTokenHash and invoiceHashBase64 hold the same value, because both are
                 // standard Base64 of SHA-256 over the same invoice bytes. The invoice link and the
                 // certificate link therefore carry the same hash.

@@ -306,7 +306,7 @@ namespace KSeF_ValraNex
                         PobierzXMLzBazy(idDokumentu);
                         if (XMLgotowy)
                         {
-                            await WyslijDokumentAsync(idDokumentu, ct).ConfigureAwait(false);
+                            await SendInvoiceWithQrCodeAndFixesAsync(idDokumentu, ct).ConfigureAwait(false);
                         }
                     }
                     catch (Exception ex)
@@ -429,7 +429,7 @@ namespace KSeF_ValraNex
                             invoiceXmlPath: SciezkaPlikuXml,
                             data: new KsefPdf.KsefInvoiceData(DaneNaglowek.Rows[0][1].ToString(), DaneNaglowek.Rows[0][0].ToString()));
                             nazwaPliku = DaneNaglowek.Rows[0][0].ToString();
-                            await System.IO.File.WriteAllBytesAsync(FolderTempKsef + "\\" + nazwaPliku + ".pdf", pdfBytes);
+                            System.IO.File.WriteAllBytes(FolderTempKsef + "\\" + nazwaPliku + ".pdf", pdfBytes);
                         }
                         else if (DaneNaglowek.Rows[0][0].ToString() != "" && DaneNaglowek.Rows[0][2].ToString() != "")
                         {
@@ -437,14 +437,14 @@ namespace KSeF_ValraNex
                             invoiceXmlPath: SciezkaPlikuXml,
                             data: new KsefPdf.KsefInvoiceData(DaneNaglowek.Rows[0][1].ToString(), DaneNaglowek.Rows[0][0].ToString(), null, DaneNaglowek.Rows[0][2].ToString()));
                             nazwaPliku = DaneNaglowek.Rows[0][0].ToString();
-                            await System.IO.File.WriteAllBytesAsync(FolderTempKsef + "\\" + nazwaPliku + ".pdf", pdfBytes);
+                            System.IO.File.WriteAllBytes(FolderTempKsef + "\\" + nazwaPliku + ".pdf", pdfBytes);
                         }
                         else
                         {
                             byte[] pdfBytes = await gen.GenerateInvoiceFromFileAsync(
                             invoiceXmlPath: SciezkaPlikuXml,
                             data: new KsefPdf.KsefInvoiceData(DaneNaglowek.Rows[0][1].ToString(), Certyfikat: DaneNaglowek.Rows[0][2].ToString()));
-                            await System.IO.File.WriteAllBytesAsync(FolderTempKsef + "\\" + nazwaPliku + ".pdf", pdfBytes);
+                            System.IO.File.WriteAllBytes(FolderTempKsef + "\\" + nazwaPliku + ".pdf", pdfBytes);
                         }
                         // The shell opens the PDF with the default viewer. The return skips the
                         // missing-data message.

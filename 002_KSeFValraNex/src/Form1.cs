@@ -1,4 +1,3 @@
-using ClearScriptKSeF;
 using KSeF.Client;
 using KSeF.Client.Api.Builders.Auth;
 using KSeF.Client.Api.Builders.ExportInvoices;
@@ -275,7 +274,7 @@ namespace KSeF_ValraNex
             }
         }
 
-        private bool SprawdzenieCertyfikatuOnline(string? idPracownika)
+        private bool SprawdzenieCertyfikatuOnline(string? idPracownika = null)
         {
             string IdPracownika = "";
             if (idPracownika != null) { IdPracownika = idPracownika; }

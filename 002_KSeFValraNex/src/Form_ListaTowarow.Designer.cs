@@ -110,7 +110,6 @@ namespace KSeF_ValraNex
             this.txtSzukaj.Dock = System.Windows.Forms.DockStyle.Fill;
             this.txtSzukaj.Location = new System.Drawing.Point(219, 3);
             this.txtSzukaj.Name = "txtSzukaj";
-            this.txtSzukaj.PlaceholderText = "Wpisz fragment symbolu, nazwy lub kodu kreskowego...";
             this.txtSzukaj.Size = new System.Drawing.Size(681, 23);
             this.txtSzukaj.TabIndex = 1;
             this.txtSzukaj.TextChanged += new System.EventHandler(this.txtSzukaj_TextChanged);

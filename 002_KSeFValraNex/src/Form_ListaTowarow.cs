@@ -160,7 +160,7 @@ where tw_aktywny=1 and tw_del=0";
                 PobierzTekst(reader, 1),
                 PobierzTekst(reader, 2),
                 PobierzTekst(reader, 3),
-                PobierzTekst(reader, 4).ReplaceLineEndings(" "),
+                PobierzTekst(reader, 4).Replace("\r\n", " ").Replace('\n', ' ').Replace('\r', ' '),
                 PobierzTekst(reader, 5),
                 PobierzTekst(reader, 6)));
         }
@@ -213,7 +213,7 @@ where tw_aktywny=1 and tw_del=0";
         // For example "mleko 1l" keeps only items containing both words. Empty input shows
         // everything.
         string[] tokeny = txtSzukaj.Text.Split(
-            ' ', StringSplitOptions.RemoveEmptyEntries | StringSplitOptions.TrimEntries);
+            new[] { ' ' }, StringSplitOptions.RemoveEmptyEntries);
 
         if (tokeny.Length == 0)
         {

@@ -9,9 +9,6 @@ namespace KSeF_ValraNex
 {
     public partial class Form1 : Form
     {
-        public string FolderTempKsef;
-        public SqlConnection polaczenie;
-        bool XMLgotowy;
         /// <summary>
         /// Loads the stored XML for one document and writes it as "&lt;IdDokumentu&gt;.xml" under
         /// FolderTempKsef. XMLgotowy is set only when a row was found; when there is none it keeps
@@ -67,6 +64,23 @@ namespace KSeF_ValraNex
 
             }
             return kod;
+        }
+    }
+}
+
+namespace KSeF_ValraNex
+{
+    static class Program
+    {
+        /// <summary>
+        /// Starts the helper: with arguments (mode, id, salesperson) Form1_Shown runs the job, without them the window only opens.
+        /// </summary>
+        [STAThread]
+        static void Main(string[] args)
+        {
+            Application.EnableVisualStyles();
+            Application.SetCompatibleTextRenderingDefault(false);
+            Application.Run(args.Length > 0 ? new Form1(args) : new Form1());
         }
     }
 }

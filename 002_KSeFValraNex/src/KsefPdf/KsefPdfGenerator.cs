@@ -46,7 +46,7 @@ public sealed class KsefPdfGenerator : IDisposable
         KsefInvoiceData data,
         CancellationToken ct = default)
     {
-        ArgumentNullException.ThrowIfNull(data);
+        if (data == null) throw new ArgumentNullException(nameof(data));
         if (string.IsNullOrWhiteSpace(data.QrCode))
             throw new ArgumentException("QrCode jest wymagany.", nameof(data));
 
@@ -63,10 +63,10 @@ public sealed class KsefPdfGenerator : IDisposable
         GenerateAsync(xml, "upo", "{}", ct);
     
     public Task<byte[]> GenerateInvoiceFromFileAsync(
-        string xmlPath,
+        string invoiceXmlPath,
         KsefInvoiceData data,
         CancellationToken ct = default) =>
-        GenerateInvoiceAsync(ReadXmlFile(xmlPath), data, ct);
+        GenerateInvoiceAsync(ReadXmlFile(invoiceXmlPath), data, ct);
 
     public Task<byte[]> GenerateUpoFromFileAsync(string xmlPath, CancellationToken ct = default) =>
         GenerateUpoAsync(ReadXmlFile(xmlPath), ct);
@@ -99,8 +99,8 @@ public sealed class KsefPdfGenerator : IDisposable
     private async Task<byte[]> GenerateAsync(
         string xml, string type, string json, CancellationToken ct)
     {
-        ObjectDisposedException.ThrowIf(_disposed, this);
-        ArgumentException.ThrowIfNullOrEmpty(xml);
+        if (_disposed) throw new ObjectDisposedException(GetType().FullName);
+        if (string.IsNullOrEmpty(xml)) throw new ArgumentException("Value cannot be null or empty.", nameof(xml));
 
         // The engine runs one script call at a time, so callers queue here; cancelling only stops
         // the wait, not a render already started.

@@ -1,0 +1,74 @@
+#!/usr/bin/env bash
+# One command for the whole project (see README.md):
+#   ./run.sh test                  install what is missing, start the services, build everything, run the tests
+#   ./run.sh start PROGRAM [ARGS]  start one program under Mono (PROGRAM: main, ksef, sms)
+#   ./run.sh services              only install and start the services (PostgreSQL, the SQL Server stand-in, Xvfb …)
+set -euo pipefail
+cd "$(dirname "$0")"
+ROOT=$PWD
+export LANG=pl_PL.UTF-8 MONO_IOMAP=all DOTNET_CLI_TELEMETRY_OPTOUT=1 DOTNET_NOLOGO=1
+export KSEF_STANDIN_DIR="${KSEF_STANDIN_DIR:-$ROOT/out/ksef-standin}"
+LOGS=$ROOT/out/logs
+
+install() {
+  local need=()
+  for p in mono-complete xvfb libgdiplus postgresql wkhtmltopdf poppler-utils locales imagemagick python3-aiosmtpd; do
+    dpkg -s "$p" >/dev/null 2>&1 || need+=("$p")
+  done
+  if [ ${#need[@]} -gt 0 ]; then
+    apt-get update -q
+    DEBIAN_FRONTEND=noninteractive apt-get install -y -q "${need[@]}"
+  fi
+  if ! locale -a 2>/dev/null | grep -qi '^pl_PL.utf8$'; then
+    sed -i 's/^# *pl_PL.UTF-8/pl_PL.UTF-8/' /etc/locale.gen && locale-gen >/dev/null
+  fi
+}
+
+build() {
+  dotnet build "$ROOT/ValraNex.sln" -c Debug -nologo -v q
+}
+
+wait_port() { for _ in $(seq 1 60); do (echo >"/dev/tcp/127.0.0.1/$1") 2>/dev/null && return 0; sleep 0.5; done; echo "port $1 did not open" >&2; return 1; }
+
+services() {
+  mkdir -p "$LOGS"
+  # PostgreSQL: Debian's cluster, under the SQL Server stand-in.
+  local ver; ver=$(pg_lsclusters -h | awk 'NR==1{print $1}')
+  [ -n "$ver" ] || { ver=$(ls /usr/lib/postgresql | sort -n | tail -1); pg_createcluster "$ver" main >/dev/null; }
+  pg_lsclusters -h | awk '{print $4}' | grep -q online || pg_ctlcluster "$ver" main start
+  # The SQL Server stand-in (TDS on 127.0.0.1:1433) and the schema, loaded into an empty database.
+  if ! (echo >/dev/tcp/127.0.0.1/1433) 2>/dev/null; then
+    nohup dotnet "$ROOT/out/stubs/SqlServer/SqlServer.dll" >"$LOGS/sqlserver.log" 2>&1 &
+    wait_port 1433
+  fi
+  if ! su postgres -c "psql -tAc \"select 1 from pg_database where datname='valranex'\"" | grep -q 1; then
+    dotnet "$ROOT/out/stubs/SqlServer/SqlServer.dll" --load "$ROOT/database/schema.sql" --database valranex
+  fi
+  # A display for the windows.
+  if [ -z "${DISPLAY:-}" ]; then
+    export DISPLAY=:99
+    pgrep -f "Xvfb :99" >/dev/null || { nohup Xvfb :99 -screen 0 1280x1024x24 >"$LOGS/xvfb.log" 2>&1 & sleep 1; }
+  fi
+}
+
+case "${1:-}" in
+  test)
+    install; build; services
+    dotnet test "$ROOT/tests/Tests.csproj" --no-build -nologo
+    ;;
+  services)
+    install; services
+    ;;
+  start)
+    prog=${2:-}; shift 2 || true
+    [ -f "$ROOT/out/ksef/KSeF_ValraNex.exe" ] || { install; build; }
+    services
+    case "$prog" in
+      main) exec mono "$ROOT/out/Program.exe" "$@" ;;
+      ksef) exec mono "$ROOT/out/ksef/KSeF_ValraNex.exe" "$@" ;;
+      sms)  exec mono "$ROOT/out/SMSwysylka/program.exe" "$@" ;;
+      *) echo "usage: ./run.sh start main|ksef|sms [ARGS]" >&2; exit 2 ;;
+    esac
+    ;;
+  *) sed -n '2,5p' "$0"; exit 2 ;;
+esac

@@ -1,0 +1,51 @@
+using System.Data.SqlClient;
+using System.Diagnostics;
+using Xunit;
+
+namespace Tests;
+
+/// <summary>
+/// A fresh test database (valranex_test) on the SQL Server stand-in, loaded with database/schema.sql once per run,
+/// and the settings of the programs pointed at it.
+/// </summary>
+public sealed class Baza
+{
+    public const string Nazwa = "valranex_test";
+    public static readonly string Polaczenie = $"Data Source=127.0.0.1,1433;Initial Catalog={Nazwa};User ID=sa;Password=valranex;Encrypt=False";
+    public static readonly string Repo = Path.GetFullPath(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "../../../.."));
+
+    public Baza()
+    {
+        Uruchom("dotnet", $"\"{Repo}/out/stubs/SqlServer/SqlServer.dll\" --load \"{Repo}/database/schema.sql\" --database {Nazwa} --fresh");
+        File.WriteAllText(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "ustawienia.txt"), Polaczenie + "\n");
+    }
+
+    public static void Uruchom(string program, string argumenty)
+    {
+        using Process p = Process.Start(new ProcessStartInfo(program, argumenty) { UseShellExecute = false, RedirectStandardOutput = true, RedirectStandardError = true });
+        string wyjscie = p.StandardOutput.ReadToEnd() + p.StandardError.ReadToEnd();
+        p.WaitForExit();
+        if (p.ExitCode != 0) throw new InvalidOperationException(program + " " + argumenty + ": " + wyjscie);
+    }
+
+    public static int Wykonaj(string sql, params (string, object)[] parametry)
+    {
+        using SqlConnection c = new SqlConnection(Polaczenie);
+        c.Open();
+        using SqlCommand k = new SqlCommand(sql, c);
+        foreach ((string nazwa, object wartosc) in parametry) k.Parameters.AddWithValue(nazwa, wartosc ?? DBNull.Value);
+        return k.ExecuteNonQuery();
+    }
+
+    public static object Wartosc(string sql, params (string, object)[] parametry)
+    {
+        using SqlConnection c = new SqlConnection(Polaczenie);
+        c.Open();
+        using SqlCommand k = new SqlCommand(sql, c);
+        foreach ((string nazwa, object wartosc) in parametry) k.Parameters.AddWithValue(nazwa, wartosc ?? DBNull.Value);
+        return k.ExecuteScalar();
+    }
+}
+
+[CollectionDefinition("baza")]
+public sealed class KolekcjaBazy : ICollectionFixture<Baza> { }
