@@ -38,7 +38,7 @@ namespace KSeF_ValraNex
         /// <summary>
         /// Tworzaca sesje w trybie interaktywnym.
         /// </summary>
-        private async Task RozpocznijSesjeInteraktywnaAsync(CancellationToken ct = default)
+        internal async Task RozpocznijSesjeInteraktywnaAsync(CancellationToken ct = default)
         {
             // Setting 2000 holds the environment name and not a NIP. Its exact value decides the
             // API base URL. Any other value, including "" when the row is missing, stops the login
@@ -199,7 +199,7 @@ namespace KSeF_ValraNex
         /// <summary>
         /// Koniec sesji interaktywnej.
         /// </summary>
-        private async Task ZamknijSesjeInteraktywnaAsync(CancellationToken ct = default)
+        internal async Task ZamknijSesjeInteraktywnaAsync(CancellationToken ct = default)
         {
             if (string.IsNullOrEmpty(_sessionReferenceNumber))
             {
@@ -341,7 +341,7 @@ namespace KSeF_ValraNex
         }
 
 
-        private string PobierzUstawienieBazy(string sql)
+        internal string PobierzUstawienieBazy(string sql)
         {
             if (polaczenie.State != ConnectionState.Open)
             {

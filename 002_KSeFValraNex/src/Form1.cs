@@ -42,10 +42,10 @@ namespace KSeF_ValraNex
         bool WarunekAktualizacji;
         bool WystapilKomunikatBledu;
 
-        private IKSeFClient? _ksefClient;
+        internal IKSeFClient? _ksefClient;
         private ICryptographyService? _cryptographyService;
         private EncryptionData? _encryptionData;
-        private string? _accessToken;
+        internal string? _accessToken;
         private string? _sessionReferenceNumber;
         private System.ComponentModel.IContainer components;
         private RichTextBox richTextBox1;
