@@ -6,7 +6,7 @@
 set -euo pipefail
 cd "$(dirname "$0")"
 ROOT=$PWD
-export LANG=pl_PL.UTF-8 MONO_IOMAP=all DOTNET_CLI_TELEMETRY_OPTOUT=1 DOTNET_NOLOGO=1
+export LANG=pl_PL.UTF-8 MONO_IOMAP=all DOTNET_CLI_TELEMETRY_OPTOUT=1 DOTNET_NOLOGO=1 DOTNET_CLI_UI_LANGUAGE=en
 export KSEF_STANDIN_DIR="${KSEF_STANDIN_DIR:-$ROOT/out/ksef-standin}"
 LOGS=$ROOT/out/logs
 
@@ -33,15 +33,13 @@ wait_port() { for _ in $(seq 1 60); do (echo >"/dev/tcp/127.0.0.1/$1") 2>/dev/nu
 services() {
   mkdir -p "$LOGS"
   # PostgreSQL: Debian's cluster, under the SQL Server stand-in.
-  local ver; ver=$(pg_lsclusters -h | awk 'NR==1{print $1}')
-  [ -n "$ver" ] || { ver=$(ls /usr/lib/postgresql | sort -n | tail -1); pg_createcluster "$ver" main >/dev/null; }
-  pg_lsclusters -h | awk '{print $4}' | grep -q online || pg_ctlcluster "$ver" main start
+  sh "$ROOT/stubs/SqlServer/pg-setup.sh"
   # The SQL Server stand-in (TDS on 127.0.0.1:1433) and the schema, loaded into an empty database.
   if ! (echo >/dev/tcp/127.0.0.1/1433) 2>/dev/null; then
     nohup dotnet "$ROOT/out/stubs/SqlServer/SqlServer.dll" >"$LOGS/sqlserver.log" 2>&1 &
     wait_port 1433
   fi
-  if ! su postgres -c "psql -tAc \"select 1 from pg_database where datname='valranex'\"" | grep -q 1; then
+  if ! psql -U postgres -tAc "select 1 from pg_database where datname='valranex'" | grep -q 1; then
     dotnet "$ROOT/out/stubs/SqlServer/SqlServer.dll" --load "$ROOT/database/schema.sql" --database valranex
   fi
   # A display for the windows.

@@ -12,7 +12,9 @@ public sealed class Baza
 {
     public const string Nazwa = "valranex_test";
     public static readonly string Polaczenie = $"Data Source=127.0.0.1,1433;Initial Catalog={Nazwa};User ID=sa;Password=valranex;Encrypt=False";
-    public static readonly string Repo = Path.GetFullPath(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "../../../.."));
+    public static readonly string Repo = Korzen(AppDomain.CurrentDomain.BaseDirectory);
+
+    static string Korzen(string folder) => File.Exists(Path.Combine(folder, "ValraNex.sln")) ? folder : Korzen(Path.GetDirectoryName(folder.TrimEnd('/')));
 
     public Baza()
     {

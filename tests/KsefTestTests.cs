@@ -9,7 +9,7 @@ public class KsefTestTests
     static string Uruchom(params string[] argumenty)
     {
         string log = null;
-        Okna.Uruchom(() => new KSeF_ValraNex.Form1(argumenty), f => log = ((KSeF_ValraNex.Form1)f).GetLog());
+        Okna.UruchomProgram<KSeF_ValraNex.Form1>(argumenty, f => log = ((KSeF_ValraNex.Form1)f).GetLog());
         return log;
     }
 

@@ -1,51 +1,59 @@
+using System.Reflection;
 using System.Windows.Forms;
 
 namespace Tests;
 
 /// <summary>
-/// Runs a window of the programs as they run it (Application.Run on an STA thread) and answers the message boxes it
-/// shows, recording their texts.
+/// Starts a program through its own Main on an STA thread, as the user starts it, hands each window it opens to the
+/// test when that window closes, and answers the message boxes it shows, recording their texts.
 /// </summary>
 public static class Okna
 {
     public static List<string> Komunikaty { get; } = new();
 
-    public static void Uruchom(Func<Form> utworz, Action<Form> poZamknieciu = null, int limitSekund = 120)
+    /// <summary>Runs Main of the assembly of <typeparamref name="T"/> with the arguments; returns when it ends.</summary>
+    public static void UruchomProgram<T>(string[] argumenty, Action<Form> poZamknieciu = null, int limitSekund = 120)
+    {
+        MethodInfo main = typeof(T).Assembly.EntryPoint;
+        Uruchom(() => main.Invoke(null, main.GetParameters().Length == 0 ? null : new object[] { argumenty }), poZamknieciu, limitSekund);
+    }
+
+    public static void Uruchom(Action start, Action<Form> poZamknieciu = null, int limitSekund = 120)
     {
         Exception blad = null;
         Thread watek = new Thread(() =>
         {
-            try
+          try
+          {
+            HashSet<Form> znane = new();
+            System.Windows.Forms.Timer zegar = new System.Windows.Forms.Timer { Interval = 200 };
+            zegar.Tick += (s, e) =>
             {
-                Form okno = utworz();
-                okno.FormClosed += (s, e) => poZamknieciu?.Invoke(okno);
-                System.Windows.Forms.Timer zegar = new System.Windows.Forms.Timer { Interval = 200 };
-                zegar.Tick += (s, e) => ZamknijKomunikaty();
-                zegar.Start();
-                Application.Run(okno);
-                zegar.Dispose();
-            }
-            catch (Exception ex) { blad = ex; }
+                foreach (Form f in Application.OpenForms.Cast<Form>().ToList())
+                {
+                    if (f.GetType().Name == "MessageBoxForm") ZamknijKomunikat(f);
+                    else if (znane.Add(f)) f.FormClosing += (o, a) => poZamknieciu?.Invoke(f);
+                }
+            };
+            zegar.Start();
+            start();
+            zegar.Dispose();
+          }
+          catch (Exception ex) { blad = ex is TargetInvocationException t ? t.InnerException : ex; }
         });
         watek.SetApartmentState(ApartmentState.STA);
         watek.Start();
-        if (!watek.Join(TimeSpan.FromSeconds(limitSekund))) throw new TimeoutException("Okno nie zamknęło się w " + limitSekund + " s.");
+        if (!watek.Join(TimeSpan.FromSeconds(limitSekund))) throw new TimeoutException("Program nie zakończył się w " + limitSekund + " s.");
         if (blad != null) throw blad;
     }
 
-    /// <summary>Closes every open message box (Mono shows them as forms), keeping its text.</summary>
-    public static void ZamknijKomunikaty()
+    /// <summary>Closes a message box (Mono shows it as a form), keeping its text.</summary>
+    private static void ZamknijKomunikat(Form f)
     {
-        foreach (Form f in Application.OpenForms.Cast<Form>().ToList())
-        {
-            if (f.GetType().Name == "MessageBoxForm")
-            {
-                IEnumerable<object> teksty = f.GetType().GetFields(System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance)
-                    .Where(p => p.FieldType == typeof(string)).Select(p => p.GetValue(f));
-                lock (Komunikaty) Komunikaty.Add(string.Join(" ", teksty) + " " + f.Text);
-                f.DialogResult = DialogResult.OK;
-                f.Close();
-            }
-        }
+        IEnumerable<object> teksty = f.GetType().GetFields(BindingFlags.NonPublic | BindingFlags.Instance)
+            .Where(p => p.FieldType == typeof(string)).Select(p => p.GetValue(f));
+        lock (Komunikaty) Komunikaty.Add(string.Join(" ", teksty) + " " + f.Text);
+        f.DialogResult = DialogResult.OK;
+        f.Close();
     }
 }

@@ -78,6 +78,12 @@ namespace KSeF_ValraNex
         [STAThread]
         static void Main(string[] args)
         {
+            // The code writes dates with DateTime.ToString(), as Windows' Polish regional settings give them (yyyy-MM-dd);
+            // Mono's pl-PL data has dd.MM.yyyy.
+            System.Globalization.CultureInfo kultura = (System.Globalization.CultureInfo)System.Globalization.CultureInfo.CurrentCulture.Clone();
+            kultura.DateTimeFormat.ShortDatePattern = "yyyy-MM-dd";
+            System.Globalization.CultureInfo.DefaultThreadCurrentCulture = kultura;
+            System.Threading.Thread.CurrentThread.CurrentCulture = kultura;
             Application.EnableVisualStyles();
             Application.SetCompatibleTextRenderingDefault(false);
             Application.Run(args.Length > 0 ? new Form1(args) : new Form1());
