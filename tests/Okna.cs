@@ -18,32 +18,45 @@ public static class Okna
         Uruchom(() => main.Invoke(null, main.GetParameters().Length == 0 ? null : new object[] { argumenty }), poZamknieciu, limitSekund);
     }
 
+    // One UI thread for the whole test run: Mono's WindowsFormsSynchronizationContext posts to a control made on the
+    // first UI thread, so every program runs its message loop on that same thread, one after another.
+    private static readonly System.Collections.Concurrent.BlockingCollection<Action> Kolejka = new();
+    private static readonly Thread WatekUI = UtworzWatekUI();
+
+    private static Thread UtworzWatekUI()
+    {
+        Thread watek = new Thread(() => { foreach (Action a in Kolejka.GetConsumingEnumerable()) a(); }) { IsBackground = true };
+        watek.SetApartmentState(ApartmentState.STA);
+        watek.Start();
+        return watek;
+    }
+
     public static void Uruchom(Action start, Action<Form> poZamknieciu = null, int limitSekund = 120)
     {
         Exception blad = null;
-        Thread watek = new Thread(() =>
+        ManualResetEventSlim koniec = new();
+        Kolejka.Add(() =>
         {
-          try
-          {
-            HashSet<Form> znane = new();
-            System.Windows.Forms.Timer zegar = new System.Windows.Forms.Timer { Interval = 200 };
-            zegar.Tick += (s, e) =>
+            System.Windows.Forms.Timer zegar = null;
+            try
             {
-                foreach (Form f in Application.OpenForms.Cast<Form>().ToList())
+                HashSet<Form> znane = new();
+                zegar = new System.Windows.Forms.Timer { Interval = 200 };
+                zegar.Tick += (s, e) =>
                 {
-                    if (f.GetType().Name == "MessageBoxForm") ZamknijKomunikat(f);
-                    else if (znane.Add(f)) f.FormClosing += (o, a) => poZamknieciu?.Invoke(f);
-                }
-            };
-            zegar.Start();
-            start();
-            zegar.Dispose();
-          }
-          catch (Exception ex) { blad = ex is TargetInvocationException t ? t.InnerException : ex; }
+                    foreach (Form f in Application.OpenForms.Cast<Form>().ToList())
+                    {
+                        if (f.GetType().Name == "MessageBoxForm") ZamknijKomunikat(f);
+                        else if (znane.Add(f)) f.FormClosing += (o, a) => poZamknieciu?.Invoke(f);
+                    }
+                };
+                zegar.Start();
+                start();
+            }
+            catch (Exception ex) { blad = ex is TargetInvocationException t ? t.InnerException : ex; }
+            finally { zegar?.Dispose(); koniec.Set(); }
         });
-        watek.SetApartmentState(ApartmentState.STA);
-        watek.Start();
-        if (!watek.Join(TimeSpan.FromSeconds(limitSekund))) throw new TimeoutException("Program nie zakończył się w " + limitSekund + " s.");
+        if (!koniec.Wait(TimeSpan.FromSeconds(limitSekund))) throw new TimeoutException("Program nie zakończył się w " + limitSekund + " s.");
         if (blad != null) throw blad;
     }
 

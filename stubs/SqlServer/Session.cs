@@ -24,6 +24,7 @@ class Session : IDisposable
     TsqlError caught;
     readonly List<string> tableVars = new();
     static readonly ConcurrentDictionary<string, ConcurrentDictionary<string, string>> nameMaps = new();
+    static readonly ConcurrentDictionary<string, long> dbOids = new();
     ConcurrentDictionary<string, string> names;
 
     public static Session Open(string cs, string db)
@@ -36,6 +37,10 @@ class Session : IDisposable
         {
             throw new TsqlError(4060, $"Cannot open database \"{db}\" requested by the login. The login failed.");
         }
+        // A database made anew (--load --fresh) has new type ids and names: forget what was cached for the old one.
+        long oid = Convert.ToInt64(s.Scalar("SELECT oid FROM pg_database WHERE datname = current_database()"));
+        if (dbOids.TryGetValue(b.Database, out long old) && old != oid) { nameMaps.TryRemove(b.Database, out _); s.Pg.ReloadTypes(); }
+        dbOids[b.Database] = oid;
         s.EnsureHelpers();
         return s;
     }
