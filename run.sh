@@ -12,7 +12,7 @@ LOGS=$ROOT/out/logs
 
 install() {
   local need=()
-  for p in mono-complete xvfb libgdiplus postgresql wkhtmltopdf poppler-utils locales imagemagick python3-aiosmtpd; do
+  for p in mono-complete xvfb libgdiplus postgresql wkhtmltopdf poppler-utils locales imagemagick python3-aiosmtpd python3-pyftpdlib; do
     dpkg -s "$p" >/dev/null 2>&1 || need+=("$p")
   done
   if [ ${#need[@]} -gt 0 ]; then
@@ -42,6 +42,27 @@ services() {
   if ! psql -U postgres -tAc "select 1 from pg_database where datname='valranex'" | grep -q 1; then
     dotnet "$ROOT/out/stubs/SqlServer/SqlServer.dll" --load "$ROOT/database/schema.sql" --database valranex
   fi
+  # The SMTP sink (the programs' mail settings point at 127.0.0.1:2525; messages land in out/logs/smtp.log).
+  if ! (echo >/dev/tcp/127.0.0.1/2525) 2>/dev/null; then
+    nohup /usr/bin/python3 -m aiosmtpd -n -l 127.0.0.1:2525 >"$LOGS/smtp.log" 2>&1 &
+    wait_port 2525
+  fi
+  # The reminder tool's own SMS centre: its host name points at this machine, with local HTTP and FTP servers
+  # over out/smscentrum (messages land in smsCentrum/dowyslania, account balances are smsCentrum/klienci/*.txt).
+  grep -q ' files.example$' /etc/hosts || echo '127.0.0.1 files.example' >>/etc/hosts
+  mkdir -p "$ROOT/out/smscentrum/smsCentrum/dowyslania" "$ROOT/out/smscentrum/smsCentrum/klienci"
+  if ! (echo >/dev/tcp/127.0.0.1/21) 2>/dev/null; then
+    nohup /usr/bin/python3 -m pyftpdlib -i 127.0.0.1 -p 21 -d "$ROOT/out/smscentrum/smsCentrum" -w -u smscentrum -P FTP_PASSWORD >"$LOGS/ftp.log" 2>&1 &
+    wait_port 21
+  fi
+  if ! (echo >/dev/tcp/127.0.0.1/80) 2>/dev/null; then
+    nohup /usr/bin/python3 -m http.server 80 --bind 127.0.0.1 --directory "$ROOT/out/smscentrum" >"$LOGS/http.log" 2>&1 &
+    wait_port 80
+  fi
+  # The Windows Desktop runtime that the main window checks before it starts the KSeF helper, recorded in Mono's
+  # registry as an installed system has it.
+  [ -f /etc/mono/registry/LocalMachine/software/dotnet/setup/installedversions/x64/sharedfx/microsoft.windowsdesktop.app/values.xml ] ||
+    csharp -e 'Microsoft.Win32.Registry.LocalMachine.CreateSubKey(@"SOFTWARE\dotnet\Setup\InstalledVersions\x64\sharedfx\Microsoft.WindowsDesktop.App").SetValue("8.0.23", 1);' >/dev/null
   # A display for the windows.
   if [ -z "${DISPLAY:-}" ]; then
     export DISPLAY=:99

@@ -1,10 +1,7 @@
-using MySql.Data.MySqlClient;
-using QRCoder;
 using System;
 using System.Data;
 using System.Data.SqlClient;
 using System.Drawing;
-using System.Drawing.Imaging;
 using System.Windows.Forms;
 
 namespace Program

@@ -2,13 +2,9 @@ using System;
 using System.Windows.Forms;
 using System.Data;
 using System.Data.SqlClient;
-using System.Linq;
 using System.Globalization;
 using System.IO;
 using Microsoft.Win32;
-using System.Collections.Generic;
-using DevComponents.Schedule.Model;
-using MySql.Data.MySqlClient;
 using LiczbySlownie = LiczbyNaSlowa.Formatowanie;
 
 namespace Program

@@ -1,19 +1,10 @@
 using System;
-using System.Linq;
 using System.Text;
 using System.Windows.Forms;
 using System.Data.SqlClient;
 using System.Data;
 using System.IO;
 using System.IO.Ports;
-using System.Runtime.InteropServices;
-using MySql.Data.MySqlClient;
-using System.Runtime.Remoting.Lifetime;
-using DevComponents.DotNetBar.Schedule;
-using QRCoder;
-using System.ServiceModel;
-using MimeKit;
-using MailKit.Net.Smtp;
 using pl.certech.PosnetThermalLibrary;
 using System.Diagnostics;
 

@@ -1,16 +1,9 @@
 using System;
 using System.Data;
 using System.Data.SqlClient;
-using System.Net.Sockets;
 using System.Text;
 using System.Windows.Forms;
-using Pechkin;
 using Program.Properties;
-using Microsoft.Web.WebView2.Core;
-using Microsoft.Web.WebView2.WinForms;
-using System.ServiceModel;
-using System.Security.Cryptography;
-using System.Drawing.Imaging;
 
 namespace Program
 {

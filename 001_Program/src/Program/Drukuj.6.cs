@@ -1,7 +1,5 @@
 using System.Data;
-using System.Data.OleDb;
 using System.Data.SqlClient;
-using System.Drawing;
 using System.Windows.Forms;
 using System;
 
@@ -9,28 +7,6 @@ namespace Program
 {
     public partial class Drukuj : Form
     {
-        private System.Windows.Forms.WebBrowser webBrowser1;
-        private System.Windows.Forms.DataGridView dgvPozycje;
-        private System.Windows.Forms.RichTextBox richTowaryPozycje;
-        private System.Windows.Forms.RichTextBox richTowaryNaglowek;
-        private System.Windows.Forms.RichTextBox richStopka;
-        public System.Windows.Forms.DataGridView dgvNaglowek;
-        private System.Windows.Forms.DataGridView dgvMaterialy;
-
-        string polacz;
-        public string rodzajWydruku;
-
-        System.Text.StringBuilder tabelaTowaryHTML = new System.Text.StringBuilder();
-        System.Text.StringBuilder tabelaMaterialyHTML = new System.Text.StringBuilder();
-        public string tabelaCzcionka;
-        public string tabelaSize;
-        /// <summary>
-        /// Folder path joined to file names by plain concatenation, so it must end with a directory
-        /// separator.
-        /// </summary>
-        string temppath1;
-        public string email; string emailTemat, emailWiadomosc; 
-
         /// <summary>
         /// Builds the goods table from the header template plus one filled row template per grid
         /// row. The grid holds either zlp_ or dokp_ columns. The loop written for the absent set

@@ -1,12 +1,9 @@
 using System;
 using System.Data.SqlClient;
 using System.Drawing;
-using System.Drawing.Printing;
 using System.IO;
 using System.Windows.Forms;
 using Microsoft.Win32;
-using MySql.Data.MySqlClient;
-using QRCoder;
 
 namespace Program
 {
@@ -110,7 +107,7 @@ INSERT INTO [nex_wyp__sl_wzorceWydrukowOstatnie]
                     pdfData = new Pechkin.SimplePechkin(new Pechkin.GlobalConfig()).Convert(conf, webBrowser1.Document.ActiveElement.OuterHtml.ToString().Replace(richStopka.Text.Replace("{licencja}", " Licencja dla NIP: " + Properties.Settings.Default.SubiektNIP).Replace("</body></HTML>", ""), "</BODY>"));
                 }
 
-                SaveFileDialog save = new SaveFileDialog();
+                System.Windows.Forms.SaveFileDialog save = new System.Windows.Forms.SaveFileDialog();
                 save.Title = "Select PDFFile";
                 save.Filter = "PDF(*.pdf)|*.pdf";
 
@@ -559,7 +556,7 @@ INSERT INTO [nex_wyp__sl_wzorceWydrukowOstatnie]
 
             doPlikuPdf();
 
-            OpenFileDialog fileDialog = new System.Windows.Forms.OpenFileDialog();
+            System.Windows.Forms.OpenFileDialog fileDialog = new System.Windows.Forms.OpenFileDialog();
             fileDialog.FileName = temppath1 + "dokument.pdf";
 
 

@@ -1,11 +1,7 @@
 using System;
-using System.Collections.Generic;
-using System.ComponentModel;
 using System.Data;
-using System.Linq;
 using System.Net;
 using System.Net.NetworkInformation;
-using System.Text;
 using System.Windows.Forms;
 
 namespace Program
@@ -25,8 +21,8 @@ namespace Program
         private System.Windows.Forms.Panel panel1;
         private System.Windows.Forms.Button btPodglad;
         private System.Windows.Forms.Button btDrukuj;
-        private System.Windows.Forms.WebBrowser webBrowser1;
-        private System.Windows.Forms.ComboBox cbWzorceWydrukow;
+        private PrzegladarkaHtml webBrowser1;
+        private ListaWzorcow cbWzorceWydrukow;
         private System.Windows.Forms.Button btEdytujWzorzec;
         private System.Windows.Forms.DataGridView dgvPozycje;
         private System.Windows.Forms.RichTextBox richTowaryPozycje;

@@ -1,8 +1,6 @@
 namespace Program
 {
     using System;
-    using System.Linq;
-    using System.Text;
     using System.Windows.Forms;
     using System.Data;
     using System.Data.SqlClient;

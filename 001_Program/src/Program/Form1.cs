@@ -1,20 +1,9 @@
 using System;
-using System.Data.SqlClient;
 using System.Diagnostics;
-using System.Drawing.Printing;
 using System.IO;
-using System.Net.Mail;
-using System.Runtime.Serialization.Json;
 using System.Windows.Forms;
-using veldaniaFakturowanie;
-using veldaniaSynchronizacja;
 using Microsoft.Win32;
-using MimeKit;
-using PosnetThermalLibrary;
 using Program.Properties;
-using smsapi;
-using smsapi.Api;
-using smsapi.Api.Action.Sms;
 
 namespace Program
 {

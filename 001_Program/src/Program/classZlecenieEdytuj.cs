@@ -1,15 +1,11 @@
 using System;
 using System.Data;
 using System.Data.SqlClient;
-using System.Data.SqlTypes;
 using System.Drawing;
 using System.Linq;
 using System.Windows.Forms;
 using System.Net;
 using System.Net.NetworkInformation;
-using System.Drawing.Imaging;
-using System.Xml.Serialization;
-using Microsoft.Win32;
 using DevComponents.DotNetBar.Controls;
 
 namespace Program

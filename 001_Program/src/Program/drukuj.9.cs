@@ -2,20 +2,8 @@ using System;
 using System.Windows.Forms;
 using System.IO;
 #pragma warning disable CS0105
-using System.Drawing.Printing;
 #pragma warning restore CS0105
-using MySql.Data.MySqlClient;
 using System.Runtime.InteropServices;
-using System.Xml.Serialization;
-using System.Windows.Forms.Ribbon;
-using PosnetThermalPrinter;
-using DevComponents.Editors;
-using DevComponents.DotNetBar.Metro.ColorTables;
-using DevComponents.DotNetBar;
-using DevComponents.DotNetBar.Ribbon;
-using Pechkin;
-using Pechkin.Synchronized;
-using QRCoder;
 
 namespace Program
 {
@@ -81,6 +69,44 @@ namespace Program
         {
             [DllImport("Winspool.drv", CharSet = CharSet.Auto, SetLastError = true)]
             public static extern bool SetDefaultPrinter(string Name);
+        }
+        /// <summary>
+        /// WebBrowser that also keeps the HTML given to DocumentText and gives it back, so the page is read as it was
+        /// written also where the control has no page engine (Mono).
+        /// </summary>
+        public class PrzegladarkaHtml : WebBrowser
+        {
+            private string dokumentHtml = "";
+            public new string DocumentText
+            {
+                get { return dokumentHtml; }
+                set { dokumentHtml = value ?? ""; base.DocumentText = value; }
+            }
+        }
+        /// <summary>
+        /// ComboBox whose SelectedValue is set as on .NET also under Mono: the value is first converted to the type of
+        /// the list's values (an empty text for numeric ids throws FormatException and the selection stays), then the
+        /// first equal item is selected, or none.
+        /// </summary>
+        public class ListaWzorcow : ComboBox
+        {
+            public new object SelectedValue
+            {
+                get { return base.SelectedValue; }
+                set
+                {
+                    for (int i = 0; i < Items.Count; i++)
+                    {
+                        object wartosc = FilterItemOnProperty(Items[i], ValueMember);
+                        if (wartosc != null && wartosc.Equals(Convert.ChangeType(value, wartosc.GetType())))
+                        {
+                            SelectedIndex = i;
+                            return;
+                        }
+                    }
+                    SelectedIndex = -1;
+                }
+            }
         }
     }
 }

@@ -1,17 +1,11 @@
 using System;
-using System.Collections.Generic;
 using System.ComponentModel;
 using System.Data;
 using System.Drawing;
-using System.Text;
 using System.Windows.Forms;
 using System.Data.SqlClient;
-using System.Net.Mail;
 using System.Runtime.InteropServices;
 using System.Diagnostics;
-using System.Net.NetworkInformation;
-using System.IO.Ports;
-using System.ServiceModel;
 
 
 namespace Program
@@ -298,7 +292,7 @@ namespace Program
 
                     try
                     {
-                        cbKraj.SelectedValue = dataGridView1.Rows[0].Cells["kh_krajId"].FormattedValue.ToString();
+                        cbKraj.SelectedValue = dataGridView1.Rows[0].Cells["kh_krajId"].Value;
                     }
                     catch
                     {
@@ -1483,9 +1477,13 @@ namespace Program
             caps = false;
             if (Control.IsKeyLocked(Keys.CapsLock))
             {
-                keybd_event(0x14, 0x45, 1, (UIntPtr)0);
-                keybd_event(0x14, 0x45, 3, (UIntPtr)0);
-                caps = true;
+                try
+                {
+                    keybd_event(0x14, 0x45, 1, (UIntPtr)0);
+                    keybd_event(0x14, 0x45, 3, (UIntPtr)0);
+                    caps = true;
+                }
+                catch (Exception) { } // user32 tylko w Windows: pod Mono CapsLock zostaje bez zmian
             }
             if (Properties.Settings.Default.programStandard)
             {

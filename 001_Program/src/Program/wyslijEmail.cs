@@ -1,13 +1,9 @@
 using System;
-using PosnetThermalLibrary;
 using System.Windows.Forms;
 using MailKit.Security;
 using MailKit.Net.Smtp;
 using MimeKit;
-using System.Net.Security;
-using System.Security.Cryptography.X509Certificates;
 using System.Diagnostics;
-using System.IO;
 
 namespace Program
 {

@@ -149,7 +149,7 @@ sql = sql + "union all " +
                 }
                 catch { }
 
-                dgvNaglowki.Columns["miasto"].Visible = false;
+                dgvNaglowki.Columns["Miasto"].Visible = false;
                 dgvNaglowki.Columns["ulica"].Visible = false;
                 dgvNaglowki.Columns["Wybrane"].Width = 25;
                 dgvNaglowki.Columns["Wartość z dokumentu"].DefaultCellStyle.Alignment = DataGridViewContentAlignment.MiddleRight;
@@ -290,10 +290,10 @@ sql = sql + "union all " +
                 {
                     if (dgvc.Name != "Wybrane") dgvc.ReadOnly = true;
                 }
-                dgvPozycje.Columns["nzf_typ"].Visible = false;
+                dgvPozycje.Columns["nzf_Typ"].Visible = false;
                 dgvPozycje.Columns["Nazwa"].Visible = false;
                 dgvPozycje.Columns["NIP"].Visible = false;
-                dgvPozycje.Columns["telefon"].Visible = false;
+                dgvPozycje.Columns["Telefon"].Visible = false;
                 dgvPozycje.Columns["email"].Visible = false;
                 dgvPozycje.Columns["Dni spóźnienia"].DefaultCellStyle.Alignment = DataGridViewContentAlignment.MiddleRight;
                 dgvPozycje.Columns["Wartość z dokumentu"].DefaultCellStyle.Alignment = DataGridViewContentAlignment.MiddleRight;

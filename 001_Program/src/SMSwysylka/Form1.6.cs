@@ -4,9 +4,6 @@ using System.Data.SqlClient;
 using System.Linq;
 using System.Net.Mail;
 using System.Windows.Forms;
-using smsapi.api;
-using smsapi.api.action.sms;
-using smsapi.api.response;
 
 namespace program
 {
