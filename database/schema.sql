@@ -929,9 +929,9 @@ INSERT INTO nex_wyp__kontrahenciKraj (kr_id, kr_nazwa, kr_symbol, kr_ue, kr_symb
 INSERT INTO nex_wyp__kontrahenciKraj (kr_id, kr_nazwa, kr_symbol, kr_ue, kr_symbolVAT, kr_KrajNip) VALUES (12, N'Czechy', 'CZ', 1, 'CZ', 0);
 INSERT INTO nex_wyp__kontrahenciKraj (kr_id, kr_nazwa, kr_symbol, kr_ue, kr_symbolVAT, kr_KrajNip) VALUES (13, N'Stany Zjednoczone', 'US', 0, '', 0);
 
--- kh_id 0 is the temporary customer (setting programKlientTymczasowy); klientAdd gives a new customer
--- MAX(kh_id)+1, so the table is never empty.
-INSERT INTO nex_wyp__kontrahenci (kh_id, kh_symbol, kh_nazwa, kh_nazwapelna) VALUES (0, N'!KLIENT TYMCZASOWY', N'Klient tymczasowy', N'Klient tymczasowy');
+-- kh_id 0 is the own company: the seller of the KSeF invoices (its data are filled in by the user); klientAdd gives a
+-- new customer MAX(kh_id)+1, so the table is never empty.
+INSERT INTO nex_wyp__kontrahenci (kh_id, kh_symbol, kh_nazwa, kh_nazwapelna) VALUES (0, N'!WEWNĘTRZNY', N'Moja firma', N'Moja firma');
 
 GO
 
