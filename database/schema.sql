@@ -98,6 +98,7 @@ CREATE TABLE nex_wyp__sl_opoStatus (
 );
 
 CREATE TABLE nex_wyp__sl_rezrodzaj (
+    rezr_id int,
     rezr_nazwa nvarchar(100),
     rezr_fakturowanie nvarchar(50),
     rezr_przeznaczenie nvarchar(50)
@@ -650,6 +651,7 @@ CREATE TABLE nex_wyp__rezerwacje (
     rez_pojazd numeric(18,0),
     rez_platnikid int,
     rez_status int,
+    rez_rodzaj int,
     rez_przeznaczenie nvarchar(50),
     rez_data_wpisu datetime,
     rez_start nvarchar(12),

@@ -5,12 +5,12 @@ using Xunit;
 namespace Tests;
 
 /// <summary>
-/// A fresh test database (valranex_test) on the SQL Server stand-in, loaded with database/schema.sql once per run,
-/// and the settings of the programs pointed at it.
+/// A fresh test database (valranex_test_&lt;process&gt;) on the SQL Server stand-in, loaded with database/schema.sql once per
+/// run and dropped after it, and the settings of the programs pointed at it.
 /// </summary>
-public sealed class Baza
+public sealed class Baza : IDisposable
 {
-    public const string Nazwa = "valranex_test";
+    public static readonly string Nazwa = "valranex_test_" + Process.GetCurrentProcess().Id;
     public static readonly string Polaczenie = $"Data Source=127.0.0.1,1433;Initial Catalog={Nazwa};User ID=sa;Password=valranex;Encrypt=False";
     public static readonly string Repo = Korzen(AppDomain.CurrentDomain.BaseDirectory);
 
@@ -20,6 +20,12 @@ public sealed class Baza
     {
         Uruchom("dotnet", $"\"{Repo}/out/stubs/SqlServer/SqlServer.dll\" --load \"{Repo}/database/schema.sql\" --database {Nazwa} --fresh");
         File.WriteAllText(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "ustawienia.txt"), Polaczenie + "\n");
+    }
+
+    public void Dispose()
+    {
+        SqlConnection.ClearAllPools();
+        Uruchom("psql", $"-U postgres -qc \"drop database if exists {Nazwa} with (force)\"");
     }
 
     public static void Uruchom(string program, string argumenty)

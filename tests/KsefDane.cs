@@ -13,8 +13,7 @@ public static class KsefDane
     {
         if (gotowe) return;
         gotowe = true;
-        Environment.SetEnvironmentVariable("KSEF_STANDIN_DIR", Path.Combine(Baza.Repo, "out", "test-ksef-standin"));
-        if (Directory.Exists(Path.Combine(Baza.Repo, "out", "test-ksef-standin"))) Directory.Delete(Path.Combine(Baza.Repo, "out", "test-ksef-standin"), true);
+        Environment.SetEnvironmentVariable("KSEF_STANDIN_DIR", Path.Combine(Baza.Repo, "out", Baza.Nazwa + "-ksef"));
         Baza.Wykonaj("update nex_wyp__kontrahenci set kh_nazwa='Warsztat Testowy',kh_nazwapelna='Warsztat Testowy Sp. z o.o.',kh_ulica='Długa',kh_nrdomu='5',kh_kod='00-950'," +
             "kh_miasto='Warszawa',kh_nip=@nip,kh_bankNumer='12 1020 1026 0000 1202 0300 0000' where kh_id=0", ("@nip", NipFirmy));
         Baza.Wykonaj("insert into nex_wyp__kontrahenci(kh_id,kh_symbol,kh_nazwa,kh_nazwapelna,kh_ulica,kh_nrdomu,kh_kod,kh_miasto,kh_nip) " +

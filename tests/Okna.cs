@@ -56,7 +56,12 @@ public static class Okna
             catch (Exception ex) { blad = ex is TargetInvocationException t ? t.InnerException : ex; }
             finally { zegar?.Dispose(); koniec.Set(); }
         });
-        if (!koniec.Wait(TimeSpan.FromSeconds(limitSekund))) throw new TimeoutException("Program nie zakończył się w " + limitSekund + " s.");
+        if (!koniec.Wait(TimeSpan.FromSeconds(limitSekund)))
+        {
+            // What the windows still open show (the KSeF helper's log, or the titles) goes into the message.
+            string okna = string.Join(" | ", Application.OpenForms.Cast<Form>().ToList().Select(f => f.GetType().GetMethod("GetLog")?.Invoke(f, null) ?? f.Text));
+            throw new TimeoutException("Program nie zakończył się w " + limitSekund + " s: " + okna);
+        }
         if (blad != null) throw blad;
     }
 

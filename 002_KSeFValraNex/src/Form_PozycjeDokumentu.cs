@@ -1071,7 +1071,8 @@ SELECT @wynik;";
             }
             // Closing with the window's X counts as cancel. This handler also persists the window
             // size and position that Load restores. A stored (0,0) is treated as "never saved".
-            if (e.CloseReason == CloseReason.UserClosing)
+            // (Mono reports UserClosing also when a button's DialogResult closes the window.)
+            if (e.CloseReason == CloseReason.UserClosing && DialogResult == DialogResult.None)
             {
                 DialogResult = DialogResult.Cancel;
             }

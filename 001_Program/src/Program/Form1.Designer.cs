@@ -35,8 +35,12 @@ namespace Program
             this.poprawZlecenieToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
             this.powielZlecenieToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
             this.czasPracyToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
+            this.umowyToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
             this.filtrZlecenToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
             this.kartaProduktowToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
+            this.towaryToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
+            this.nowyKlientToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
+            this.poprawKlientaToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
             this.wydrukiToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
             this.drukujZlecenieToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
             this.drukujRezerwacjeToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
@@ -45,6 +49,7 @@ namespace Program
             this.raportDobowyFiskalnyToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
             this.ksefToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
             this.inicjalizujSprawdzKSeFToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
+            this.dokumentZakupuToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
             this.pomocToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
             this.pomocZdalnaStronaWwwToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
             this.tabZlecenia = new System.Windows.Forms.TabControl();
@@ -118,8 +123,12 @@ namespace Program
             this.poprawZlecenieToolStripMenuItem,
             this.powielZlecenieToolStripMenuItem,
             this.czasPracyToolStripMenuItem,
+            this.umowyToolStripMenuItem,
             this.filtrZlecenToolStripMenuItem,
-            this.kartaProduktowToolStripMenuItem});
+            this.kartaProduktowToolStripMenuItem,
+            this.towaryToolStripMenuItem,
+            this.nowyKlientToolStripMenuItem,
+            this.poprawKlientaToolStripMenuItem});
             this.zleceniaToolStripMenuItem.Name = "zleceniaToolStripMenuItem";
             this.zleceniaToolStripMenuItem.Text = "Zlecenia";
             // 
@@ -147,6 +156,12 @@ namespace Program
             this.czasPracyToolStripMenuItem.Text = "Czas pracy";
             this.czasPracyToolStripMenuItem.Click += new System.EventHandler(this.czasPracyToolStripMenuItem_Click);
             // 
+            // umowyToolStripMenuItem
+            // 
+            this.umowyToolStripMenuItem.Name = "umowyToolStripMenuItem";
+            this.umowyToolStripMenuItem.Text = "Umowy najmu";
+            this.umowyToolStripMenuItem.Click += new System.EventHandler(this.umowyToolStripMenuItem_Click);
+            // 
             // filtrZlecenToolStripMenuItem
             // 
             this.filtrZlecenToolStripMenuItem.Name = "filtrZlecenToolStripMenuItem";
@@ -158,6 +173,24 @@ namespace Program
             this.kartaProduktowToolStripMenuItem.Name = "kartaProduktowToolStripMenuItem";
             this.kartaProduktowToolStripMenuItem.Text = "Karta produktów";
             this.kartaProduktowToolStripMenuItem.Click += new System.EventHandler(this.kartaProduktowToolStripMenuItem_Click);
+            // 
+            // towaryToolStripMenuItem
+            // 
+            this.towaryToolStripMenuItem.Name = "towaryToolStripMenuItem";
+            this.towaryToolStripMenuItem.Text = "Towary i usługi";
+            this.towaryToolStripMenuItem.Click += new System.EventHandler(this.towaryToolStripMenuItem_Click);
+            // 
+            // nowyKlientToolStripMenuItem
+            // 
+            this.nowyKlientToolStripMenuItem.Name = "nowyKlientToolStripMenuItem";
+            this.nowyKlientToolStripMenuItem.Text = "Nowy klient";
+            this.nowyKlientToolStripMenuItem.Click += new System.EventHandler(this.nowyKlientToolStripMenuItem_Click);
+            // 
+            // poprawKlientaToolStripMenuItem
+            // 
+            this.poprawKlientaToolStripMenuItem.Name = "poprawKlientaToolStripMenuItem";
+            this.poprawKlientaToolStripMenuItem.Text = "Popraw klienta zlecenia";
+            this.poprawKlientaToolStripMenuItem.Click += new System.EventHandler(this.poprawKlientaToolStripMenuItem_Click);
             // 
             // wydrukiToolStripMenuItem
             // 
@@ -203,7 +236,8 @@ namespace Program
             // ksefToolStripMenuItem
             // 
             this.ksefToolStripMenuItem.DropDownItems.AddRange(new System.Windows.Forms.ToolStripItem[] {
-            this.inicjalizujSprawdzKSeFToolStripMenuItem});
+            this.inicjalizujSprawdzKSeFToolStripMenuItem,
+            this.dokumentZakupuToolStripMenuItem});
             this.ksefToolStripMenuItem.Name = "ksefToolStripMenuItem";
             this.ksefToolStripMenuItem.Text = "KSeF";
             // 
@@ -212,6 +246,12 @@ namespace Program
             this.inicjalizujSprawdzKSeFToolStripMenuItem.Name = "inicjalizujSprawdzKSeFToolStripMenuItem";
             this.inicjalizujSprawdzKSeFToolStripMenuItem.Text = "Inicjalizuj / sprawdź KSeF";
             this.inicjalizujSprawdzKSeFToolStripMenuItem.Click += new System.EventHandler(this.inicjalizujSprawdzKSeFToolStripMenuItem_Click);
+            // 
+            // dokumentZakupuToolStripMenuItem
+            // 
+            this.dokumentZakupuToolStripMenuItem.Name = "dokumentZakupuToolStripMenuItem";
+            this.dokumentZakupuToolStripMenuItem.Text = "Nowy dokument zakupu (import z pliku / KSeF)";
+            this.dokumentZakupuToolStripMenuItem.Click += new System.EventHandler(this.dokumentZakupuToolStripMenuItem_Click);
             // 
             // pomocToolStripMenuItem
             // 
@@ -662,8 +702,12 @@ namespace Program
         private System.Windows.Forms.ToolStripMenuItem poprawZlecenieToolStripMenuItem;
         private System.Windows.Forms.ToolStripMenuItem powielZlecenieToolStripMenuItem;
         private System.Windows.Forms.ToolStripMenuItem czasPracyToolStripMenuItem;
+        private System.Windows.Forms.ToolStripMenuItem umowyToolStripMenuItem;
         private System.Windows.Forms.ToolStripMenuItem filtrZlecenToolStripMenuItem;
         private System.Windows.Forms.ToolStripMenuItem kartaProduktowToolStripMenuItem;
+        private System.Windows.Forms.ToolStripMenuItem towaryToolStripMenuItem;
+        private System.Windows.Forms.ToolStripMenuItem nowyKlientToolStripMenuItem;
+        private System.Windows.Forms.ToolStripMenuItem poprawKlientaToolStripMenuItem;
         private System.Windows.Forms.ToolStripMenuItem wydrukiToolStripMenuItem;
         private System.Windows.Forms.ToolStripMenuItem drukujZlecenieToolStripMenuItem;
         private System.Windows.Forms.ToolStripMenuItem drukujRezerwacjeToolStripMenuItem;
@@ -672,6 +716,7 @@ namespace Program
         private System.Windows.Forms.ToolStripMenuItem raportDobowyFiskalnyToolStripMenuItem;
         private System.Windows.Forms.ToolStripMenuItem ksefToolStripMenuItem;
         private System.Windows.Forms.ToolStripMenuItem inicjalizujSprawdzKSeFToolStripMenuItem;
+        private System.Windows.Forms.ToolStripMenuItem dokumentZakupuToolStripMenuItem;
         private System.Windows.Forms.ToolStripMenuItem pomocToolStripMenuItem;
         private System.Windows.Forms.ToolStripMenuItem pomocZdalnaStronaWwwToolStripMenuItem;
         private System.Windows.Forms.TabControl tabZlecenia;

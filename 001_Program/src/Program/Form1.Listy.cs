@@ -324,6 +324,36 @@ namespace Program
             new zlecenieCzasPracy { id = zaznaczoneZlecenie() }.ShowDialog();
         }
 
+        // The contracts list in edit mode: a double click opens the contract's reservation.
+        private void umowyToolStripMenuItem_Click(object sender, EventArgs e)
+        {
+            new Umowy { tryb = "umowy", Size = Settings.Default.OknoUmowy }.Show();
+        }
+
+        // The product and service list; its options window opens for the selected product.
+        private void towaryToolStripMenuItem_Click(object sender, EventArgs e)
+        {
+            new Towary().Show();
+        }
+
+        // A new client, and the client of the selected order edited, in the client window.
+        private void nowyKlientToolStripMenuItem_Click(object sender, EventArgs e)
+        {
+            new klientAdd().ShowDialog();
+        }
+
+        private void poprawKlientaToolStripMenuItem_Click(object sender, EventArgs e)
+        {
+            if (zaznaczoneZlecenie() == "0")
+            {
+                pokazZaznaczZlecenie();
+                return;
+            }
+            DataTable klient = wczytajTabele("select zl_khid from nex_wyp_SerZlecenia where zl_id=@id", new SqlParameter("@id", zaznaczoneZlecenie()));
+            new klientAdd { edycja = true, khid = klient.Rows[0][0].ToString() }.ShowDialog();
+            TabelaSerwisZlecenia(zaznaczoneZlecenie());
+        }
+
         private void filtrZlecenToolStripMenuItem_Click(object sender, EventArgs e)
         {
             autoFiltrNex filtr = new autoFiltrNex { zDgv = aktywnaTabelaZlecen() };
@@ -406,6 +436,13 @@ namespace Program
             wydruk.rodzajWydruku = rodzaje[typ];
             wydruk.id = dgvSprzedazFV.CurrentRow.Cells["dok_id"].Value.ToString();
             wydruk.ShowDialog();
+        }
+
+        private void dokumentZakupuToolStripMenuItem_Click(object sender, EventArgs e)
+        {
+            // A new purchase invoice (dok_typ 1010, FZ): lines are read from a supplier's file or a KSeF e-invoice.
+            fv dokument = new fv { polacz = Settings.Default.connectString, dok_id = "0", dok_rodzaj = "1", typMnemonik = "FZ" };
+            dokument.ShowDialog();
         }
     }
 }

@@ -222,15 +222,15 @@ namespace Program
 				}
 			}
 			// The relative options shift the current picker values instead of setting fixed ones,
-			// so picking one again shifts again. AddMonths keeps the day where it can, so an end
-			// date of Feb 28 becomes Mar 28, not Mar 31.
+			// so picking one again shifts again. The end date is shifted as the day after it, so a
+			// month's last day stays the last day: Feb 28 becomes Mar 31.
 			if (cbRezZakres.Text == "-  miesiąc")
 			{
 				// AddMonths clamps to the month's length: Mar 31 minus one month is Feb 28 or 29.
 				dtRezOd.Value = dtRezOd.Value.AddMonths(-1);
 				if (dtRezDo.Visible)
 				{
-					dtRezDo.Value = dtRezDo.Value.AddMonths(-1);
+					dtRezDo.Value = dtRezDo.Value.AddDays(1.0).AddMonths(-1).AddDays(-1.0);
 				}
 			}
 			if (cbRezZakres.Text == "+ miesiąc")
@@ -238,7 +238,7 @@ namespace Program
 				dtRezOd.Value = dtRezOd.Value.AddMonths(1);
 				if (dtRezDo.Visible)
 				{
-					dtRezDo.Value = dtRezDo.Value.AddMonths(1);
+					dtRezDo.Value = dtRezDo.Value.AddDays(1.0).AddMonths(1).AddDays(-1.0);
 				}
 			}
 			if (cbRezZakres.Text == "-  rok")

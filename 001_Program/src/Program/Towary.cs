@@ -8,6 +8,15 @@ using System.Drawing;
 using System.Windows.Forms;
 namespace Program {
     public partial class Towary : Form {
+        SqlConnection polaczenie = new SqlConnection(Settings.Default.connectString);
+        // Set while the combos are filled, so their handlers do not reload the list.
+        bool odczyt = true;
+        //BazarNEX web stopka, read by backgroundWorker1_DoWork from nex_wyp__BazarNex
+        string bNip, bMag, bKom, bSprzedawca, bTel, bEmail, bBranza;
+
+        public Towary() {
+            InitializeComponent();
+        }
 
         //BazarNEX
         private void tBtBazarSynch_Click(object sender, EventArgs e) {
@@ -628,6 +637,84 @@ namespace Program {
             }
             catch (Exception ex) {
                 MessageBox.Show("Deaktywacja towarów: " + ex.Message);
+            }
+        }
+
+        private void Towary_Load(object sender, EventArgs e) {
+            odczyt = true;
+            btSynchronizuj.Visible = Settings.Default.programWspolpraca != "Tryb samodzielny ValraNex";
+            cbgrupa.Items.Add(" Dowolna");
+            try {
+                SqlDataAdapter da = new SqlDataAdapter("select distinct tw_grupa from nex_wyp__towary where tw_del = 0 and isnull(tw_grupa,'') <> '' order by tw_grupa", polaczenie);
+                DataTable dt = new DataTable();
+                da.Fill(dt);
+                foreach (DataRow dr in dt.Rows) {
+                    cbgrupa.Items.Add(dr["tw_grupa"].ToString());
+                }
+            }
+            catch (Exception ex) {
+                MessageBox.Show("Grupy towarów: " + ex.Message);
+            }
+            cbgrupa.Text = " Dowolna";
+            cbBazarGrupa.Text = " Dowolna";
+            cbBranza.Items.Add(" Dowolna");
+            cbBranza.Text = " Dowolna";
+            odczyt = false;
+            tabela("");
+        }
+
+        private void button3_Click(object sender, EventArgs e) {
+            tabela(dgvKH.CurrentRow == null ? "" : dgvKH.CurrentRow.Cells["tw_id"].Value.ToString());
+        }
+
+        // Loads the list of the active (first tab) or inactive (second tab) products matching the search text and
+        // the group and BazarNEX filters; the row of product twId is made current again.
+        private void tabela(string twId) {
+            try {
+                string sql = "select tw_id, case when tw_rodzaj=2 then 'U' else 'T' end R, tw_symbol Symbol, tw_nazwa Nazwa, tw_opis Opis" +
+                    ", isnull(stan,0) Stan, tw_jm JM, tw_cenaNetto Netto, tw_cenaBrutto Brutto, vat_symbol [VAT ], tw_grupa Grupa" +
+                    ", twp_kodyInne [Kody inne], twp_uwagi Uwagi, twp_komunikat Komunikat, twp_podatekRyczalt [Podatek ryczałt]" +
+                    ", case when isnull(twp_bazar,'Nie') ='Grupa' then (select case when us_wartosc1='' then 'Wszyscy' else us_wartosc1 end from [nex_wyp_ustawienia] where us_id=8912) else isnull(twp_bazar,'Nie') end BazarNEX" +
+                    " from nex_wyp__towary left join nex_wyp__sl_vat on tw_vatid=vat_Id" +
+                    " left join (select st_twId id, sum(st_stan) stan from v_stan where isnull(st_mag,'') =@magazyn group by st_twId) as stan on tw_id=id" +
+                    " left join nex_wyp__towaryParametry on tw_id=twp_twid" +
+                    " where tw_del = 0 and tw_aktywny = " + (tabTowary.SelectedIndex == 1 ? "0" : "1") +
+                    " and (tw_symbol like @szukaj or tw_nazwa like @szukaj or tw_opis like @szukaj or isnull(twp_kodyInne,'') like @szukaj)" +
+                    " and (@grupa = '' or tw_grupa = @grupa) and (@bazar = '' or isnull(twp_bazar,'Nie') = @bazar)" +
+                    " order by tw_symbol";
+                SqlDataAdapter da = new SqlDataAdapter(sql, polaczenie);
+                da.SelectCommand.Parameters.AddWithValue("@magazyn", Settings.Default.ProgramSymbolZlec ?? "");
+                da.SelectCommand.Parameters.AddWithValue("@szukaj", "%" + textSzukaj.Text.Trim() + "%");
+                da.SelectCommand.Parameters.AddWithValue("@grupa", cbgrupa.Text == " Dowolna" ? "" : cbgrupa.Text);
+                da.SelectCommand.Parameters.AddWithValue("@bazar", cbBazarGrupa.Text == " Dowolna" ? "" : cbBazarGrupa.Text);
+                DataTable dt = new DataTable();
+                da.Fill(dt);
+                dgvKH.DataSource = dt;
+                dgvKH.Columns["tw_id"].Visible = false;
+                foreach (DataGridViewRow dr in dgvKH.Rows) {
+                    if (dr.Cells["tw_id"].Value.ToString() == twId) {
+                        dgvKH.CurrentCell = dr.Cells["Symbol"];
+                    }
+                }
+            }
+            catch (Exception ex) {
+                MessageBox.Show("Towary: " + ex.Message);
+            }
+        }
+
+        private void tBtOpcje_Click(object sender, EventArgs e) {
+            if (dgvKH.CurrentRow == null) {
+                return;
+            }
+            towarOpcje f = new towarOpcje();
+            f.twId = dgvKH.CurrentRow.Cells["tw_id"].Value.ToString();
+            f.ShowDialog();
+            button3_Click(null, null);
+        }
+
+        private void dgvKH_CellDoubleClick(object sender, DataGridViewCellEventArgs e) {
+            if (e.RowIndex >= 0) {
+                tBtOpcje_Click(null, null);
             }
         }
     }

@@ -19,13 +19,6 @@ namespace Program
         private System.Windows.Forms.TextBox symbol;
         private System.Windows.Forms.RichTextBox rUmowyGT;
         private System.Windows.Forms.Panel panel2;
-        private System.Windows.Forms.RibbonPanel ribbonPanel1;
-        private System.Windows.Forms.RibbonTextBox ribbonTextBox1;
-        private System.Windows.Forms.RibbonTextBox ribbonTextBox2;
-        private System.Windows.Forms.RibbonTextBox ribbonTextBox3;
-        private System.Windows.Forms.RibbonTab ribbonTab1;
-        private System.Windows.Forms.RibbonPanel ribbonPanel2;
-        private System.Windows.Forms.RibbonPanel ribbonPanel3;
         public System.Windows.Forms.DataGridView dgvUmowy;
         private System.Windows.Forms.Label label3;
         private System.Windows.Forms.ComboBox cbRodzaj;
@@ -265,10 +258,7 @@ namespace Program
             
             if (chUmowy.Checked == true)
             {
-                // This fragment and the invoice-date one below start with "and" and no leading
-                // space; they rely on the previous fragment ending in a space. With no earlier
-                // filter the string follows directly on the " <where>" replacement point.
-                dodatkowy = dodatkowy + "and umo_dataUmowy between @umowyOd and @umowyDo";
+                dodatkowy = dodatkowy + " and umo_dataUmowy between @umowyOd and @umowyDo";
                 // The date is passed as the picker's display text with dashes removed, e.g.
                 // "2024-03-01" becomes "20240301"; this only works while the picker format yields
                 // year-month-day, since SQL Server reads an eight-digit string as yyyymmdd.
@@ -277,7 +267,7 @@ namespace Program
             }
             if (chFakturowanie.Checked == true)
             {
-                dodatkowy = dodatkowy + "and umof_FVdata between @fakturyOd and @fakturyDo";
+                dodatkowy = dodatkowy + " and umof_FVdata between @fakturyOd and @fakturyDo";
                 parametry.Add(new SqlParameter("@fakturyOd", dtFakturyOd.Text.Replace("-", "")));
                 parametry.Add(new SqlParameter("@fakturyDo", dtFakturyDo.Text.Replace("-", "")));
             }
@@ -589,6 +579,72 @@ namespace Program
             {
                 return false;
             }
+        }
+
+        /// <summary>
+        /// Opens the service order of the contract's reservation (rez_zlId) in the order editor, then reloads the
+        /// list on the same row.
+        /// </summary>
+        private void tBtPopraw_Click(object sender, EventArgs e)
+        {
+            if (dgvUmowy.CurrentRow == null)
+            {
+                return;
+            }
+            SqlConnection conn = new SqlConnection(polacz);
+            conn.Open();
+            SqlCommand komenda = new SqlCommand("select rez_zlId from nex_wyp__rezerwacje where rez_id=@rezerwacjaId", conn);
+            komenda.Parameters.AddWithValue("@rezerwacjaId", dgvUmowy.CurrentRow.Cells["rez_id"].Value);
+            object zlId = komenda.ExecuteScalar();
+            conn.Close();
+            if (zlId == null || zlId == DBNull.Value || zlId.ToString() == "0")
+            {
+                MessageBox.Show("Rezerwacja nr " + dgvUmowy.CurrentRow.Cells["Nr rezerwacji"].Value.ToString() + " nie ma zlecenia.");
+                return;
+            }
+            zlecenieClass.zleceniePopraw(zlId.ToString(), false, false, false, false);
+            button3_Click(null, null);
+        }
+
+        /// <summary>
+        /// Deletes the current contract with its invoice links, unless an invoice was already issued for it.
+        /// </summary>
+        private void tBtUsun_Click(object sender, EventArgs e)
+        {
+            if (dgvUmowy.CurrentRow == null)
+            {
+                return;
+            }
+            string umowaId = dgvUmowy.CurrentRow.Cells["umo_id"].Value.ToString();
+            if (zlecenieClass.czyFvDoUmowy(umowaId, "Usuń umowę"))
+            {
+                return;
+            }
+            if (MessageBox.Show("Usunąć umowę nr " + dgvUmowy.CurrentRow.Cells["Nr umowy"].Value.ToString() + "?", "Umowy",
+                MessageBoxButtons.YesNo, MessageBoxIcon.Question, MessageBoxDefaultButton.Button2) != DialogResult.Yes)
+            {
+                return;
+            }
+            SqlConnection conn = new SqlConnection(polacz);
+            conn.Open();
+            SqlCommand komenda = new SqlCommand("delete from nex_wyp_umowyFv where umof_idumo=@umowaId; delete from nex_wyp_umowy where umo_id=@umowaId", conn);
+            komenda.Parameters.AddWithValue("@umowaId", umowaId);
+            komenda.ExecuteNonQuery();
+            conn.Close();
+            button3_Click(null, null);
+        }
+
+        private void tBtDrukuj_Click(object sender, EventArgs e)
+        {
+            if (dgvUmowy.CurrentRow == null)
+            {
+                return;
+            }
+            // The print window reads the reservation's header, with its contract, by rez_nr.
+            Drukuj wydruk = new Drukuj();
+            wydruk.rodzajWydruku = "Umowa najmu";
+            wydruk.id = dgvUmowy.CurrentRow.Cells["rez_nr"].Value.ToString();
+            wydruk.ShowDialog();
         }
     }
 }

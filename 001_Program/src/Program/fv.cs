@@ -1,5 +1,4 @@
 using System;
-using System.Collections.Generic;
 using System.Data;
 using System.Data.SqlClient;
 using System.Linq;
@@ -202,7 +201,7 @@ namespace Program
 
                                 try
                                 {
-                                    poz["nr_wz"].InnerText.ToString().Replace("'", "''");
+                                    nr_wzx = poz["nr_wz"].InnerText.ToString().Replace("'", "''");
                                 }
                                 catch
                                 {
