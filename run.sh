@@ -12,7 +12,7 @@ LOGS=$ROOT/out/logs
 
 install() {
   local need=()
-  for p in mono-complete xvfb libgdiplus postgresql wkhtmltopdf poppler-utils locales imagemagick python3-aiosmtpd python3-pyftpdlib; do
+  for p in mono-complete xvfb libgdiplus postgresql wkhtmltopdf poppler-utils locales imagemagick python3-aiosmtpd python3-pyftpdlib mariadb-server; do
     dpkg -s "$p" >/dev/null 2>&1 || need+=("$p")
   done
   if [ ${#need[@]} -gt 0 ]; then
@@ -44,7 +44,7 @@ services() {
   fi
   # The SMTP sink (the programs' mail settings point at 127.0.0.1:2525; messages land in out/logs/smtp.log).
   if ! (echo >/dev/tcp/127.0.0.1/2525) 2>/dev/null; then
-    nohup /usr/bin/python3 -m aiosmtpd -n -l 127.0.0.1:2525 >"$LOGS/smtp.log" 2>&1 &
+    PYTHONUNBUFFERED=1 nohup /usr/bin/python3 -m aiosmtpd -n -l 127.0.0.1:2525 >"$LOGS/smtp.log" 2>&1 &
     wait_port 2525
   fi
   # The reminder tool's own SMS centre: its host name points at this machine, with local HTTP and FTP servers
@@ -59,6 +59,10 @@ services() {
     nohup /usr/bin/python3 -m http.server 80 --bind 127.0.0.1 --directory "$ROOT/out/smscentrum" >"$LOGS/http.log" 2>&1 &
     wait_port 80
   fi
+  # MariaDB for BazarNEX (the products' web shop), reached by the name the code uses.
+  grep -q ' bazar.example$' /etc/hosts || echo '127.0.0.1 bazar.example' >>/etc/hosts
+  (echo >/dev/tcp/127.0.0.1/3306) 2>/dev/null || service mariadb start >/dev/null
+  mysql -u root <"$ROOT/database/bazar_mysql.sql"
   # The Windows Desktop runtime that the main window checks before it starts the KSeF helper, recorded in Mono's
   # registry as an installed system has it.
   [ -f /etc/mono/registry/LocalMachine/software/dotnet/setup/installedversions/x64/sharedfx/microsoft.windowsdesktop.app/values.xml ] ||

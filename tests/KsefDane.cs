@@ -38,11 +38,17 @@ public static class KsefDane
     }
 
     /// <summary>Runs the KSeF helper through its own Main and returns its log.</summary>
-    public static string Uruchom(params string[] argumenty)
+    public static string Uruchom(params string[] argumenty) => Uruchom(false, argumenty);
+
+    /// <summary>The same, for a job that ends in an error: the window then stays open, and is closed once the error is logged.</summary>
+    public static string UruchomZBledem(params string[] argumenty) => Uruchom(true, argumenty);
+
+    static string Uruchom(bool zBledem, string[] argumenty)
     {
         Firma();
         string log = null;
-        Okna.UruchomProgram<KSeF_ValraNex.Form1>(argumenty, f => log = ((KSeF_ValraNex.Form1)f).GetLog());
+        Okna.UruchomProgram<KSeF_ValraNex.Form1>(argumenty, f => log = ((KSeF_ValraNex.Form1)f).GetLog(),
+            zamknij: f => zBledem && f is KSeF_ValraNex.Form1 && (bool)Odbicie.Pole(f, "WystapilKomunikatBledu") && f.ControlBox);
         return log;
     }
 }

@@ -22,4 +22,24 @@ public class KsefWysylkaTests
         log = KsefDane.Uruchom("wysylka", "101", "1");
         Assert.Contains("Pobrano już dokument UPO dla dokumentu", log);
     }
+
+    [Fact]
+    public void AnInvoiceWithAnEmptyRequiredFieldIsStoppedByTheValidatorAndTheErrorIsLoggedOnClose()
+    {
+        KsefDane.Firma();
+        Baza.Wykonaj("insert into nex_wyp__kontrahenci(kh_id,kh_symbol,kh_nazwapelna,kh_ulica,kh_nrdomu,kh_kod,kh_miasto,kh_nip) values(902,'BEZNAZWY','','Polna','1','00-001','Warszawa','7740001454')");
+        KsefDane.Faktura(131);
+        Baza.Wykonaj("update nex_wyp_dokumenty set dok_khid=902 where dok_id=131");
+        int bledow = (int)Baza.Wartosc("select count(*) from nex_wyp_dokumentyKsefBledy");
+        DateTime start = DateTime.Now.AddSeconds(-1);
+
+        string log = KsefDane.UruchomZBledem("wysylka", "131", "1");
+
+        Assert.Contains("Błędy XML:", log);
+        Assert.Contains("Nazwa", log);
+        Assert.Null(Baza.Wartosc("select dokks_NrKsef from nex_wyp_dokumentyKsef where dokks_IdDok=131"));
+        Assert.Equal(bledow + 1, Baza.Wartosc("select count(*) from nex_wyp_dokumentyKsefBledy"));
+        string plik = Directory.GetFiles(Path.Combine(Path.GetTempPath(), "KSeF_ValraNex"), "blad_*.txt").Single(f => File.GetLastWriteTime(f) >= start);
+        Assert.Contains("Błędy XML:", File.ReadAllText(plik));
+    }
 }

@@ -12,10 +12,10 @@ public static class Okna
     public static List<string> Komunikaty { get; } = new();
 
     /// <summary>Runs Main of the assembly of <typeparamref name="T"/> with the arguments; returns when it ends.</summary>
-    public static void UruchomProgram<T>(string[] argumenty, Action<Form> poZamknieciu = null, int limitSekund = 120)
+    public static void UruchomProgram<T>(string[] argumenty, Action<Form> poZamknieciu = null, int limitSekund = 120, Func<Form, bool> zamknij = null)
     {
         MethodInfo main = typeof(T).Assembly.EntryPoint;
-        Uruchom(() => main.Invoke(null, main.GetParameters().Length == 0 ? null : new object[] { argumenty }), poZamknieciu, limitSekund);
+        Uruchom(() => main.Invoke(null, main.GetParameters().Length == 0 ? null : new object[] { argumenty }), poZamknieciu, limitSekund, zamknij);
     }
 
     // One UI thread for the whole test run: Mono's WindowsFormsSynchronizationContext posts to a control made on the
@@ -31,7 +31,8 @@ public static class Okna
         return watek;
     }
 
-    public static void Uruchom(Action start, Action<Form> poZamknieciu = null, int limitSekund = 120)
+    /// <param name="zamknij">Closes, as the user would, each open window for which it answers true.</param>
+    public static void Uruchom(Action start, Action<Form> poZamknieciu = null, int limitSekund = 120, Func<Form, bool> zamknij = null)
     {
         Exception blad = null;
         ManualResetEventSlim koniec = new();
@@ -48,6 +49,8 @@ public static class Okna
                     {
                         if (f.GetType().Name == "MessageBoxForm") ZamknijKomunikat(f);
                         else if (znane.Add(f)) f.FormClosing += (o, a) => poZamknieciu?.Invoke(f);
+                        // Closed after this tick: a message box the closing shows needs the ticks that follow.
+                        else if (zamknij != null && zamknij(f)) f.BeginInvoke(new Action(f.Close));
                     }
                 };
                 zegar.Start();

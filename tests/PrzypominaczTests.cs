@@ -135,15 +135,6 @@ static class Starter {
   }
 }";
 
-    static readonly Lazy<string> StarterExe = new(() =>
-    {
-        string katalog = Path.Combine(Path.GetTempPath(), "przypominacz-start-" + Process.GetCurrentProcess().Id);
-        Directory.CreateDirectory(katalog);
-        File.WriteAllText(Path.Combine(katalog, "start.cs"), Starter);
-        Baza.Uruchom("mcs", $"-out:\"{katalog}/start.exe\" -r:System.Windows.Forms.dll -r:System.Drawing.dll -r:System.Data.dll \"{katalog}/start.cs\"");
-        return Path.Combine(katalog, "start.exe");
-    });
-
     [Fact]
     public void StartWithTheMainProgramsSeventeenArgumentsShowsItsSettingsAndQueues()
     {
@@ -155,13 +146,24 @@ static class Starter {
         // user id, user password, program, ERP, NIP, SMS password, SMS sender, purpose, demo, SMS centre, full screen.
         string[] argumenty = { Baza.Polaczenie, "127.0.0.1,1433", Baza.Nazwa, "False", "sa", "valranex", "1", "", "SerwisGT",
             "Subiekt GT lub Rewizor GT", "5260000009", "hasloSMS9", "NEXSMS", "Serwis", "False", "1", "pelnyekran" };
-        ProcessStartInfo start = new("mono", "\"" + StarterExe.Value + "\" " + string.Join(" ", argumenty.Select(a => "\"" + a + "\"")))
-        { UseShellExecute = false, RedirectStandardOutput = true, RedirectStandardError = true };
-        start.EnvironmentVariables["PRZYPOMINACZ"] = Path.Combine(Wyjscie, "program.exe");
-        using Process p = Process.Start(start);
-        Task<string> wyjscie = p.StandardOutput.ReadToEndAsync(), bledy = p.StandardError.ReadToEndAsync();
-        if (!p.WaitForExit(60000)) { p.Kill(); Assert.Fail("The tool did not close."); }
+        string katalog = Path.Combine(Path.GetTempPath(), "przypominacz-start-" + Guid.NewGuid().ToString("N"));
+        Directory.CreateDirectory(katalog);
+        Task<string> wyjscie, bledy;
+        try
+        {
+            File.WriteAllText(Path.Combine(katalog, "start.cs"), Starter);
+            Baza.Uruchom("mcs", $"-out:\"{katalog}/start.exe\" -r:System.Windows.Forms.dll -r:System.Drawing.dll -r:System.Data.dll \"{katalog}/start.cs\"");
+            ProcessStartInfo start = new("mono", $"\"{katalog}/start.exe\" " + string.Join(" ", argumenty.Select(a => "\"" + a + "\"")))
+            { UseShellExecute = false, RedirectStandardOutput = true, RedirectStandardError = true };
+            start.EnvironmentVariables["PRZYPOMINACZ"] = Path.Combine(Wyjscie, "program.exe");
+            using Process p = Process.Start(start);
+            wyjscie = p.StandardOutput.ReadToEndAsync();
+            bledy = p.StandardError.ReadToEndAsync();
+            if (!p.WaitForExit(60000)) { p.Kill(); Assert.Fail("The tool did not close."); }
+        }
+        finally { Directory.Delete(katalog, true); }
         List<string> linie = wyjscie.Result.Split('\n').Select(l => l.TrimEnd('\r')).ToList();
+        // Unlicensed: the window opens as a demo (otherwise it printed nothing or failed: the output says why).
         Assert.True(linie.Contains("demo=tak"), wyjscie.Result + bledy.Result);
 
         Assert.Contains("txtserver1=127.0.0.1,1433", linie);
@@ -173,8 +175,7 @@ static class Starter {
         Assert.Contains("textHasloSMS=hasloSMS9", linie);
         Assert.Contains("textECOsms=NEXSMS", linie);
         Assert.Contains("cbCentrumSMS=1", linie);
-        // Unlicensed: demo, and e-mail only to the sender, which cannot be switched off.
-        Assert.Contains("demo=tak", linie);
+        // E-mail only to the sender, which cannot be switched off.
         Assert.Contains("checktest=True zablokowany", linie);
         // The queues, the debtor list and the templates come from the database the arguments name.
         Assert.Contains("dgvWiadomosci=Start PT9 e-mail", linie);
@@ -220,6 +221,27 @@ static class Starter {
             // The list makes its first payer current and shows that payer's documents within the window, oldest first.
             Assert.Equal(new[] { "FS 2/PT9L (PLN)", "FS 3/PT9L (PLN)" }, Wiersze(f, "dgvPozycje").Select(d => d.Cells["Nr dokumentu"].Value.ToString()));
         });
+    }
+
+    [Fact]
+    public void DebtorListInValraNexModeCountsPaymentsAgainstTheInvoices()
+    {
+        Baza.Wykonaj("insert into nex_wyp__kontrahenci (kh_id, kh_symbol, kh_nazwapelna, kh_nip, kh_email, kh_telefon, kh_miasto) values (9051, 'PT9V1', 'Samodzielny PT9', '5260009051', 'v1@firma.example', '500100240', 'Warszawa')");
+        foreach ((int id, string nr, int dni, decimal brutto, decimal zaplacono) in new[] { (990051, "1/PT9V", 60, 500m, 200m), (990052, "2/PT9V", 50, 100m, 100m), (990053, "3/PT9V", 10, 70m, 0m) })
+        {
+            Baza.Wykonaj("insert into nex_wyp_dokumenty (dok_id, dok_nrpelny, dok_mnem, dok_typ, dok_dataWystawienia, dok_khid, dok_wartoscBrutto, dok_zaplaconoPrzelewTermin) values (@id, @nr, 'FV', 10, @d, 9051, @b, @t)",
+                ("@id", id), ("@nr", nr), ("@d", DateTime.Today.AddDays(-dni - 14)), ("@b", brutto), ("@t", DateTime.Today.AddDays(-dni)));
+            if (zaplacono > 0) Baza.Wykonaj("insert into nex_wyp_rozliczenia (ro_id, ro_dokid, ro_typ, ro_kierunek, ro_splata) values (@id, @id2, 1, 1, @z)", ("@id", id), ("@id2", id), ("@z", zaplacono));
+        }
+        Okno(f =>
+        {
+            Pole<TextBox>(f, "textSzukajNAL").Text = "Samodzielny PT9";
+            Klik(f, "btLista_Click");
+            DataGridViewRow r = Assert.Single(Wiersze(f, "dgvNaglowki"));
+            Assert.Equal(300m, Convert.ToDecimal(r.Cells["Pozostało do zapłaty"].Value));
+            Assert.Equal(60, Convert.ToInt32(r.Cells["MAX dni"].Value));
+            Assert.Equal(new[] { "FV 1/PT9V" }, Wiersze(f, "dgvPozycje").Select(d => d.Cells["Nr dokumentu"].Value.ToString()));
+        }, s => Odbicie.Ustaw(s, "wspolpraca", "Tryb samodzielny ValraNex"));
     }
 
     [Fact]
@@ -341,6 +363,48 @@ static class Starter {
         }, s => Odbicie.Ustaw(s, "idWiadomosci", "pt9-szuk"));
     }
 
+    [Fact]
+    public void SmsQueueFoldersSplitTheScheduleByDueTimeAndPreviewAndDeleteReachBothTables()
+    {
+        int nowy = Wiadomosc("S", "pt9-fold", "Folder PT9 nowy", "500600703", "Przypomnienie", "Zaplac {WartoscRazem} zl, {Platnik}");
+        int wyslany = Wiadomosc("S", "pt9-fold", "Folder PT9 wyslany", "500600704", "Przypomnienie", "Tresc");
+        Baza.Wykonaj("update nex_email_wiadomosci set wia_status='W' where wia_id=@id", ("@id", wyslany));
+        int harmonogram(string kto, DateTime termin) => Convert.ToInt32(Baza.Wartosc("declare @id int set @id = (select isnull(max(hs_id)+1,1) from nex_wyp_harmonogramSMS) " +
+            "insert into nex_wyp_harmonogramSMS (hs_id, hs_status, hs_dodano, hs_dataWysylki, hs_prob, hs_klientNazwa, hs_klientpojazd, hs_telefon, hs_wiadomosc) values (@id, 'N', @d, @termin, 0, @kto, 'PT9', '500600705', 'Przeglad') select @id",
+            ("@d", DateTime.Now.AddDays(-3)), ("@termin", termin.ToString("yyyyMMddHHmm")), ("@kto", kto)));
+        int teraz = harmonogram("Folder PT9 termin minal", DateTime.Now.AddDays(-1));
+        harmonogram("Folder PT9 termin przyszly", DateTime.Now.AddDays(2));
+        Okno(f =>
+        {
+            Pole<TextBox>(f, "textSzukajSMS").Text = "Folder PT9";
+            List<string> Folder(string przycisk)
+            {
+                Klik(f, przycisk);
+                return Wiersze(f, "dgvWiadomosciSMS").Select(r => r.Cells["Nazwa"].Value.ToString()).OrderBy(n => n).ToList();
+            }
+            Assert.Equal(new[] { "Folder PT9 nowy", "Folder PT9 termin minal PT9" }, Folder("button11_Click"));
+            Assert.Equal(new[] { "Folder PT9 wyslany" }, Folder("button10_Click"));
+            Assert.Equal(new[] { "Folder PT9 termin przyszly PT9" }, Folder("button7_Click"));
+            Assert.Equal(new[] { "Folder PT9 nowy", "Folder PT9 termin minal PT9", "Folder PT9 wyslany" }, Folder("button9_Click"));
+
+            Folder("button11_Click");
+            DataGridView siatka = Pole<DataGridView>(f, "dgvWiadomosciSMS");
+            DataGridViewRow sms = Wiersze(f, "dgvWiadomosciSMS").Single(r => r.Cells["Nazwa"].Value.ToString() == "Folder PT9 nowy");
+            siatka.CurrentCell = sms.Cells["Nazwa"];
+            string dokument = null;
+            GdyOtwarte("Podgląd", okno => { dokument = (string)Odbicie.Pole(okno, "dokument"); okno.Close(); });
+            Odbicie.Wywolaj(f, "dgvWiadomosciSMS_CellDoubleClick", siatka, new DataGridViewCellEventArgs(sms.Cells["Nazwa"].ColumnIndex, sms.Index));
+            Assert.Equal("Zaplac 150,00 zl, Folder PT9 nowy", dokument);
+
+            Odbicie.Wywolaj(f, "linkLabel1_LinkClicked", null, null);
+            Klik(f, "button12_Click");
+            Assert.Empty(Wiersze(f, "dgvWiadomosciSMS"));
+        });
+        Assert.Equal(0, Baza.Wartosc("select count(*) from nex_email_wiadomosci where wia_id=@id", ("@id", nowy)));
+        Assert.Equal(0, Baza.Wartosc("select count(*) from nex_wyp_harmonogramSMS where hs_id=@id", ("@id", teraz)));
+        Assert.Equal(1, Baza.Wartosc("select count(*) from nex_email_wiadomosci where wia_id=@id", ("@id", wyslany)));
+    }
+
     // ---------------------------------------------------------------------------------------------------------------
     // Sending
 
@@ -416,7 +480,9 @@ static class Starter {
         finally { Environment.SetEnvironmentVariable("SMSAPI_STANDIN_FILE", null); }
 
         // Unlicensed test mode: to the test phone only.
-        string[] pola = Assert.Single(File.ReadAllLines(plik)).Split('\t');
+        string[] wyslane = File.ReadAllLines(plik);
+        File.Delete(plik);
+        string[] pola = Assert.Single(wyslane).Split('\t');
         Assert.Equal(new[] { "nexpt9", "500600700", "NEXTEST", "Zaplac 150,00 zl, Api PT9 odbiorca" }, pola.Skip(1));
         Assert.Equal("W", Baza.Wartosc("select wia_status from nex_email_wiadomosci where wia_id=@id", ("@id", id)));
         Assert.Equal(1, Baza.Wartosc("select wia_IloscProb from nex_email_wiadomosci where wia_id=@id", ("@id", id)));
