@@ -18,7 +18,7 @@ public class DrukujTests : IDisposable
     static readonly string PlikDrukarki = Path.Combine(Path.GetTempPath(), "drukuj_posnet_" + Baza.Nazwa + ".txt");
 
     // Settings a test changes in this process (never saved); put back after each test.
-    static readonly string[] Zmieniane = { "programStandard", "SubiektNIP", "QRkodNazwaPodmiotu", "QRkodNrRachunku", "DfDrukarka", "DfFiskalizujPA", "DfFiskalizujPAAutomat", "DfVatA", "programUzytkownikId" };
+    static readonly string[] Zmieniane = { "programStandard", "SubiektNIP", "QRkodNazwaPodmiotu", "QRkodNrRachunku", "DfDrukarka", "DfFiskalizujPA", "DfFiskalizujPAAutomat", "DfVatA", "DfCom", "DfKodowanie", "programUzytkownikId", "programUzytkownikNazwiskoImie", "programWybranyPrzeznaczenie" };
     readonly Dictionary<string, object> poprzednie = new();
 
     public DrukujTests()
@@ -31,6 +31,8 @@ public class DrukujTests : IDisposable
             uprawnienia.Columns.Add("upr_id");
             Odbicie.Ustaw(Ustawienia, "programUprawnieniaTabela", uprawnienia);
         }
+        Odbicie.Ustaw(Ustawienia, "programStandard", true);
+        Odbicie.Ustaw(Ustawienia, "programWybranyPrzeznaczenie", "Samochody");
         Odbicie.Ustaw(Ustawienia, "SubiektNIP", "5213456789");
         Odbicie.Ustaw(Ustawienia, "QRkodNazwaPodmiotu", "Warsztat Test");
         Odbicie.Ustaw(Ustawienia, "QRkodNrRachunku", "PL61109010140000071219812874");
@@ -199,10 +201,11 @@ public class DrukujTests : IDisposable
         Assert.Contains("Zlecenie serwisowe nr DR/Z1", zlecenie);
         Assert.Contains("Klient: <B>Firma Drukowa</B>", zlecenie);
         Assert.Contains("Pojazd: WX14003 Toyota Corolla", zlecenie);
-        Assert.Contains("Olej silnikowy 5W30", zlecenie);
-        Assert.Contains("Wymiana oleju", zlecenie);
-        Assert.Contains("Razem brutto: 369", zlecenie);
-        Assert.Contains("trzysta sześćdziesiąt dziewięć złotych", zlecenie);
+        Assert.Contains(">Olej silnikowy 5W30<", zlecenie);
+        Assert.Contains(">200,00<BR>246,00<", zlecenie);
+        Assert.Contains(">Wymiana oleju<", zlecenie);
+        Assert.Contains(">100,00<BR>123,00<", zlecenie);
+        Assert.Contains("Razem brutto: 369,00<br>Słownie: trzysta sześćdziesiąt dziewięć złotych, zero groszy", zlecenie);
         Assert.Equal("", Komunikaty().Replace("Generuję wydruk", "").Trim());
     }
 
@@ -287,6 +290,9 @@ public class DrukujTests : IDisposable
         Odbicie.Ustaw(Ustawienia, "DfFiskalizujPA", true);
         Odbicie.Ustaw(Ustawienia, "DfFiskalizujPAAutomat", true);
         Odbicie.Ustaw(Ustawienia, "DfVatA", "23%");
+        Odbicie.Ustaw(Ustawienia, "DfCom", 1);
+        Odbicie.Ustaw(Ustawienia, "DfKodowanie", "");
+        Odbicie.Ustaw(Ustawienia, "programUzytkownikNazwiskoImie", "Kowalski Jan");
         File.Delete(PlikDrukarki);
         bool zaznaczone = false, zaznaczonePonownie = true;
 
@@ -331,7 +337,6 @@ public class DrukujTests : IDisposable
     [Fact]
     public void StandardEditionRefusesTheProChoices()
     {
-        Odbicie.Ustaw(Ustawienia, "programStandard", true);
         bool wzorzecZmienny = true;
         List<string> okna = new();
         string pdf = null, email = null;
@@ -358,7 +363,6 @@ public class DrukujTests : IDisposable
     [Fact]
     public void EmailAsksForTheMailboxThenOpensTheEditorAndTheStandardEditionSendsNothing()
     {
-        Odbicie.Ustaw(Ustawienia, "programStandard", true);
         Odbicie.Ustaw(Ustawienia, "programUzytkownikId", "14000");
         string smtp = Path.Combine(Baza.Repo, "out", "logs", "smtp.log");
         long smtpPrzed = File.Exists(smtp) ? new FileInfo(smtp).Length : 0;

@@ -41,7 +41,7 @@ public static class Okna
             System.Windows.Forms.Timer zegar = null;
             try
             {
-                HashSet<Form> znane = new();
+                HashSet<Form> znane = new(), zamykane = new();
                 zegar = new System.Windows.Forms.Timer { Interval = 200 };
                 zegar.Tick += (s, e) =>
                 {
@@ -50,7 +50,7 @@ public static class Okna
                         if (f.GetType().Name == "MessageBoxForm") ZamknijKomunikat(f);
                         else if (znane.Add(f)) f.FormClosing += (o, a) => poZamknieciu?.Invoke(f);
                         // Closed after this tick: a message box the closing shows needs the ticks that follow.
-                        else if (zamknij != null && zamknij(f)) f.BeginInvoke(new Action(f.Close));
+                        else if (zamknij != null && !zamykane.Contains(f) && zamknij(f) && zamykane.Add(f)) f.BeginInvoke(new Action(f.Close));
                     }
                 };
                 zegar.Start();
