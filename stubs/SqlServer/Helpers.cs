@@ -2,7 +2,7 @@
 // the helper functions, operators and casts each PostgreSQL database gets for the translated T-SQL.
 static class Helpers
 {
-    public const string Version = "5";
+    public const string Version = "6";
     public const string Sql = """
 CREATE EXTENSION IF NOT EXISTS citext;
 CREATE TABLE IF NOT EXISTS tsql_names(lname text PRIMARY KEY, name text NOT NULL);
@@ -17,6 +17,17 @@ DO $$ DECLARE t text; BEGIN
   IF NOT EXISTS (SELECT 1 FROM pg_cast WHERE castsource = t::regtype AND casttarget = 'text'::regtype) THEN
    EXECUTE format('CREATE CAST (%s AS text) WITH INOUT AS IMPLICIT', t);
   END IF;
+ END LOOP; END $$;
+-- text made a whole number: '' is 0, as SQL Server converts it
+CREATE OR REPLACE FUNCTION tsql_toint(text) RETURNS integer LANGUAGE sql IMMUTABLE AS $f$ select case when btrim($1) = '' then 0 else int4in(btrim($1)::cstring) end $f$;
+DO $$ BEGIN
+ IF NOT EXISTS (SELECT 1 FROM pg_cast WHERE castsource = 'text'::regtype AND casttarget = 'integer'::regtype) THEN
+  CREATE CAST (text AS integer) WITH FUNCTION tsql_toint(text) AS ASSIGNMENT;
+ END IF; END $$;
+-- ISNULL(x, 0/1): the number takes the type of x (bit too)
+DO $$ DECLARE t text; BEGIN
+ FOREACH t IN ARRAY ARRAY['boolean', 'smallint', 'integer', 'bigint', 'numeric', 'real', 'double precision', 'text'] LOOP
+  EXECUTE format('CREATE OR REPLACE FUNCTION tsql_isnull(%1$s, integer) RETURNS %1$s LANGUAGE sql IMMUTABLE AS ''select coalesce($1, $2::%1$s)''', t);
  END LOOP; END $$;
 -- string + string
 CREATE OR REPLACE FUNCTION tsql_cat(text, text) RETURNS text LANGUAGE sql IMMUTABLE AS 'select $1 || $2';
@@ -96,6 +107,10 @@ CREATE OR REPLACE FUNCTION tsql_str(double precision, int) RETURNS text LANGUAGE
 CREATE OR REPLACE FUNCTION tsql_str(boolean, int) RETURNS text LANGUAGE sql IMMUTABLE AS $f$ select case when $1 then '1' else '0' end $f$;
 CREATE OR REPLACE FUNCTION tsql_str(uuid, int) RETURNS text LANGUAGE sql IMMUTABLE AS $f$ select upper($1::text) $f$;
 CREATE OR REPLACE FUNCTION tsql_str(text, int) RETURNS text LANGUAGE sql IMMUTABLE AS $f$ select $1 $f$;
+-- STR(number, length, decimals): rounded, right-aligned, stars when it does not fit
+CREATE OR REPLACE FUNCTION tsql_strn(numeric, int DEFAULT 10, int DEFAULT 0) RETURNS text LANGUAGE sql IMMUTABLE AS $f$
+ select case when length(v) > $2 then repeat('*', $2) else lpad(v, $2) end from (select round($1, least(greatest($3, 0), 16))::text v) a $f$;
+CREATE OR REPLACE FUNCTION tsql_strn(double precision, int DEFAULT 10, int DEFAULT 0) RETURNS text LANGUAGE sql IMMUTABLE AS 'select tsql_strn($1::numeric, $2, $3)';
 -- CONVERT(datetime, 'text', style)
 CREATE OR REPLACE FUNCTION tsql_todt(text, int) RETURNS timestamp LANGUAGE sql STABLE AS $f$
  select case when $2 % 100 in (3, 4, 5) then to_timestamp($1, 'DD' || substr($1, 3, 1) || 'MM' || substr($1, 3, 1) || 'YYYY HH24:MI:SS')::timestamp
@@ -103,6 +118,9 @@ CREATE OR REPLACE FUNCTION tsql_todt(text, int) RETURNS timestamp LANGUAGE sql S
   else $1::timestamp end $f$;
 CREATE OR REPLACE FUNCTION tsql_todt(timestamp, int) RETURNS timestamp LANGUAGE sql IMMUTABLE AS 'select $1';
 CREATE OR REPLACE FUNCTION round(double precision, int) RETURNS double precision LANGUAGE sql IMMUTABLE AS 'select round($1::numeric, $2)::double precision';
+-- money columns of a database made before they were noted (numeric(19,4) is money's type here)
+INSERT INTO tsql_names SELECT DISTINCT 'money:' || column_name, 'money:' || column_name FROM information_schema.columns
+ WHERE table_schema = 'public' AND numeric_precision = 19 AND numeric_scale = 4 ON CONFLICT DO NOTHING;
 CREATE OR REPLACE VIEW tsql_info_tables AS
  SELECT current_database()::citext AS table_catalog, 'dbo'::citext AS table_schema, coalesce(n.name, t.table_name)::citext AS table_name,
   (CASE WHEN t.table_type = 'BASE TABLE' THEN 'BASE TABLE' ELSE 'VIEW' END)::citext AS table_type

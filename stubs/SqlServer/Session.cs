@@ -26,10 +26,13 @@ class Session : IDisposable
     static readonly ConcurrentDictionary<string, ConcurrentDictionary<string, string>> nameMaps = new();
     static readonly ConcurrentDictionary<string, long> dbOids = new();
     ConcurrentDictionary<string, string> names;
+    static readonly ConcurrentDictionary<string, ConcurrentDictionary<uint, string>> relNames = new();  // table oid -> name, per database
+    static readonly ConcurrentDictionary<string, ConcurrentDictionary<string, bool>> intCols = new();  // column -> a whole-number column, per database
 
     public static Session Open(string cs, string db)
     {
-        var b = new NpgsqlConnectionStringBuilder(cs) { Database = db.ToLowerInvariant(), IncludeErrorDetail = true };
+        // dates written as text the Polish way (dd.MM.yyyy), as a Polish-language login reads them; ISO still parses
+        var b = new NpgsqlConnectionStringBuilder(cs) { Database = db.ToLowerInvariant(), IncludeErrorDetail = true, Options = "-c DateStyle=ISO,DMY" };
         if (TimeZoneInfo.Local.Id.Contains('/')) b.Timezone = TimeZoneInfo.Local.Id;
         var s = new Session { Db = db, Pg = new NpgsqlConnection(b.ConnectionString) };
         try { s.Pg.Open(); }
@@ -39,7 +42,7 @@ class Session : IDisposable
         }
         // A database made anew (--load --fresh) has new type ids and names: forget what was cached for the old one.
         long oid = Convert.ToInt64(s.Scalar("SELECT oid FROM pg_database WHERE datname = current_database()"));
-        if (dbOids.TryGetValue(b.Database, out long old) && old != oid) { nameMaps.TryRemove(b.Database, out _); s.Pg.ReloadTypes(); }
+        if (dbOids.TryGetValue(b.Database, out long old) && old != oid) { nameMaps.TryRemove(b.Database, out _); relNames.TryRemove(b.Database, out _); intCols.TryRemove(b.Database, out _); s.Pg.ReloadTypes(); }
         dbOids[b.Database] = oid;
         s.EnsureHelpers();
         return s;
@@ -277,6 +280,13 @@ class Session : IDisposable
                 c.Over[tok] = "NULL::" + rd.GetDataTypeName(col);
             }
             catch (PostgresException) { if (tranCount > 0) throw; }
+        foreach (var (tok, col) in tr.EmptyFixes.Where(f => f.tok >= st.FirstTokenIndex && f.tok <= st.LastTokenIndex))
+            if (intCols.GetOrAdd(Db.ToLowerInvariant(), _ => new()).GetOrAdd(col.ToLowerInvariant(), _ =>
+            {
+                using var q = new NpgsqlCommand("SELECT 1 FROM information_schema.columns WHERE table_schema = 'public' AND column_name = $1 AND data_type IN ('integer', 'smallint', 'bigint')", Pg);
+                q.Parameters.Add(new NpgsqlParameter { Value = col.ToLowerInvariant() });
+                return q.ExecuteScalar() != null;
+            })) c.Over[tok] = "0";
         tr.Render(st, c);
         var sql = c.Sb.ToString().Trim();
         if (sql.Length == 0) return;
@@ -304,7 +314,7 @@ class Session : IDisposable
             if (tr.Post.TryGetValue(st.FirstTokenIndex, out var post)) foreach (var p in post) Run0(p);
             return 0;
         });
-        if (tr.Names.TryGetValue(st.FirstTokenIndex, out var nm)) Remember(nm);
+        if (tr.Names.TryGetValue(st.FirstTokenIndex, out var nm)) { Remember(nm); intCols.TryRemove(Db.ToLowerInvariant(), out _); }
     }
 
     static object Coerce(object v, Var target)
@@ -332,18 +342,52 @@ class Session : IDisposable
         }
     }
 
-    string ColName(string pg, int i, int n, TSqlStatement st, Translation tr)
+    // the select-list element that gave result column i of n (elements after a * count from the end)
+    static SelectElement Element(TSqlStatement st, int i, int n)
     {
-        if ((st as SelectStatement)?.QueryExpression is QuerySpecification q && q.SelectElements.Count == n && q.SelectElements[i] is SelectScalarExpression se)
+        var q = (st as SelectStatement)?.QueryExpression;
+        while (q is BinaryQueryExpression or QueryParenthesisExpression) q = q is BinaryQueryExpression b ? b.FirstQueryExpression : ((QueryParenthesisExpression)q).QueryExpression;
+        if (q is not QuerySpecification qs) return null;
+        var els = qs.SelectElements; int first = els.ToList().FindIndex(e => e is SelectStarExpression), last = els.ToList().FindLastIndex(e => e is SelectStarExpression);
+        if (first < 0) return els.Count == n ? els[i] : null;
+        return i < first ? els[i] : i >= n - (els.Count - last - 1) ? els[els.Count - (n - i)] : null;
+    }
+
+    // a name written in the select list comes back as written; other columns take the case of their own table's column
+    string ColName(string pg, SelectElement el, Translation tr, string table)
+    {
+        if (el is SelectScalarExpression se)
         {
             if (se.ColumnName != null) return se.ColumnName.Value;
-            if (se.Expression is not ColumnReferenceExpression cr) return "";
-            var id = cr.MultiPartIdentifier.Identifiers[^1].Value;
-            return names.TryGetValue(id.ToLowerInvariant(), out var m) ? m : id;
+            return se.Expression is ColumnReferenceExpression { MultiPartIdentifier: { } mp } ? mp.Identifiers[^1].Value : "";
         }
+        if (table != null && names.TryGetValue(table + "." + pg, out var tc)) return tc.Substring(table.Length + 1);
         if (tr.Aliases.TryGetValue(pg, out var a)) return a;
         if (names.TryGetValue(pg, out var mm)) return mm;
         return pg == "?column?" ? "" : pg;
+    }
+
+    string TableName(uint oid)
+    {
+        if (oid == 0) return null;
+        var m = relNames.GetOrAdd(Db.ToLowerInvariant(), _ => new());
+        if (!m.TryGetValue(oid, out var t))
+        {
+            using var c = new NpgsqlCommand("SELECT relname FROM pg_class WHERE oid = $1", Pg);
+            c.Parameters.Add(new NpgsqlParameter { Value = oid, NpgsqlDbType = NpgsqlDbType.Oid });
+            m[oid] = t = c.ExecuteScalar() as string;
+        }
+        return t;
+    }
+
+    // money columns in the select-list element (money / int stays money in SQL Server)
+    bool Money(SelectElement el, Translation tr)
+    {
+        if (el == null) return false;
+        for (int k = el.FirstTokenIndex; k <= el.LastTokenIndex; k++)
+            if (tr.T[k].TokenType is TSqlTokenType.Identifier or TSqlTokenType.QuotedIdentifier && names.ContainsKey("money:" + tr.T[k].Text.Trim('[', ']', '"').ToLowerInvariant()))
+                return true;
+        return false;
     }
 
     void SendRows(NpgsqlDataReader rd, TSqlStatement st, Translation tr)
@@ -359,10 +403,12 @@ class Session : IDisposable
                 row[i] = rd.IsDBNull(i) ? null : types[i] is "numeric" ? rd.GetDecimal(i) : rd.GetValue(i);
             rows.Add(row);
         }
+        rd.Close();  // the rest may look up table names
         var cols = new List<Col>();
         for (int i = 0; i < n; i++)
         {
-            var c = new Col { Name = ColName(rd.GetName(i), i, n, st, tr) };
+            var el = Element(st, i, n);
+            var c = new Col { Name = ColName(schema[i].ColumnName, el, tr, el == null ? TableName(schema[i].TableOID) : null) };
             int idx = i;
             switch (types[i])
             {
@@ -384,7 +430,8 @@ class Session : IDisposable
                     {
                         c.T = 0x6A;
                         int p = schema[i].NumericPrecision ?? 0, s = schema[i].NumericScale ?? 0;
-                        if (p == 0 || p > 38) { p = 38; s = rows.Select(r => r[idx] is decimal d ? d.Scale : 0).DefaultIfEmpty(0).Max(); }
+                        // a computed number: money stays money (4 places), other results keep at most 6 places (not PostgreSQL's 16 digits of a quotient)
+                        if (p == 0 || p > 38) { p = 38; s = Money(el, tr) ? 4 : Math.Min(6, rows.Select(r => r[idx] is decimal d ? d.Scale : 0).DefaultIfEmpty(0).Max()); }
                         c.Prec = (byte)p; c.Scale = (byte)Math.Min(s, 28);
                         c.Len = p <= 9 ? 5 : p <= 19 ? 9 : p <= 28 ? 13 : 17;
                         break;

@@ -185,6 +185,13 @@ class Translation : TSqlFragmentVisitor
             else if (q is QuerySpecification s) leaves.Add(s);
         }
         Walk(n);
+        // ORDER BY a column of the first branch that has an alias there: by its position, as SQL Server finds it
+        foreach (var o in n.OrderByClause?.OrderByElements ?? new List<ExpressionWithSortOrder>())
+            if (o.Expression is ColumnReferenceExpression { MultiPartIdentifier.Count: 1 } oc && oc.MultiPartIdentifier[0].Value is var on
+                && !leaves[0].SelectElements.Any(e => e is SelectScalarExpression { ColumnName.Value: var a } && a.Equals(on, StringComparison.OrdinalIgnoreCase))
+                && leaves[0].SelectElements.ToList().FindIndex(e => e is SelectScalarExpression { Expression: ColumnReferenceExpression c }
+                    && c.MultiPartIdentifier?.Identifiers[^1].Value.Equals(on, StringComparison.OrdinalIgnoreCase) == true) is var k and >= 0)
+                Rep(o.Expression, (k + 1).ToString());
         static bool IsNull(QuerySpecification q, int i) => q.SelectElements.Count > i && q.SelectElements[i] is SelectScalarExpression { Expression: NullLiteral };
         for (int i = 0; i < leaves[0].SelectElements.Count; i++)
         {
@@ -203,8 +210,9 @@ class Translation : TSqlFragmentVisitor
         NameOf(name);
         if (n.QueryExpression is QuerySpecification q)
             foreach (var el in q.SelectElements)
-                if (el is SelectScalarExpression { ColumnName: { } cn }) NameOf(cn.Value);
-                else if (el is SelectScalarExpression { Expression: ColumnReferenceExpression cr }) NameOf(cr.MultiPartIdentifier.Identifiers[^1].Value);
+                if (el is SelectScalarExpression { ColumnName: { } cn }) { NameOf(cn.Value); NameOf(name + "." + cn.Value); }
+                else if (el is SelectScalarExpression { Expression: ColumnReferenceExpression cr })
+                { NameOf(cr.MultiPartIdentifier.Identifiers[^1].Value); NameOf(name + "." + cr.MultiPartIdentifier.Identifiers[^1].Value); }
     }
 
     public override void Visit(FunctionCall n)
@@ -213,12 +221,13 @@ class Translation : TSqlFragmentVisitor
         string name = id.Value.ToUpperInvariant();
         switch (name)
         {
-            case "ISNULL": Rep(nt, nt, "coalesce"); break;
+            case "ISNULL": Rep(nt, nt, ps.Count == 2 && ps[1] is IntegerLiteral ? "tsql_isnull" : "coalesce"); break;  // isnull(bit, 0) as SQL Server
             case "GETDATE": case "SYSDATETIME": Rep(n, "LOCALTIMESTAMP(3)"); break;
             case "GETUTCDATE": case "SYSUTCDATETIME": Rep(n, "(now() at time zone 'utc')"); break;
             case "LEN": case "CHARINDEX": case "YEAR": case "MONTH": case "DAY": case "SPACE": case "ISNUMERIC":
-            case "OBJECT_ID": case "SCOPE_IDENTITY": case "STR":
+            case "OBJECT_ID": case "SCOPE_IDENTITY":
                 Rep(nt, nt, "tsql_" + name.ToLowerInvariant()); break;
+            case "STR": Rep(nt, nt, "tsql_strn"); break;
             case "DATEADD": case "DATEDIFF": case "DATEPART": case "DATENAME":
                 if (ps.Count > 0) Rep(nt, ps[0].LastTokenIndex, $"tsql_{name.ToLowerInvariant()}('{DatePart(T[ps[0].FirstTokenIndex].Text)}'");
                 break;
@@ -270,7 +279,7 @@ class Translation : TSqlFragmentVisitor
             Rep(pb + 1, b, ", ", st, len != null ? $"), {len})" : ")");
         }
         else if (kind == 'd' && style != null) { Rep(a, pa - 1, "CAST(tsql_todt("); Rep(pb + 1, b, ", ", st, $") AS {pg})"); }
-        else { Rep(a, pa - 1, "CAST(("); Rep(pb + 1, b, $") AS {pg})"); }
+        else { Rep(a, pa - 1, "CAST(("); Rep(pb + 1, b, pg == "integer" && p is StringLiteral ? $")::text AS {pg})" : $") AS {pg})"); }  // '' is 0
     }
 
     public override void Visit(IIfCall n)
@@ -295,6 +304,8 @@ class Translation : TSqlFragmentVisitor
         if (n.UnqualifiedJoinType == UnqualifiedJoinType.CrossApply) Rep(a, b, " CROSS JOIN LATERAL ");
         else if (n.UnqualifiedJoinType == UnqualifiedJoinType.OuterApply) { Rep(a, b, " LEFT JOIN LATERAL "); After(n.LastTokenIndex, " ON true"); }
     }
+
+    public override void Visit(UnaryExpression n) { if (n.UnaryExpressionType == UnaryExpressionType.Positive) Rep(n.FirstTokenIndex, n.FirstTokenIndex, ""); }
 
     public override void Visit(BinaryLiteral n) => Rep(n, $"'\\x{n.Value.Substring(2)}'::bytea");
 
@@ -323,7 +334,9 @@ class Translation : TSqlFragmentVisitor
 
     public override void Visit(ColumnDefinition n)
     {
-        if (curTable?.StartsWith("tv_") == true) Aliases[n.ColumnIdentifier.Value] = n.ColumnIdentifier.Value; else NameOf(n.ColumnIdentifier.Value);
+        if (curTable?.StartsWith("tv_") == true) Aliases[n.ColumnIdentifier.Value] = n.ColumnIdentifier.Value;
+        else { NameOf(n.ColumnIdentifier.Value); NameOf(curTable + "." + n.ColumnIdentifier.Value); }  // the column's case, for its own table
+        if (n.DataType is SqlDataTypeReference { SqlDataTypeOption: SqlDataTypeOption.Money or SqlDataTypeOption.SmallMoney }) NameOf("money:" + n.ColumnIdentifier.Value);
         if (n.Collation != null) Rep(Prev(n.Collation.FirstTokenIndex), n.Collation.LastTokenIndex, "");
         if (n.IdentityOptions is { } io)
         {
@@ -348,7 +361,19 @@ class Translation : TSqlFragmentVisitor
     public override void Visit(InsertSpecification n)
     {
         if (n.InsertOption == InsertOption.None) Before(n.Target.FirstTokenIndex, "INTO ");
+        if (n.InsertSource is ValuesInsertSource vs)
+            foreach (var row in vs.RowValues)
+                for (int j = 0; j < row.ColumnValues.Count && j < n.Columns.Count; j++) Empty(row.ColumnValues[j], n.Columns[j]);
     }
+
+    // '' given to a whole-number column is 0, as SQL Server converts it (the column's type is looked up at run time)
+    public readonly List<(int tok, string col)> EmptyFixes = new();
+    void Empty(ScalarExpression v, ScalarExpression col)
+    {
+        if (v is StringLiteral { Value: "" } && col is ColumnReferenceExpression { MultiPartIdentifier: { } mp }) EmptyFixes.Add((v.FirstTokenIndex, mp.Identifiers[^1].Value));
+    }
+    public override void Visit(AssignmentSetClause n) { if (n.Column != null) Empty(n.NewValue, n.Column); }
+    public override void Visit(BooleanComparisonExpression n) { Empty(n.FirstExpression, n.SecondExpression); Empty(n.SecondExpression, n.FirstExpression); }
 
     public override void Visit(UpdateSpecification n)
     {
