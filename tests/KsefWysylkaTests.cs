@@ -21,6 +21,12 @@ public class KsefWysylkaTests
 
         log = KsefDane.Uruchom("wysylka", "101", "1");
         Assert.Contains("Pobrano już dokument UPO dla dokumentu", log);
+
+        // uposql hands the stored UPO to the system's viewer as upo<id>.xml (Mono has no opener: only the file is checked).
+        string upoPlik = Path.Combine(Path.GetTempPath(), "KSeF_ValraNex", "upo101.xml");
+        if (File.Exists(upoPlik)) File.Delete(upoPlik);
+        KsefDane.Uruchom("uposql", "101");
+        Assert.Contains(nrKsef, File.ReadAllText(upoPlik));
     }
 
     [Fact]

@@ -2,7 +2,7 @@
 // the helper functions, operators and casts each PostgreSQL database gets for the translated T-SQL.
 static class Helpers
 {
-    public const string Version = "6";
+    public const string Version = "7";
     public const string Sql = """
 CREATE EXTENSION IF NOT EXISTS citext;
 CREATE TABLE IF NOT EXISTS tsql_names(lname text PRIMARY KEY, name text NOT NULL);
@@ -11,6 +11,12 @@ INSERT INTO tsql_names VALUES ('table_catalog','TABLE_CATALOG'),('table_schema',
  ('is_nullable','IS_NULLABLE'),('character_maximum_length','CHARACTER_MAXIMUM_LENGTH') ON CONFLICT DO NOTHING;
 -- bit: 0/1 go into and compare with boolean columns, as in SQL Server
 UPDATE pg_cast SET castcontext = 'i' WHERE castsource = 'int4'::regtype AND casttarget = 'bool'::regtype;
+-- ... and whole-number parameters (they come as bigint) stored into bit columns
+CREATE OR REPLACE FUNCTION tsql_int8bool(bigint) RETURNS boolean LANGUAGE sql IMMUTABLE AS 'select $1 <> 0';
+DO $$ BEGIN
+ IF NOT EXISTS (SELECT 1 FROM pg_cast WHERE castsource = 'bigint'::regtype AND casttarget = 'boolean'::regtype) THEN
+  CREATE CAST (bigint AS boolean) WITH FUNCTION tsql_int8bool(bigint) AS ASSIGNMENT;
+ END IF; END $$;
 -- numbers used as strings (REPLACE(@id, ...), 'x' + RIGHT(@id, 6), text = int), as SQL Server converts them
 DO $$ DECLARE t text; BEGIN
  FOREACH t IN ARRAY ARRAY['smallint', 'integer', 'bigint', 'numeric', 'double precision'] LOOP
