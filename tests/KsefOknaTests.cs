@@ -51,12 +51,15 @@ public class KsefOknaTests
         }
         string[] numery = { (string)Baza.Wartosc("select dokks_NrKsef from nex_wyp_dokumentyKsef where dokks_IdDok=141"), (string)Baza.Wartosc("select dokks_NrKsef from nex_wyp_dokumentyKsef where dokks_IdDok=142") };
 
+        string[] logi = Directory.Exists(FolderTemp) ? Directory.GetFiles(FolderTemp, "log_*") : new string[0];
         foreach (string tryb in new[] { "listaDokumentow", "listaDokumentowPDF" })
         {
             int krok = 0;
             List<string> lista = null;
             Okna.UruchomProgram<KSeF_ValraNex.Form1>(new[] { tryb, "x", "1" }, zamknij: f =>
             {
+                // With "Zapisz log" ticked the helper saves its log and stays open: closed once the file is there.
+                if (f is KSeF_ValraNex.Form1) return tryb == "listaDokumentow" && krok == 2 && Directory.GetFiles(FolderTemp, "log_*").Length > logi.Length;
                 if (f is not KSeF_ValraNex.Form_Zakupy || !f.Visible) return false;
                 DataGridView dgv = (DataGridView)Odbicie.Pole(f, "dgvFaktury");
                 if (krok == 0) { krok = 1; f.BeginInvoke(new Action(() => Odbicie.Wywolaj(f, "Pobierz"))); return false; }
@@ -66,6 +69,7 @@ public class KsefOknaTests
                     lista = dgv.Rows.Cast<DataGridViewRow>().Select(r => r.Cells["NumerKSeF"].Value.ToString()).ToList();
                     dgv.ClearSelection();
                     dgv.Rows[lista.IndexOf(numery[1])].Selected = true;
+                    ((CheckBox)Odbicie.Pole(f, "chZapiszLog")).Checked = tryb == "listaDokumentow";
                     f.BeginInvoke(new Action(() => Odbicie.Wywolaj(f, "Zapisz")));
                     return false;
                 }
@@ -75,6 +79,9 @@ public class KsefOknaTests
             Assert.Contains(numery[1], lista);
             Assert.Contains("FV 142/12/2026", File.ReadAllText(Path.Combine(FolderTemp, numery[1] + ".xml")));
         }
+        string log = Assert.Single(Directory.GetFiles(FolderTemp, "log_*").Except(logi));
+        Assert.Matches(@"^log_\d{17}\.txt$", Path.GetFileName(log));
+        Assert.Contains("Zapisano plik XML: ", File.ReadAllText(log));
         Assert.True(new FileInfo(Path.Combine(FolderTemp, numery[1] + ".pdf")).Length > 1000);
         Assert.False(File.Exists(Path.Combine(FolderTemp, numery[0] + ".pdf")));
     }

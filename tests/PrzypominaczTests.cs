@@ -287,15 +287,20 @@ static class Starter {
         {
             GdyOtwarte("szablony", okno =>
             {
-                Klik(okno, "btNowy_Click");
+                // The four buttons lie inside the window; saving without a name is refused.
+                foreach (string przycisk in new[] { "btNowy", "btZapisz", "btUsun", "btZamknij" })
+                    Assert.True(okno.ClientRectangle.Contains(Pole<Button>(okno, przycisk).Bounds), przycisk + " " + Pole<Button>(okno, przycisk).Bounds);
+                Pole<Button>(okno, "btNowy").PerformClick();
+                Pole<Button>(okno, "btZapisz").PerformClick();
+                Assert.Contains(Komunikaty(), k => k.Contains("Podaj nazwę szablonu"));
                 Pole<TextBox>(okno, "textNazwa").Text = "PT9 z edytora";
                 Pole<ComboBox>(okno, "cbTyp").SelectedItem = "E";
                 Pole<NumericUpDown>(okno, "nrDni").Value = 50;
                 Pole<NumericUpDown>(okno, "nrDniDo").Value = 50;
                 Pole<TextBox>(okno, "textTemat").Text = "Temat z edytora PT9";
                 Pole<TextBox>(okno, "textWiadomosc").Text = "<p>Tresc z edytora {Platnik}</p>";
-                Klik(okno, "btZapisz_Click");
-                okno.Close();
+                Pole<Button>(okno, "btZapisz").PerformClick();
+                Pole<Button>(okno, "btZamknij").PerformClick();
             });
             Klik(f, "button2_Click");
             ComboBox lista = Pole<ComboBox>(f, "cbSzablony");
@@ -309,7 +314,7 @@ static class Starter {
             Assert.Equal("Temat z edytora PT9", r.Cells["Temat"].Value);
             Assert.Equal("<p>Tresc z edytora {Platnik}</p>", r.Cells["wia_wiadomosc"].Value);
         }, s => Odbicie.Ustaw(s, "idWiadomosci", "pt9-sz"));
-        Assert.DoesNotContain(Komunikaty(), k => k.Trim() != "");
+        Assert.DoesNotContain(Komunikaty(), k => k.Trim() != "" && !k.Contains("Podaj nazwę szablonu"));
     }
 
     [Fact]

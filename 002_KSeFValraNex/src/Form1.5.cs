@@ -614,7 +614,7 @@ namespace KSeF_ValraNex
                         {
                             // The log is saved to a file named with the time to the millisecond,
                             // so each run gets its own file.
-                            File.WriteAllLines(FolderTempKsef + "\\log_" + DateTime.Now.ToString("yyyyMMddHHmmssfff.txt"), richTextBox1.Lines);
+                            File.WriteAllLines(FolderTempKsef + "\\log_" + DateTime.Now.ToString("yyyyMMddHHmmssfff'.txt'"), richTextBox1.Lines);
                         }
                         else
                         {
@@ -633,7 +633,7 @@ namespace KSeF_ValraNex
 
                         if (wFaBufor.ZapiszLog)
                         {
-                            File.WriteAllLines(FolderTempKsef + "\\log_" + DateTime.Now.ToString("yyyyMMddHHmmssfff.txt"), richTextBox1.Lines);
+                            File.WriteAllLines(FolderTempKsef + "\\log_" + DateTime.Now.ToString("yyyyMMddHHmmssfff'.txt'"), richTextBox1.Lines);
                         }
                         else
                         {

@@ -35,6 +35,7 @@ namespace program
 
         public szablony()
         {
+            ClientSize = new Size(785, 560);
             dgvSzablony = new DataGridView
             {
                 Location = new Point(12, 12), Size = new Size(360, 536), Anchor = AnchorStyles.Top | AnchorStyles.Bottom | AnchorStyles.Left,
@@ -71,7 +72,6 @@ namespace program
             btUsun.Click += btUsun_Click;
             Controls.AddRange(new Control[] { dgvSzablony, label1, textNazwa, label2, cbTyp, label9, chAktywny, label3, textKlient, label4, nrDni, label5, nrDniDo, label6, nrPriorytet, label7, textTemat, label8, textWiadomosc, btNowy, btZapisz, btUsun, btZamknij });
             CancelButton = btZamknij;
-            ClientSize = new Size(785, 560);
             StartPosition = FormStartPosition.CenterParent;
             Text = "Szablony wiadomości";
             Load += (s, e) => wczytaj(0);
