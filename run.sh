@@ -29,7 +29,7 @@ build() {
   dotnet build "$ROOT/ValraNex.sln" -c Debug -nologo -v q
 }
 
-wait_port() { for _ in $(seq 1 60); do (echo >"/dev/tcp/127.0.0.1/$1") 2>/dev/null && return 0; sleep 0.5; done; echo "port $1 did not open" >&2; return 1; }
+wait_port() { for _ in $(seq 1 60); do (echo >"/dev/tcp/${2:-127.0.0.1}/$1") 2>/dev/null && return 0; sleep 0.5; done; echo "port $1 did not open" >&2; return 1; }
 
 services() {
   mkdir -p "$LOGS"
@@ -59,6 +59,15 @@ services() {
   if ! (echo >/dev/tcp/127.0.0.1/80) 2>/dev/null; then
     nohup /usr/bin/python3 -m http.server 80 --bind 127.0.0.1 --directory "$ROOT/out/smscentrum" >"$LOGS/http.log" 2>&1 &
     wait_port 80
+  fi
+  # The product's web host for published service orders (the print window's "Publikuj na www"): its name points at a
+  # loopback address of its own (127.0.0.1:21 is the SMS centre's), with an FTP server over out/zlecenia that takes the
+  # account the code names.
+  grep -q ' zlecenia.example$' /etc/hosts || echo '127.0.0.2 zlecenia.example' >>/etc/hosts
+  mkdir -p "$ROOT/out/zlecenia"
+  if ! (echo >/dev/tcp/127.0.0.2/21) 2>/dev/null; then
+    nohup /usr/bin/python3 -m pyftpdlib -i 127.0.0.2 -p 21 -d "$ROOT/out/zlecenia" -w -u '<ftp-user>' -P '<ftp-password>' >"$LOGS/ftp-zlecenia.log" 2>&1 &
+    wait_port 21 127.0.0.2
   fi
   # MariaDB for BazarNEX (the products' web shop), reached by the name the code uses.
   grep -q ' bazar.example$' /etc/hosts || echo '127.0.0.1 bazar.example' >>/etc/hosts

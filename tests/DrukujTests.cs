@@ -48,7 +48,8 @@ public class DrukujTests : IDisposable
         Baza.Wykonaj("insert into nex_wyp__sl_zlecRodzaj (zlecr_id, zlecr_symbol, zlecr_nazwa, zlecr_nazwa2) values (14000, 'S', 'Serwis', '')");
         // A service order with two lines, an invoice with two lines, a receipt with one line, an invoice without lines.
         Baza.Wykonaj(@"insert into nex_wyp_SerZlecenia (zl_id, zl_nr, zl_nrpelny, zl_khid, zl_pojid, zl_status, zl_rodzaj, zl_dataOtwarcia, zl_wartoscUslugiN, zl_wartoscUslugiB, zl_wartoscTowaryN, zl_wartoscTowaryB, zl_wartoscNetto, zl_wartoscBrutto, zl_telefon, zl_email, zl_mechanik)
-            values (14010, 14010, 'DR/Z1', 14000, 14003, 14000, 14000, @data, 100, 123, 200, 246, 300, 369, '600100200', 'zlecenie@drukuj.example', 'Adam Nowak')", ("@data", Dzis));
+            values (14010, 14010, 'DR/Z1', 14000, 14003, 14000, 14000, @data, 100, 123, 200, 246, 300, 369, '600-100 200', 'zlecenie@drukuj.example', 'Adam Nowak'),
+                   (14060, 14060, 'DR/Z2', 14000, 14003, 14000, 14000, @data, 0, 0, 0, 0, 0, 0, '', '', '')", ("@data", Dzis));
         Baza.Wykonaj(@"insert into nex_wyp_SerZleceniaPozycje (zlp_id, zlp_zlid, zlp_lp, zlp_twid, zlp_rodzaj, zlp_ilosc, zlp_cenaNetto, zlp_vat, zlp_cenaBrutto, zlp_rabat, zlp_cenaNettoPo, zlp_cenaBruttoPo, zlp_mechanik, zlp_wartoscNetto, zlp_wartoscBrutto)
             values (14011, 14010, 1, 14001, 'T', 5, 40, 1.23, 49.2, 0, 40, 49.2, 'Adam Nowak', 200, 246), (14012, 14010, 2, 14002, 'U', 1, 100, 1.23, 123, 0, 100, 123, 'Adam Nowak', 100, 123)");
         Dokument(14020, "DR/FV1", 10, 300, 369, "przelew");
@@ -56,10 +57,12 @@ public class DrukujTests : IDisposable
         Dokument(14030, "DR/PA1", 15, 200, 246, "gotówka");
         Pozycje(14030, (14031, 14001, "T", 5, 40));
         Dokument(14040, "DR/FV2", 10, 0, 0, "gotówka");
-        Wzorzec(14001, "Sprzedaż - Faktura VAT", 1, "<H2>{fTytul} nr {rNr}</H2><P>Nabywca: <B>{oNazwaOdbiorcy}</B>, NIP: {oNip}</P>{zTabelaTowaryStandard}{zTabelaVat}<P>Razem do zapłaty: <B>{fRazemBrutto} zł</B><br>Słownie: {fRazemBruttoSlownie}</P><P>{QRKodPlatnosciSize2}</P>");
-        Wzorzec(14002, "Zlecenie serwisowe - klient", 1, "<H2>Zlecenie serwisowe nr {rNr}</H2><P>Klient: <B>{oNazwaOdbiorcy}</B></P><P>Pojazd: {p03} {p05} {p06}</P>{zTabelaTowaryStandard}<P>Razem brutto: {zRazemBrutto}<br>Słownie: {zRazemBruttoSlownie}</P>");
-        Wzorzec(14003, "Sprzedaż - Paragon", 0, "<H2>{fTytul} {rNr}</H2>{zTabelaTowaryStandard}<P>Razem: {fRazemBrutto}</P>");
-        Baza.Wykonaj("update nex_wyp__sl_wzorceWydrukow set rezw_nazwaEmail='Faktura {rNr}', rezw_nazwaEmailTresc='Dzień dobry, w załączeniu faktura {rNr}.' where rezw_id=14001");
+        // A reservation of the vehicle for two days, with one extra item; its header is read by rez_nr, its lines by rez_id.
+        Baza.Wykonaj(@"insert into nex_wyp__rezerwacje (rez_id, rez_nr, rez_nrpelny, rez_pojazd, rez_platnikid, rez_data_wpisu, rez_start, rez_stop, rez_stopOdbior, rez_dni, rez_cenaNettoPo, rez_cenaBruttoPo,
+            rez_wartoscNettoPo, rez_wartoscBruttoPo, rez_wartoscNettoPoRazem, rez_wartoscBruttoPoRazem, rez_dozaplaty, rez_zadatek, rez_kaucja, rez_tel, rez_mWydania, rez_mOdbioru, rez_handlowiec)
+            values (14050, 14050, 'DR/R1', 14003, 14000, @data, @od, @do, @do, 2, 121.95, 150, 243.90, 300, 260.16, 320, 220, 100, 500, '600100200', 'Warszawa', 'Kraków', 'Jan Kowalski')",
+            ("@data", Dzis), ("@od", Dzis.ToString("yyyyMMdd") + "0900"), ("@do", Dzis.AddDays(2).ToString("yyyyMMdd") + "1700"));
+        Baza.Wykonaj("insert into nex_wyp__rezerwacjePozycje (rezp_rezid, rezp_lp, rezp_Nazwa, rezp_rodzaj, rezp_licz, rezp_czas, rezp_ilosc, rezp_cenaBruttoPo) values (14050, 1, 'Fotelik dziecięcy', 'T', 1, 2, 1, 10)");
     }
 
     public void Dispose()
@@ -83,11 +86,6 @@ public class DrukujTests : IDisposable
                 values (@id, @dok, @lp, @tw, @r, @ilosc, @cena, 1.23, @cenaB, 0, @cena, @cenaB, @wartosc, @wartoscB, 1000, '')",
                 ("@id", p.id), ("@dok", dokId), ("@lp", lp++), ("@tw", p.towar), ("@r", p.rodzaj), ("@ilosc", p.ilosc), ("@cena", p.cena), ("@cenaB", p.cena * 1.23m), ("@wartosc", p.ilosc * p.cena), ("@wartoscB", p.ilosc * p.cena * 1.23m));
     }
-
-    static void Wzorzec(int id, string rodzaj, int kopii, string tresc) =>
-        Baza.Wykonaj("insert into nex_wyp__sl_wzorceWydrukow (rezw_id, rezw_nazwa, rezw_rodzaj, rezw_przeznaczenie, rezw_domyslny, rezw_del, rezw_kopii, rezw_tresc) values (@id, @nazwa, @rodzaj, 'Samochody', 1, 0, @kopii, @tresc)",
-            ("@id", id), ("@nazwa", "DR " + rodzaj), ("@rodzaj", rodzaj), ("@kopii", kopii),
-            ("@tresc", "<HTML><HEAD><META content=\"text/html; charset=unicode\" http-equiv=Content-Type><TITLE>DR</TITLE></HEAD><BODY LANG=\"pl-PL\" LINK=\"#000080\" VLINK=\"#800000\" DIR=\"LTR\">" + tresc + "</BODY></HTML>"));
 
     static string Komunikaty()
     {
@@ -137,11 +135,11 @@ public class DrukujTests : IDisposable
     }
 
     [Fact]
-    public void MainWindowPrintsTheServiceOrderAndTheInvoiceWithTheirData()
+    public void MainWindowPrintsTheOrderInvoiceReceiptAndReservationWithTheShippedTemplates()
     {
-        File.Delete(Path.Combine(Path.GetTempPath(), "Zlecenie serwisowe - klient.html"));
-        File.Delete(Path.Combine(Path.GetTempPath(), "Sprzedaż - Faktura VAT.html"));
-        string zlecenie = null, faktura = null, wzorzec = null;
+        foreach (string rodzaj in new[] { "Zlecenie serwisowe - klient", "Sprzedaż - Faktura VAT", "Sprzedaż - Paragon", "Rezerwacja" })
+            File.Delete(Path.Combine(Path.GetTempPath(), rodzaj + ".html"));
+        string zlecenie = null, faktura = null, wzorzec = null, paragon = null, rezerwacja = null;
         Exception blad = null;
 
         Okna.Uruchom(() =>
@@ -171,6 +169,19 @@ public class DrukujTests : IDisposable
                             PrzyWydruku(f => { faktura = Strona(f.rodzajWydruku); wzorzec = Kontrolka<ComboBox>(f, "cbWzorceWydrukow").Text; });
                             Kontrolka<ToolStripMenuItem>(okno, "drukujDokumentToolStripMenuItem").PerformClick();
                             break;
+                        case 3:
+                            Zaznacz(okno, "dgvSprzedazFV", "DR/PA1");
+                            PrzyWydruku(f => paragon = Strona(f.rodzajWydruku));
+                            Kontrolka<ToolStripMenuItem>(okno, "drukujDokumentToolStripMenuItem").PerformClick();
+                            break;
+                        case 4:
+                            Kontrolka<TabControl>(okno, "tabZlecenia").SelectedTab = Kontrolka<TabPage>(okno, "tabPageWypozyczalnia");
+                            break;
+                        case 5:
+                            Zaznacz(okno, "dgvZleceniaLista", "DR/R1");
+                            PrzyWydruku(f => rezerwacja = Strona(f.rodzajWydruku));
+                            Kontrolka<ToolStripMenuItem>(okno, "drukujRezerwacjeToolStripMenuItem").PerformClick();
+                            break;
                         default:
                             zegar.Stop();
                             okno.Close();
@@ -187,9 +198,9 @@ public class DrukujTests : IDisposable
         if (blad != null) throw blad;
 
         // Invoice: its default template, number, buyer, lines, VAT table, total, amount in words, payment QR, footer.
-        Assert.Equal("DR Sprzedaż - Faktura VAT", wzorzec);
+        Assert.Equal("Sprzedaż - Faktura VAT", wzorzec);
         Assert.Contains("Faktura VAT nr DR/FV1", faktura);
-        Assert.Contains("Nabywca: <B>Firma Drukowa</B>, NIP: 5260250274", faktura);
+        Assert.Contains("Nabywca: <B>Firma Drukowa</B>, Prosta 12, 00-950 Warszawa, NIP: 5260250274", faktura);
         Assert.Contains(">Olej silnikowy 5W30<", faktura);
         Assert.Contains(">200,00<BR>246,00<", faktura);
         Assert.Contains(">Wymiana oleju<", faktura);
@@ -199,13 +210,26 @@ public class DrukujTests : IDisposable
         Assert.Contains("Licencja dla NIP: 5213456789", faktura);
         // Order: number, client, vehicle, both lines, total and the total in words.
         Assert.Contains("Zlecenie serwisowe nr DR/Z1", zlecenie);
-        Assert.Contains("Klient: <B>Firma Drukowa</B>", zlecenie);
+        Assert.Contains("Klient: <B>Firma Drukowa</B>, Prosta 12, 00-950 Warszawa, tel. 600-100 200", zlecenie);
         Assert.Contains("Pojazd: WX14003 Toyota Corolla", zlecenie);
         Assert.Contains(">Olej silnikowy 5W30<", zlecenie);
         Assert.Contains(">200,00<BR>246,00<", zlecenie);
         Assert.Contains(">Wymiana oleju<", zlecenie);
         Assert.Contains(">100,00<BR>123,00<", zlecenie);
         Assert.Contains("Razem brutto: 369,00<br>Słownie: trzysta sześćdziesiąt dziewięć złotych, zero groszy", zlecenie);
+        // Receipt: its number, line and total, no payment QR.
+        Assert.Contains("Paragon nr DR/PA1", paragon);
+        Assert.Contains(">Olej silnikowy 5W30<", paragon);
+        Assert.Contains("Razem do zapłaty: <B>246,00 zł</B><br>Słownie: dwieście czterdzieści sześć złotych, zero groszy", paragon);
+        Assert.DoesNotContain("data:image/png", paragon);
+        // Reservation: number, hirer, vehicle, dates, the vehicle and item lines, totals in words.
+        Assert.Contains("Rezerwacja nr DR/R1", rezerwacja);
+        Assert.Contains("Najemca: <B>Firma Drukowa</B>, Prosta 12, 00-950 Warszawa, NIP: 5260250274, tel. 600100200", rezerwacja);
+        Assert.Contains("Wydanie: " + Dzis.AddHours(9).ToString().Remove(16) + " Warszawa<br>Zwrot: " + Dzis.AddDays(2).AddHours(17).ToString().Remove(16) + " Kraków", rezerwacja);
+        Assert.Contains("WX14003<br> Nr: JTDKB20U503456789", rezerwacja);
+        Assert.Contains("Fotelik dziecięcy</P>", rezerwacja);
+        Assert.Contains("Razem brutto: 320,00<br>Słownie: trzysta dwadzieścia złotych, zero groszy", rezerwacja);
+        Assert.Contains("Do zapłaty: <B>220,00</B><br>Słownie: dwieście dwadzieścia złotych, zero groszy", rezerwacja);
         Assert.Equal("", Komunikaty().Replace("Generuję wydruk", "").Trim());
     }
 
@@ -252,6 +276,24 @@ public class DrukujTests : IDisposable
     static void Kliknij(Form okno, string przycisk) => Kontrolka<Button>(okno, przycisk).PerformClick();
 
     [Fact]
+    public void PublishingAnOrderUploadsItsPageToTheWebHostAndAnOrderWithoutAPhoneIsRefused()
+    {
+        string plik = Path.Combine(Baza.Repo, "out", "zlecenia", "zl14010600100200.html");
+        File.Delete(plik);
+        string opublikowane = null, bezTelefonu = null;
+
+        Wydruk("Zlecenie serwisowe - klient", "14010", f => { Kliknij(f, "btPublikacja"); opublikowane = Komunikaty(); });
+        Wydruk("Zlecenie serwisowe - klient", "14060", f => { lock (Okna.Komunikaty) Okna.Komunikaty.Clear(); Kliknij(f, "btPublikacja"); bezTelefonu = Komunikaty(); });
+
+        Assert.Contains("Opublikowano pod adresem: http://www.zlecenia.example/zlecenia/zl14010600100200.html", opublikowane);
+        string strona = File.ReadAllText(plik);
+        Assert.Contains("Zlecenie serwisowe nr DR/Z1", strona);
+        Assert.Contains("Klient: <B>Firma Drukowa</B>", strona);
+        Assert.Contains(">Olej silnikowy 5W30<", strona);
+        Assert.Contains("Telefon z zleceniu jest wymagany do publikacji", bezTelefonu);
+    }
+
+    [Fact]
     public void SaveAsPdfWritesTheInvoiceToTheChosenFile()
     {
         Odbicie.Ustaw(Ustawienia, "programStandard", false);
@@ -275,7 +317,8 @@ public class DrukujTests : IDisposable
         Assert.Equal("Select PDFFile", tytul);
         Assert.True(File.Exists(pdf), "no PDF written");
         string tekst = string.Join(" ", Wyjscie("pdftotext", "\"" + pdf + "\" -").Split(new[] { ' ', '\n' }, StringSplitOptions.RemoveEmptyEntries));
-        Assert.Contains("Faktura VAT nr DR/FV1 Nabywca: Firma Drukowa, NIP: 5260250274", tekst);
+        Assert.Contains("Faktura VAT nr DR/FV1", tekst);
+        Assert.Contains("Nabywca: Firma Drukowa, Prosta 12, 00-950 Warszawa, NIP: 5260250274", tekst);
         Assert.Contains("1 DR-OLEJ Olej silnikowy 5W30 5,000 l 0,00 23% 40,00 49,20 200,00 246,00", tekst);
         Assert.Contains("2 DR-USL Wymiana oleju 1,000 usł. 0,00 23% 100,00 123,00 100,00 123,00", tekst);
         Assert.Contains("Razem do zapłaty: 369,00 zł Słownie: trzysta sześćdziesiąt dziewięć złotych, zero groszy", tekst);
@@ -296,7 +339,8 @@ public class DrukujTests : IDisposable
         File.Delete(PlikDrukarki);
         bool zaznaczone = false, zaznaczonePonownie = true;
 
-        // The receipt template prints no copies: Print only fiscalises.
+        // The receipt template set to print no copies (paper printing is not there under Mono): Print only fiscalises.
+        Baza.Wykonaj("update nex_wyp__sl_wzorceWydrukow set rezw_kopii=0 where rezw_rodzaj=N'Sprzedaż - Paragon'");
         Wydruk("Sprzedaż - Paragon", "14030", f =>
         {
             zaznaczone = Kontrolka<CheckBox>(f, "chFiskalizuj").Checked;
@@ -364,6 +408,7 @@ public class DrukujTests : IDisposable
     public void EmailAsksForTheMailboxThenOpensTheEditorAndTheStandardEditionSendsNothing()
     {
         Odbicie.Ustaw(Ustawienia, "programUzytkownikId", "14000");
+        Baza.Wykonaj("update nex_wyp__sl_wzorceWydrukow set rezw_nazwaEmail='Faktura {rNr}', rezw_nazwaEmailTresc=N'Dzień dobry, w załączeniu faktura {rNr}.' where rezw_rodzaj=N'Sprzedaż - Faktura VAT'");
         string smtp = Path.Combine(Baza.Repo, "out", "logs", "smtp.log");
         long smtpPrzed = File.Exists(smtp) ? new FileInfo(smtp).Length : 0;
         string skrzynka = null, doKogo = null, temat = null, dokument = null, komunikaty = null;

@@ -25,8 +25,8 @@ public class UmowyTests
         Baza.Wykonaj("insert into nex_wyp__kontrahenci (kh_id, kh_symbol, kh_nazwa, kh_nazwapelna) values (19001, 'UM1', 'Kowalski', 'Jan Kowalski Transport'), (19002, 'UM2', 'Nowak', 'Anna Nowak')");
         foreach ((int id, int rodzaj, int kh, DateTime data) in new[] { (19001, 19001, 19001, new DateTime(2026, 3, 10)), (19002, 19002, 19002, new DateTime(2026, 3, 20)), (19003, 19002, 19001, new DateTime(2026, 5, 5)) })
         {
-            Baza.Wykonaj("insert into nex_wyp__rezerwacje (rez_id, rez_nr, rez_nrpelny, rez_rodzaj, rez_platnikid, rez_przeznaczenie) values (@id, @id, @nr, @rodzaj, @kh, 'Samochody')",
-                ("@id", id), ("@nr", "UM/R" + id), ("@rodzaj", rodzaj), ("@kh", kh));
+            Baza.Wykonaj("insert into nex_wyp__rezerwacje (rez_id, rez_nr, rez_nrpelny, rez_rodzaj, rez_platnikid, rez_przeznaczenie, rez_start, rez_stop, rez_stopOdbior) values (@id, @id, @nr, @rodzaj, @kh, 'Samochody', @od, @do, @do)",
+                ("@id", id), ("@nr", "UM/R" + id), ("@rodzaj", rodzaj), ("@kh", kh), ("@od", data.ToString("yyyyMMdd") + "0900"), ("@do", data.AddDays(2).ToString("yyyyMMdd") + "1700"));
             Baza.Wykonaj("insert into nex_wyp_umowy (umo_id, umo_nr, umo_nrpelny, umo_idRez, umo_idKh, umo_dataUmowy) values (@id, @id, @nr, @id, @kh, @data)",
                 ("@id", id), ("@nr", "UM/" + id), ("@kh", kh), ("@data", data));
         }
@@ -55,7 +55,8 @@ public class UmowyTests
     public void ListFiltersByKindNameDatesAndNotInvoicedAndPrintsTheContract()
     {
         List<string> wszystkie = null, rodzaj = null, nazwa = null, daty = null, niezafakturowane = null, poUsuwaniu = null;
-        string drukowane = null, rodzajWydruku = null;
+        string drukowane = null, rodzajWydruku = null, strona = null;
+        File.Delete(Path.Combine(Path.GetTempPath(), "Umowa najmu.html"));
         Ustawienia.SettingsSaving += BezZapisu;
         try
         {
@@ -105,10 +106,11 @@ public class UmowyTests
                 zegar.Tick += (s, e) =>
                 {
                     Program.Drukuj wydruk = Application.OpenForms.OfType<Program.Drukuj>().FirstOrDefault(f => f.Visible);
-                    if (wydruk == null) return;
+                    if (wydruk == null || !(bool)Odbicie.Pole(wydruk, "shown_raised")) return;
                     zegar.Dispose();
                     drukowane = wydruk.id;
                     rodzajWydruku = wydruk.rodzajWydruku;
+                    strona = File.ReadAllText(Path.Combine(Path.GetTempPath(), "Umowa najmu.html"));
                     wydruk.Close();
                 };
                 zegar.Start();
@@ -127,6 +129,11 @@ public class UmowyTests
         Assert.Contains("Wystawiono już dokument nr: FV UM/FV1", Komunikaty());
         Assert.Equal("19001", drukowane);
         Assert.Equal("Umowa najmu", rodzajWydruku);
+        // The shipped template: the contract's number and date with its reservation and hirer.
+        Assert.Contains("Umowa najmu nr UM/19001", strona);
+        Assert.Contains("Data umowy: " + new DateTime(2026, 3, 10).ToShortDateString(), strona);
+        Assert.Contains("Rezerwacja nr UM/R19001", strona);
+        Assert.Contains("Najemca: <B>Kowalski</B>", strona);
     }
 
     [Fact]

@@ -82,6 +82,22 @@ namespace Program
                 get { return dokumentHtml; }
                 set { dokumentHtml = value ?? ""; base.DocumentText = value; }
             }
+
+            // Without a page engine, once any WebBrowser has been disposed (also by the finalizer) Mono's Navigate and
+            // reload throw NullReferenceException. WinForms calls Refresh when the window is enabled again after a
+            // dialog, and the throw there leaves the window disabled: the control is then only repainted, and the page
+            // stays what DocumentText holds.
+            public new void Navigate(string urlString)
+            {
+                try { base.Navigate(urlString); }
+                catch (NullReferenceException) { }
+            }
+
+            public override void Refresh()
+            {
+                try { base.Refresh(); }
+                catch (NullReferenceException) { Invalidate(); }
+            }
         }
         /// <summary>
         /// ComboBox whose SelectedValue is set as on .NET also under Mono: the value is first converted to the type of
