@@ -13,7 +13,7 @@ LOGS=$ROOT/out/logs
 install() {
   local need=()
   for p in mono-complete xvfb libgdiplus postgresql wkhtmltopdf poppler-utils locales imagemagick python3-aiosmtpd python3-pyftpdlib mariadb-server zbar-tools; do
-    dpkg -s "$p" >/dev/null 2>&1 || need+=("$p")
+    dpkg-query -W -f='${Status}' "$p" 2>/dev/null | grep -q "ok installed" || need+=("$p")
   done
   command -v npm >/dev/null || need+=(npm)
   if [ ${#need[@]} -gt 0 ]; then
