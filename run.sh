@@ -43,9 +43,10 @@ services() {
   if ! psql -U postgres -tAc "select 1 from pg_database where datname='valranex'" | grep -q 1; then
     dotnet "$ROOT/out/stubs/SqlServer/SqlServer.dll" --load "$ROOT/database/schema.sql" --database valranex
   fi
-  # The SMTP sink (the programs' mail settings point at 127.0.0.1:2525; messages land in out/logs/smtp.log).
+  # The mail server stand-in (the programs' mail settings point at 127.0.0.1:2525; login warsztat / tajne, or none;
+  # messages land in out/logs/smtp.log).
   if ! (echo >/dev/tcp/127.0.0.1/2525) 2>/dev/null; then
-    PYTHONUNBUFFERED=1 nohup /usr/bin/python3 -m aiosmtpd -n -l 127.0.0.1:2525 >"$LOGS/smtp.log" 2>&1 &
+    PYTHONUNBUFFERED=1 nohup /usr/bin/python3 "$ROOT/stubs/Smtp/smtp.py" >"$LOGS/smtp.log" 2>&1 &
     wait_port 2525
   fi
   # The reminder tool's own SMS centre: its host name points at this machine, with local HTTP and FTP servers

@@ -227,7 +227,8 @@ public class DrukujTests : IDisposable
         Assert.Contains("Najemca: <B>Firma Drukowa</B>, Prosta 12, 00-950 Warszawa, NIP: 5260250274, tel. 600100200", rezerwacja);
         Assert.Contains("Wydanie: " + Dzis.AddHours(9).ToString().Remove(16) + " Warszawa<br>Zwrot: " + Dzis.AddDays(2).AddHours(17).ToString().Remove(16) + " Kraków", rezerwacja);
         Assert.Contains("WX14003<br> Nr: JTDKB20U503456789", rezerwacja);
-        Assert.Contains("Fotelik dziecięcy</P>", rezerwacja);
+        // The item line with its column formats: price and value n2, Czas n0, Ilość n3.
+        Assert.Contains("Fotelik dziecięcy Towar 10,00 2 1,000 20,00", System.Text.RegularExpressions.Regex.Replace(rezerwacja, @"(\s*<[^>]+>\s*)+", " "));
         Assert.Contains("Razem brutto: 320,00<br>Słownie: trzysta dwadzieścia złotych, zero groszy", rezerwacja);
         Assert.Contains("Do zapłaty: <B>220,00</B><br>Słownie: dwieście dwadzieścia złotych, zero groszy", rezerwacja);
         Assert.Equal("", Komunikaty().Replace("Generuję wydruk", "").Trim());
@@ -405,13 +406,13 @@ public class DrukujTests : IDisposable
     }
 
     [Fact]
-    public void EmailAsksForTheMailboxThenOpensTheEditorAndTheStandardEditionSendsNothing()
+    public void EmailAsksForTheMailboxThenTheStandardEditionSendsNothingAndBehindItTheMailServerTakesTheInvoice()
     {
         Odbicie.Ustaw(Ustawienia, "programUzytkownikId", "14000");
         Baza.Wykonaj("update nex_wyp__sl_wzorceWydrukow set rezw_nazwaEmail='Faktura {rNr}', rezw_nazwaEmailTresc=N'Dzień dobry, w załączeniu faktura {rNr}.' where rezw_rodzaj=N'Sprzedaż - Faktura VAT'");
         string smtp = Path.Combine(Baza.Repo, "out", "logs", "smtp.log");
         long smtpPrzed = File.Exists(smtp) ? new FileInfo(smtp).Length : 0;
-        string skrzynka = null, doKogo = null, temat = null, dokument = null, komunikaty = null;
+        string skrzynka = null, doKogo = null, temat = null, dokument = null, komunikaty = null, wyslano = null, zleHaslo = null, poczta = null, pocztaPo = null, zapisana = null;
 
         Wydruk("Sprzedaż - Faktura VAT", "14020", f =>
         {
@@ -438,15 +439,42 @@ public class DrukujTests : IDisposable
             lock (Okna.Komunikaty) Okna.Komunikaty.Clear();
             Kliknij(f, "btPotwierdz");
             komunikaty = Komunikaty();
+            // Behind the edition check (the test's own settings): sent with the mail server's account, then refused with a wrong password.
+            zapisana = string.Join("|", Baza.Wartosc("select rezhe_serwer + '|' + cast(rezhe_port as varchar(10)) + '|' + rezhe_nadawca + '|' + rezhe_haslo from nex_wyp__sl_handlowcyEmail where rezhe_idh='14000'"));
+            Odbicie.Ustaw(Ustawienia, "programStandard", false);
+            foreach (bool dobreHaslo in new[] { true, false })
+            {
+                if (!dobreHaslo) Baza.Wykonaj("update nex_wyp__sl_handlowcyEmail set rezhe_haslo='zle' where rezhe_idh='14000'");
+                PrzyOtwarciu<Program.wyslijEmailEdycja>(d => true, d => Kliknij(d, "btWyslij"));
+                lock (Okna.Komunikaty) Okna.Komunikaty.Clear();
+                Kliknij(f, "btPotwierdz");
+                if (dobreHaslo) { wyslano = Komunikaty(); poczta = NowaPoczta(smtp, smtpPrzed); } else { zleHaslo = Komunikaty(); pocztaPo = NowaPoczta(smtp, smtpPrzed); }
+            }
         });
 
         Assert.NotNull(skrzynka);
-        Assert.Equal("127.0.0.1|2525|warsztat@drukuj.example|tajne", string.Join("|", Baza.Wartosc("select rezhe_serwer + '|' + cast(rezhe_port as varchar(10)) + '|' + rezhe_nadawca + '|' + rezhe_haslo from nex_wyp__sl_handlowcyEmail where rezhe_idh='14000'")));
+        Assert.Equal("127.0.0.1|2525|warsztat@drukuj.example|tajne", zapisana);
         Assert.Equal("faktury@drukuj.example; ", doKogo);
         Assert.Equal("Faktura DR/FV1", temat);
         Assert.StartsWith("Dzień dobry, w załączeniu faktura DR/FV1.", dokument);
         Assert.Contains("Faktura VAT nr DR/FV1", dokument);
         Assert.Contains("NIE wysłano maila\r\nOpcja dostępna tylko w wersji PRO.", komunikaty);
-        Assert.Equal(smtpPrzed, File.Exists(smtp) ? new FileInfo(smtp).Length : 0);
+        Assert.Contains("Wysłano wiadomość\r\nDo: faktury@drukuj.example\r\n", wyslano);
+        // One message, to the client, with the template's subject and the printed document.
+        Assert.Single(System.Text.RegularExpressions.Regex.Matches(poczta, "MESSAGE FOLLOWS"));
+        MimeKit.MimeMessage wiadomosc = MimeKit.MimeMessage.Load(new MemoryStream(System.Text.Encoding.UTF8.GetBytes(poczta.Substring(poczta.IndexOf("\n\n") + 2))));
+        Assert.Equal("faktury@drukuj.example", wiadomosc.To.ToString());
+        Assert.Equal("Faktura DR/FV1", wiadomosc.Subject);
+        Assert.StartsWith("Dzień dobry, w załączeniu faktura DR/FV1.", wiadomosc.HtmlBody);
+        Assert.Contains("Faktura VAT nr DR/FV1", wiadomosc.HtmlBody);
+        Assert.Contains("Błąd podczas wysyłania e-maila: ", zleHaslo);
+        Assert.Equal(poczta, pocztaPo);
+    }
+
+    /// <summary>What the mail server stand-in has written to its log since the given length.</summary>
+    static string NowaPoczta(string log, long od)
+    {
+        using FileStream plik = new(log, FileMode.Open, FileAccess.Read, FileShare.ReadWrite) { Position = od };
+        return new StreamReader(plik).ReadToEnd();
     }
 }

@@ -1034,6 +1034,7 @@ order by kolejnosc".Replace("5000", "@idWydruku");
                     try
                     {
                         dgvDodatkowa1.Columns["Lp"].DefaultCellStyle.Format = "n0";
+                        dgvDodatkowa1.Columns["Lp"].MinimumWidth = 2;
                         dgvDodatkowa1.Columns["Lp"].Width = 3;
                         dgvDodatkowa1.Columns[1].Width = 57;
                         dgvDodatkowa1.Columns[2].Width = 40;
@@ -1139,6 +1140,7 @@ order by kolejnosc".Replace("5000", "@idWydruku");
                     try
                     {
                         dgvDodatkowa2.Columns["Lp"].DefaultCellStyle.Format = "n0";
+                        dgvDodatkowa2.Columns["Lp"].MinimumWidth = 2;
                         dgvDodatkowa2.Columns["Lp"].Width = 3;
                         dgvDodatkowa2.Columns[1].Width = 42;
                         dgvDodatkowa2.Columns[2].Width = 40;
