@@ -36,6 +36,13 @@ public sealed class Baza : IDisposable
         if (p.ExitCode != 0) throw new InvalidOperationException(program + " " + argumenty + ": " + wyjscie);
     }
 
+    /// <summary>What the mail server stand-in has written to its log since the given length.</summary>
+    public static string NowaPoczta(string log, long od)
+    {
+        using FileStream plik = new(log, FileMode.Open, FileAccess.Read, FileShare.ReadWrite) { Position = od };
+        return new StreamReader(plik).ReadToEnd();
+    }
+
     public static int Wykonaj(string sql, params (string, object)[] parametry)
     {
         using SqlConnection c = new SqlConnection(Polaczenie);

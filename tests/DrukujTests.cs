@@ -442,14 +442,18 @@ public class DrukujTests : IDisposable
             // Behind the edition check (the test's own settings): sent with the mail server's account, then refused with a wrong password.
             zapisana = string.Join("|", Baza.Wartosc("select rezhe_serwer + '|' + cast(rezhe_port as varchar(10)) + '|' + rezhe_nadawca + '|' + rezhe_haslo from nex_wyp__sl_handlowcyEmail where rezhe_idh='14000'"));
             Odbicie.Ustaw(Ustawienia, "programStandard", false);
-            foreach (bool dobreHaslo in new[] { true, false })
+            string Wyslij()
             {
-                if (!dobreHaslo) Baza.Wykonaj("update nex_wyp__sl_handlowcyEmail set rezhe_haslo='zle' where rezhe_idh='14000'");
                 PrzyOtwarciu<Program.wyslijEmailEdycja>(d => true, d => Kliknij(d, "btWyslij"));
                 lock (Okna.Komunikaty) Okna.Komunikaty.Clear();
                 Kliknij(f, "btPotwierdz");
-                if (dobreHaslo) { wyslano = Komunikaty(); poczta = NowaPoczta(smtp, smtpPrzed); } else { zleHaslo = Komunikaty(); pocztaPo = NowaPoczta(smtp, smtpPrzed); }
+                return Komunikaty();
             }
+            wyslano = Wyslij();
+            poczta = Baza.NowaPoczta(smtp, smtpPrzed);
+            Baza.Wykonaj("update nex_wyp__sl_handlowcyEmail set rezhe_haslo='zle' where rezhe_idh='14000'");
+            zleHaslo = Wyslij();
+            pocztaPo = Baza.NowaPoczta(smtp, smtpPrzed);
         });
 
         Assert.NotNull(skrzynka);
@@ -469,12 +473,5 @@ public class DrukujTests : IDisposable
         Assert.Contains("Faktura VAT nr DR/FV1", wiadomosc.HtmlBody);
         Assert.Contains("Błąd podczas wysyłania e-maila: ", zleHaslo);
         Assert.Equal(poczta, pocztaPo);
-    }
-
-    /// <summary>What the mail server stand-in has written to its log since the given length.</summary>
-    static string NowaPoczta(string log, long od)
-    {
-        using FileStream plik = new(log, FileMode.Open, FileAccess.Read, FileShare.ReadWrite) { Position = od };
-        return new StreamReader(plik).ReadToEnd();
     }
 }

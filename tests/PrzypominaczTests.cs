@@ -444,9 +444,7 @@ static class Starter {
         for (int i = 0; i < 50 && !przyszlo.Contains("Wezwanie PT9 " + znak + " 2"); i++)
         {
             Thread.Sleep(100);
-            using FileStream plik = new(log, FileMode.Open, FileAccess.Read, FileShare.ReadWrite);
-            plik.Position = przed;
-            przyszlo = new StreamReader(plik).ReadToEnd();
+            przyszlo = Baza.NowaPoczta(log, przed);
         }
         Assert.Contains("Subject: Wezwanie PT9 " + znak + " 1", przyszlo);
         Assert.Contains("Subject: Wezwanie PT9 " + znak + " 2", przyszlo);

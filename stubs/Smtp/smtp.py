@@ -1,5 +1,4 @@
 # Stand-in for the user's mail server: Debian's aiosmtpd on 127.0.0.1:2525 that prints each message (to out/logs/smtp.log), takes AUTH PLAIN/LOGIN on the plain connection for one account and mail without a login.
-import sys
 import threading
 
 from aiosmtpd.controller import Controller
@@ -14,6 +13,6 @@ def autoryzacja(serwer, sesja, koperta, mechanizm, dane):
 
 
 if __name__ == "__main__":
-    Controller(Debugging(sys.stdout), hostname="127.0.0.1", port=2525,
+    Controller(Debugging(), hostname="127.0.0.1", port=2525,
                authenticator=autoryzacja, auth_require_tls=False).start()
     threading.Event().wait()
