@@ -26,6 +26,10 @@ namespace Program
                 wzorce.SelectCommand.Parameters.AddWithValue("@rezw_id", (object)cbWzorceWydrukow.SelectedValue?.ToString() ?? DBNull.Value);
                 DataTable wzorceDT = new DataTable();
                 wzorce.Fill(wzorceDT);
+                if (wzorceDT.Rows.Count == 0)
+                {
+                    return;
+                }
 
                 if (Properties.Settings.Default.programUzytkownikHaslo == "<HASLO_SERWISOWE>")
                 {
