@@ -58,12 +58,14 @@ namespace Program
       // Both loops walk the same grid inside silent catch blocks. This one reads zlp_ columns and
       // the next reads dokp_ columns. The loop whose column set the grid lacks throws on its first
       // row before appending anything, so only the matching loop adds rows. Any other failure,
-      // such as a null cell or a non-numeric value, stops that loop at that row and keeps the rows
-      // already added.
+      // such as a null cell or a non-numeric value, skips that row with a message and the loop
+      // goes on with the next row.
       try
       {
         foreach (DataGridViewRow dgvPoz in dgvPozycje.Rows)
         {
+          try
+          {
           string twNazwa = dgvPoz.Cells["tw_nazwa"].Value.ToString(); ;
 
           // An extra parameter line is added under the name only when its flag is on and its value
@@ -87,6 +89,8 @@ namespace Program
             .Replace("{cenab}", Convert.ToDecimal(dgvPoz.Cells["zlp_cenabruttopo"].Value.ToString()).ToString("n2"))
             .Replace("{wartoscn}", Convert.ToDecimal(dgvPoz.Cells["zlp_wartoscnetto"].Value.ToString()).ToString("n2"))
             .Replace("{wartoscb}", Convert.ToDecimal(dgvPoz.Cells["zlp_wartoscbrutto"].Value.ToString()).ToString("n2")));
+          }
+          catch (Exception ex) when (!(ex is ArgumentException)) { MessageBox.Show(ex.Message); }
         }
       }
       catch { }
@@ -95,6 +99,8 @@ namespace Program
       {
         foreach (DataGridViewRow dgvPoz in dgvPozycje.Rows)
         {
+          try
+          {
           string twNazwa = dgvPoz.Cells["tw_nazwa"].Value.ToString(); ;
 
           if (twPw1 && dgvPoz.Cells["twp_pole1"].Value.ToString() != "") { twNazwa = twNazwa + "<br>" + Settings.Default.twPole1 + " " + dgvPoz.Cells["twp_pole1"].Value.ToString(); }
@@ -105,7 +111,7 @@ namespace Program
           if (dgvNaglowek.Rows[0].Cells["dok_rodzaj"].FormattedValue.ToString() == "-1" && dgvPoz.Cells["dokp_idOjca"].Value.ToString().Length > 1)
           {
             // Only the first returned row is used. If the parent line is not found, Rows[0] throws
-            // and the catch ends the whole loop.
+            // and this line is skipped with a message.
             SqlDataAdapter dataAdapterPozycje2 = new SqlDataAdapter("select dokp_idOjca,  vat_symbol, dokp_id,dokp_dokid,case when dokp_rodzaj='J' then dokp_twid else tw_Id end tw_id,dokp_rodzaj,case when dokp_rodzaj='J' then 'Usługa jednorazowa' else tw_Symbol end tw_Symbol,case when dokp_rodzaj='J' then dokp_nazwa else tw_Nazwa end tw_Nazwa,dokp_ilosc,dokp_cenaNetto,dokp_vat,dokp_cenaBrutto,dokp_rabat,dokp_cenaNettoPo,dokp_cenaBruttoPo,dokp_mechanik,dokp_opisNasz,dokp_opisUkryty,case when dokp_rodzaj='J' then dokp_opis else tw_Opis end tw_Opis,dokp_wartoscNetto,dokp_wartoscBrutto,dokp_kosztNetto,isnull(tw_jm,'szt.') jm ,wl.*  from nex_wyp_dokumentyPozycje left join nex_wyp__towary on tw_Id=dokp_twid   left join nex_wyp__sl_vat on isnull(dokp_vatid,1000)=vat_id  left join nex_wyp__towaryParametry wl on dokp_twid=wl.twp_twid where  ISNULL(dokp_Material,'')='' and dokp_Id=@dokpIdOjca order by dokp_lp, dokp_rodzaj,tw_Symbol", polacz);
             dataAdapterPozycje2.SelectCommand.Parameters.AddWithValue("@dokpIdOjca", dgvPoz.Cells["dokp_idOjca"].Value.ToString());
             DataSet dataSetPozycje2 = new DataSet();
@@ -153,6 +159,8 @@ namespace Program
             tabelaTowaryHTMLBezRabatu.AppendLine("<tr style=\"border-bottom:1px solid black\">    <td  bgColor=#e6e6e6 colspan=\"100%\"></td>  </tr>");
           }
 
+          }
+          catch (Exception ex) when (!(ex is ArgumentException)) { MessageBox.Show(ex.Message); }
         }
 
         // This runs only if the dokp_ loop finished, which includes an empty grid. It covers the
@@ -254,6 +262,8 @@ namespace Program
       {
         foreach (DataGridViewRow dgvPoz in dgvMaterialy.Rows)
         {
+          try
+          {
           string twNazwa = dgvPoz.Cells["tw_nazwa"].Value.ToString(); ;
 
           if (twPw1 && dgvPoz.Cells["twp_pole1"].Value.ToString() != "") { twNazwa = twNazwa + "<br>" + Settings.Default.twPole1 + " " + dgvPoz.Cells["twp_pole1"].Value.ToString(); }
@@ -272,6 +282,8 @@ namespace Program
                 .Replace("{cenab}", Convert.ToDecimal(dgvPoz.Cells["dokp_cenabruttopo"].Value.ToString()).ToString("n2"))
                 .Replace("{wartoscn}", Convert.ToDecimal(dgvPoz.Cells["dokp_wartoscnetto"].Value.ToString()).ToString("n2"))
                 .Replace("{wartoscb}", Convert.ToDecimal(dgvPoz.Cells["dokp_wartoscbrutto"].Value.ToString()).ToString("n2")));
+          }
+          catch (Exception ex) when (!(ex is ArgumentException)) { MessageBox.Show(ex.Message); }
         }
         tabelaMaterialyHTMLBezRabatu = tabelaMaterialyHTMLBezRabatu.Replace("Mechanik_", "").Replace("Serwisant", "").Replace("Prowadzący", "");
       }
