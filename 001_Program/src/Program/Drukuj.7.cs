@@ -116,9 +116,9 @@ INSERT INTO [nex_wyp__sl_wzorceWydrukowOstatnie]
                     File.WriteAllBytes(save.FileName, pdfData);
                 }
             }
-            catch
+            catch (Exception Wyjatek)
             {
-
+                MessageBox.Show(Wyjatek.Message);
             }
         }
 
