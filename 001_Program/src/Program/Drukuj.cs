@@ -216,11 +216,11 @@ namespace Program
                 if ((!(nazwa is null) && nazwa.Length > 1) && (!(ulica is null) && ulica.Length > 0) && (!(numer_dom is null) && numer_dom.Length > 0) && (!(kod is null) && kod.Length > 1) && (!(miejscowosc is null) && miejscowosc.Length > 1) && (!(email is null) && (email.Length > 1) && email.Contains("@") && email.Contains(".") && kod.Contains("-")))
                 {
                     wynik += "&k24_nazwa=" + nazwa.Replace(",", "").Replace(".", "").Replace(":", "").Replace(";", "").Replace("&", "").Replace("%", "").Replace("$", "").Replace("#", "").Replace("@", "").Replace("!", "").Replace(" ", "%20");
-                    // Unlike name and street, e-mail, postal code, city and house number are sent
+                    // Unlike name, street and city, e-mail, postal code and house number are sent
                     // without punctuation stripping or space encoding.
                     wynik += "&k24_email=" + email;
                     wynik += "&k24_kod=" + kod;
-                    wynik += "&k24_miasto=" + miejscowosc;
+                    wynik += "&k24_miasto=" + miejscowosc.Replace(",", "").Replace(".", "").Replace(":", "").Replace(";", "").Replace("&", "").Replace("%", "").Replace("$", "").Replace("#", "").Replace("@", "").Replace("!", "").Replace(" ", "%20");
                     wynik += "&k24_ulica=" + ulica.Replace(",", "").Replace(".", "").Replace(":", "").Replace(";", "").Replace("&", "").Replace("%", "").Replace("$", "").Replace("#", "").Replace("@", "").Replace("!", "").Replace(" ", "%20");
                     wynik += "&k24_numer_dom=" + numer_dom;
                     // The flat number is optional and is sent only when not empty.
