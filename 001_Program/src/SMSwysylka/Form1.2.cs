@@ -387,6 +387,7 @@ namespace program
             SqlConnection con = new SqlConnection(ZrobTestConnString());
 
             con.Open();
+            using (con)
             using (SqlDataAdapter sda = new SqlDataAdapter(sl.ToString(), con))
             {
                 DataTable da = new DataTable();
@@ -454,6 +455,7 @@ namespace program
             SqlConnection con = new SqlConnection(ZrobTestConnString());
 
             con.Open();
+            using (con)
             using (SqlDataAdapter sda = new SqlDataAdapter(sl.ToString(), con))
             {
                 DataTable da = new DataTable();
