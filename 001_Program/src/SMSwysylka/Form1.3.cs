@@ -126,20 +126,22 @@ sql = sql + "union all " +
                 }
 
 
-                SqlConnection polaczenieSQL = new SqlConnection(ZrobTestConnString());
-                polaczenieSQL.Open();
-
-                using (SqlDataAdapter adapter = new SqlDataAdapter(sql.ToString(), polaczenieSQL))
+                using (SqlConnection polaczenieSQL = new SqlConnection(ZrobTestConnString()))
                 {
-                    naglowkiTabela = new DataTable();
-                    adapter.SelectCommand.CommandTimeout = 0;
-                    adapter.Fill(naglowkiTabela);
-                    dgvNaglowki.DataSource = naglowkiTabela;
-                    foreach (DataGridViewColumn dgvc in dgvNaglowki.Columns)
+                    polaczenieSQL.Open();
+
+                    using (SqlDataAdapter adapter = new SqlDataAdapter(sql.ToString(), polaczenieSQL))
                     {
-                        if (dgvc.Name != "Wybrane") dgvc.ReadOnly = true;
+                        naglowkiTabela = new DataTable();
+                        adapter.SelectCommand.CommandTimeout = 0;
+                        adapter.Fill(naglowkiTabela);
+                        dgvNaglowki.DataSource = naglowkiTabela;
+                        foreach (DataGridViewColumn dgvc in dgvNaglowki.Columns)
+                        {
+                            if (dgvc.Name != "Wybrane") dgvc.ReadOnly = true;
+                        }
+                        dgvNaglowki.Refresh();
                     }
-                    dgvNaglowki.Refresh();
                 }
 
                 dgvNaglowki.Columns["id"].Visible = false;
@@ -274,15 +276,17 @@ sql = sql + "union all " +
                 }
 
 
-                SqlConnection polaczenieSQL = new SqlConnection(ZrobTestConnString());
-                polaczenieSQL.Open();
-
-                using (SqlDataAdapter adapter = new SqlDataAdapter(sql.ToString(), polaczenieSQL))
+                using (SqlConnection polaczenieSQL = new SqlConnection(ZrobTestConnString()))
                 {
-                    pozycjeTabela = new DataTable();
-                    adapter.SelectCommand.CommandTimeout = 0;
-                    adapter.Fill(pozycjeTabela);
-                    dgvPozycje.DataSource = pozycjeTabela;
+                    polaczenieSQL.Open();
+
+                    using (SqlDataAdapter adapter = new SqlDataAdapter(sql.ToString(), polaczenieSQL))
+                    {
+                        pozycjeTabela = new DataTable();
+                        adapter.SelectCommand.CommandTimeout = 0;
+                        adapter.Fill(pozycjeTabela);
+                        dgvPozycje.DataSource = pozycjeTabela;
+                    }
                 }
 
 
