@@ -591,16 +591,16 @@ namespace program
                 else
                     mailer.AuthenticationMode = AuthenticationType.None;
 
-                // The From address is always the login, whatever the nadawca parameter holds. Only
-                // the display name varies.
+                // The From address is the login when logging in, otherwise the nadawca parameter.
+                // Only the display name varies.
                 if (logowanie && nadawca_nazwa != "")
                     eMail.From = new MimeMailAddress(login, nadawca_nazwa);
                 else if (logowanie && nadawca_nazwa == "")
                     eMail.From = new MimeMailAddress(login);
                 else if (!logowanie && nadawca_nazwa != "")
-                    eMail.From = new MimeMailAddress(login, nadawca_nazwa);
+                    eMail.From = new MimeMailAddress(nadawca, nadawca_nazwa);
                 else
-                    eMail.From = new MimeMailAddress(login);
+                    eMail.From = new MimeMailAddress(nadawca);
 
                 eMail.To.Add(odbiorca);
                 // An empty bcc is skipped because adding an empty address throws.
