@@ -79,10 +79,10 @@ namespace program
 
         private void RestoreApplication()
         {
-            // Show comes first so a hidden form becomes visible again; it then stays minimized on
-            // the taskbar instead of opening on screen.
+            // Show comes first so a hidden form becomes visible again; it then opens on screen in
+            // its normal state.
             Show();
-            WindowState = FormWindowState.Minimized;
+            WindowState = FormWindowState.Normal;
         }
 
         private IContainer components;
