@@ -154,6 +154,7 @@ namespace program
             {
                 case "errored": return MessageStateEnum.Errored;
                 case "queried": return MessageStateEnum.Queried;
+                case "queued": return MessageStateEnum.Queried;
                 case "sent": return MessageStateEnum.Sent;
                 default: return MessageStateEnum.Errored;
             }
@@ -235,7 +236,7 @@ namespace program
             {
                 foreach (XmlNode node in errorRootNode.ChildNodes)
                 {
-                    XmlNode keyNode = node.SelectSingleNode("//details/key");
+                    XmlNode keyNode = node.SelectSingleNode("details/key");
                     if (keyNode != null && sentMessages.ContainsKey(keyNode.InnerText))
                     {
                         sentMessages[keyNode.InnerText].IsSent = false;
