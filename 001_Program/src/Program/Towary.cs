@@ -360,8 +360,17 @@ namespace Program {
                 }
                 return;
             }
-            catch {
+            catch (Exception ex) {
+                try {
+                    tMenu.Invoke(new MethodInvoker(() => {
+                        tBtBazarSynch.Enabled = true;
+                        tBtBazarSynch.Text = "BazarNEX";
+                        MessageBox.Show("BazarNEX: " + ex.Message, "BazarNEX");
+                    }));
+                }
+                catch {
 
+                }
             }
         }
 
