@@ -111,8 +111,8 @@ namespace Program
                 //warunek 1
                 where = "";
                 // The first row needs only a column and an operator. An empty value still yields
-                // [col] = ''. Rows 2–5 also need a joiner and a non-empty value, or they are
-                // skipped.
+                // [col] = ''. Rows 2–5 also need a joiner and, unless the operator is "puste" or
+                // "niepuste", a non-empty value, or they are skipped.
                 if (cbColumna1.Text != "" && cbZnak1.Text != "")
                 {
                     left = "";
@@ -187,7 +187,7 @@ namespace Program
 
                 }
                 //warunek 2
-                if (cbAnd2.Text != "" && cbColumna2.Text != "" && cbZnak2.Text != "" && txtWarunek2.Text != "")
+                if (cbAnd2.Text != "" && cbColumna2.Text != "" && cbZnak2.Text != "" && (txtWarunek2.Text != "" || cbZnak2.Text == "puste" || cbZnak2.Text == "niepuste"))
                 {
                     left = "";
                     right = "";
@@ -252,7 +252,7 @@ namespace Program
 
                 }
                 //warunek3
-                if (cbAnd3.Text != "" && cbColumna3.Text != "" && cbZnak3.Text != "" && txtWarunek3.Text != "")
+                if (cbAnd3.Text != "" && cbColumna3.Text != "" && cbZnak3.Text != "" && (txtWarunek3.Text != "" || cbZnak3.Text == "puste" || cbZnak3.Text == "niepuste"))
                 {
                     left = "";
                     right = "";
@@ -317,7 +317,7 @@ namespace Program
 
                 }
                 //warunek4
-                if (cbAnd4.Text != "" && cbColumna4.Text != "" && cbZnak4.Text != "" && txtWarunek4.Text != "")
+                if (cbAnd4.Text != "" && cbColumna4.Text != "" && cbZnak4.Text != "" && (txtWarunek4.Text != "" || cbZnak4.Text == "puste" || cbZnak4.Text == "niepuste"))
                 {
                     left = "";
                     right = "";
@@ -382,7 +382,7 @@ namespace Program
 
                 }
                 //warunek5
-                if (cbAnd5.Text != "" && cbColumna5.Text != "" && cbZnak5.Text != "" && txtWarunek5.Text != "")
+                if (cbAnd5.Text != "" && cbColumna5.Text != "" && cbZnak5.Text != "" && (txtWarunek5.Text != "" || cbZnak5.Text == "puste" || cbZnak5.Text == "niepuste"))
                 {
                     left = "";
                     right = "";
