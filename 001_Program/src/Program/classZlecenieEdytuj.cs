@@ -241,6 +241,7 @@ select khp_id,khp_nazwisko from nex_wyp__kontrahenciPracownicy where khp_khId= @
             {
 
             }
+            doSql.Close();
 
 
             if (dokumentId == "0")
@@ -253,8 +254,9 @@ select khp_id,khp_nazwisko from nex_wyp__kontrahenciPracownicy where khp_khId= @
             string dataBlokady = "";
             if (programWybrany == "Sprzedaż")
             {
-                daSql = new SqlDataAdapter(" select   dok_id from nex_wyp_dokumenty where dok_id = @dokumentId and dok_dataWystawienia <= '" + dataBlokadySprzedaż.ToString() + "'", doSql);
+                daSql = new SqlDataAdapter(" select   dok_id from nex_wyp_dokumenty where dok_id = @dokumentId and dok_dataWystawienia <= @dataBlokady", doSql);
                 daSql.SelectCommand.Parameters.AddWithValue("@dokumentId", (object)dokumentId ?? DBNull.Value);
+                daSql.SelectCommand.Parameters.AddWithValue("@dataBlokady", dataBlokadySprzedaż);
                 dataBlokady = dataBlokadySprzedaż.ToString("yyyy-MM-dd");
             }
 
@@ -263,7 +265,8 @@ select khp_id,khp_nazwisko from nex_wyp__kontrahenciPracownicy where khp_khId= @
 
 
             DataTable dtSql = new DataTable();
-            daSql.Fill(dtSql);
+            if (daSql.SelectCommand.CommandText != "")
+                daSql.Fill(dtSql);
             zl_id = dokumentId;
 
             if (dtSql.Rows.Count > 0)
@@ -477,7 +480,7 @@ select khp_id,khp_nazwisko from nex_wyp__kontrahenciPracownicy where khp_khId= @
             daSql.Fill(dtSql);
             doSql.Close();
             zl_id = zlecenieId;
-            if (dtSql.Rows[0][0].ToString() == "R")
+            if (dtSql.Rows.Count > 0 && dtSql.Rows[0][0].ToString() == "R")
             {
                 return true;
             }
