@@ -735,6 +735,7 @@ values ((select max(kh_id)+1 from nex_wyp__kontrahenci),@symbol,@nazwa,@nazwaPel
                             }
                             reader.Close();
                         }
+                        polaczenie.Close();
                         if (us_wartosc1 == "T")
                         {
                             if (Properties.Settings.Default.programAbonamentData >= Convert.ToInt64(System.DateTime.Now.ToString("yyyyMMdd")))
