@@ -28,6 +28,7 @@ namespace Program
             da.SelectCommand.Parameters.AddWithValue("@idDok", id);
             DataTable dt = new DataTable();
             da.Fill(dt);
+            cn.Close();
             // With no saved record, Rows[0] throws and every control keeps its default. A value
             // that fails to convert, or falls outside a control's Minimum or Maximum, stops
             // filling at that field.
@@ -201,9 +202,9 @@ namespace Program
                 for (int i = 0; i < stawki.Length; i++)
                     dodaj = Wstaw(dodaj, cmdzap, "cz_stawka" + (i + 1), stawki[i].Value);
                 strzap += dodaj;
-                // An error inside the batch is rolled back and ended by return in the T-SQL catch,
-                // so it is not raised to ExecuteNonQuery.
-                strzap += " end try     begin catch     rollback transaction    return     end catch  commit transaction ";
+                // An error inside the batch is rolled back and raised again in the T-SQL catch,
+                // so ExecuteNonQuery throws and the form stays open.
+                strzap += " end try     begin catch     rollback transaction    declare @blad nvarchar(2048)    select @blad = ERROR_MESSAGE()    raiserror('%s', 16, 1, @blad)    return     end catch  commit transaction ";
                 cmdzap.CommandText = strzap;
                 // These use their own names so they don't clash with @cz_program and @cz_idDok,
                 // which Wstaw has already added for the insert.
