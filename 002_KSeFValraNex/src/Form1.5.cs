@@ -85,8 +85,8 @@ namespace KSeF_ValraNex
             string hasloUzyte = HasloCertyfikatu;
             if (string.IsNullOrEmpty(hasloUzyte))
             {
-                Form_Haslo wProwadzenie = new Form_Haslo(false);
-                if ((wProwadzenie.ShowDialog()) == DialogResult.OK)
+                Form_Haslo wProwadzenie = (Form_Haslo)Invoke(new Func<Form_Haslo>(() => new Form_Haslo(false)));
+                if (((DialogResult)Invoke(new Func<DialogResult>(() => wProwadzenie.ShowDialog(this)))) == DialogResult.OK)
                 {
                     hasloUzyte = wProwadzenie.HasloWpisane;
                 }
@@ -406,9 +406,8 @@ namespace KSeF_ValraNex
                         {
                             while (myRd.Read())
                             {
-                                // The last row read wins. A NULL dokks_XML would throw on this
-                                // cast.
-                                dane = (byte[])myRd[0];
+                                // The last row read wins. A NULL dokks_XML leaves no bytes.
+                                dane = myRd.IsDBNull(0) ? null : (byte[])myRd[0];
                             }
                             myRd.Close();
                         }
@@ -459,8 +458,9 @@ namespace KSeF_ValraNex
                 AppendLogError("W dokumencie brak wymaganych danych (Numer KSeF lub oznaczenie offline).");
 
             }
-            catch
+            catch (Exception ex)
             {
+                AppendLogError("Błąd generowania PDF: " + ex.Message);
             }
         }
 
