@@ -112,6 +112,7 @@ namespace KSeF_ValraNex
                         // The receipt is saved next to the invoice as "upo" plus the document id.
                         // The database step reads it back from this path and later deletes it.
                         File.WriteAllText(Path.Combine(this.FolderTempKsef, "upo" + idDokumentu + ".xml"), upoXml);
+                        sprObsluzenia = true;
                         AppendLog($"[{idDokumentu}] Pobrano UPO");
                     }
                 }
