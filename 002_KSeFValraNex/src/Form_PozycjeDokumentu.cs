@@ -607,9 +607,9 @@ SELECT @wynik;";
                                             // column, so this is a substring match with spaces
                                             // removed on both sides. A short symbol can hit
                                             // several products, which is why only exactly one hit
-                                            // is accepted below. Note that an empty symbol (when
-                                            // the line only had an EAN) becomes the pattern "%%"
-                                            // and matches every product that has alternate codes.
+                                            // is accepted below. An empty symbol (when the line
+                                            // only had an EAN) becomes the pattern "%%", so its
+                                            // hits are never accepted.
                                             cmd.CommandText = "select tw_rodzaj,tw_id,tw_symbol,tw_nazwa from nex_wyp__towary inner join nex_wyp__towaryParametry on twp_twid=tw_id and twp_kodyInne <> '' where replace(twp_kodyInne,' ','') like @p";
                                             cmd.Parameters.AddWithValue("@p", "%" + Ppozycji_Symbol.Replace(" ", "") + "%");
                                             SqlDataAdapter dataadatper = new SqlDataAdapter(cmd);
@@ -618,7 +618,7 @@ SELECT @wynik;";
                                             dataadatper.Dispose();
                                             if (dt2 != null)
                                             {
-                                                if (dt2.Rows.Count == 1)
+                                                if (dt2.Rows.Count == 1 && Ppozycji_Symbol != "")
                                                 {
                                                     if (dt2.Rows.Count > 0)
                                                     {
@@ -771,8 +771,8 @@ SELECT @wynik;";
 
         /// <summary>
         /// Generates a symbol only for lines with no symbol and no product id. The symbol is
-        /// timestamped to the millisecond, so two lines stamped in the same millisecond, as can
-        /// happen in button4's loop, get the same symbol.
+        /// timestamped to the millisecond. In button4's loop the row index is appended, so lines
+        /// stamped in the same millisecond still get distinct symbols.
         /// </summary>
         private void button2_Click(object sender, EventArgs e)
         {
@@ -813,7 +813,7 @@ SELECT @wynik;";
                 {
                     r.Cells["RodzajOperacji"].Value = "Nowy towar";
                     r.Cells["Typ"].Value = "T";
-                    r.Cells["Symbol"].Value = "KSeF_" + DateTime.Now.ToString("yyyyMMddHHmmssfff");
+                    r.Cells["Symbol"].Value = "KSeF_" + DateTime.Now.ToString("yyyyMMddHHmmssfff") + "_" + r.Index.ToString();
                     r.DefaultCellStyle.ForeColor = Color.DarkOrange;
                 }
             }
@@ -857,6 +857,7 @@ SELECT @wynik;";
                 if (r.Cells["RodzajOperacji"].Value.ToString().StartsWith("Nowy towar"))
                 {
                     dodajTowar(r);
+                    if (r.Cells["tw_id"].Value.ToString() == "") { return; }
                 }
             }
             dataGridView1.Refresh();
@@ -1028,11 +1029,10 @@ SELECT @wynik;";
                 cmdDodaj.Parameters.AddWithValue("@tw_kodKreskowy1", row.Cells["EAN"].Value.ToString());
                 cmdDodaj.ExecuteNonQuery();
 
-                // The symbol is looked up with only a Trim, while the INSERT also removed
-                // apostrophes and semicolons. A symbol that contained either of those will not be
-                // found, and tw_id stays empty.
+                // The symbol is looked up as the INSERT stored it, without apostrophes and
+                // semicolons.
                 SqlCommand cmdId = new SqlCommand("", _form1.polaczenie) { CommandText = "select tw_id from nex_wyp__towary where tw_symbol=@s" };
-                cmdId.Parameters.AddWithValue("@s", row.Cells["Symbol"].Value.ToString().Trim());
+                cmdId.Parameters.AddWithValue("@s", row.Cells["Symbol"].Value.ToString().Replace("'", "").Replace(";", "").Trim());
                 SqlDataReader ddr = cmdId.ExecuteReader();
                 if (ddr != null)
                 {
@@ -1228,10 +1228,9 @@ SELECT @wynik;";
 
                     string stawkaStr = tw["StawkaVAT"].ToString().Trim();
                     string stawkaSQL = stawkaStr;
-                    // This differs from the VAT path: 0 KR and 0 EX map to "0" here, not "0%", so
-                    // the vat_symbol lookup may return another id or fall back to 1000.
+                    // As in the VAT path, 0 KR and 0 EX map to "0%" for the vat_symbol lookup.
                     if (stawkaStr == "23" || stawkaStr == "8" || stawkaStr == "5" || stawkaStr == "3") { stawkaStr += "%"; }
-                    else if (stawkaStr == "0 KR" || stawkaStr == "0 EX") { stawkaStr = "0"; stawkaSQL = "0"; }
+                    else if (stawkaStr == "0 KR" || stawkaStr == "0 EX") { stawkaStr = "0%"; stawkaSQL = "0"; }
                     else if (stawkaStr == "0 WDT") { stawkaStr = "ue"; stawkaSQL = "0"; }
                     else if (stawkaStr.StartsWith("np")) { stawkaStr = "npo"; stawkaSQL = "0"; }
                     else if (stawkaStr == "zw") { stawkaStr = "zw"; stawkaSQL = "0"; }
