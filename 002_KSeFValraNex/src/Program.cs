@@ -30,7 +30,7 @@ namespace KSeF_ValraNex
                     while (rd.Read())
                     {
                         // When several rows match, the loop keeps only the last one read.
-                        blok = (byte[])rd[0];
+                        blok = rd.IsDBNull(0) ? null : (byte[])rd[0];
                     }
                     rd.Close();
                 }
