@@ -153,6 +153,9 @@ class Session : IDisposable
             case RaiseErrorStatement re:
                 {
                     var msg = Convert.ToString(Eval(tr, re.FirstParameter, "text"));
+                    // %s and %d take the arguments after the state, in order.
+                    int arg = 0;
+                    msg = System.Text.RegularExpressions.Regex.Replace(msg, "%[sd]", m => arg < re.OptionalParameters.Count ? Convert.ToString(Eval(tr, re.OptionalParameters[arg++], "text")) : m.Value);
                     if (Convert.ToInt32(Eval(tr, re.SecondParameter, "integer")) > 10) throw new TsqlError(50000, msg);
                     break;
                 }
