@@ -23,6 +23,7 @@ public class KsefOfflineTests
         Assert.Equal(2, Baza.Wartosc("select count(*) from nex_wyp_dokumenty where dok_id in (111,112) and dok_NumerKSeF<>''"));
         Assert.Equal("", Baza.Wartosc("select dok_NumerKSeF from nex_wyp_dokumenty where dok_id=113"));
         Assert.Equal("-1000", Baza.Wartosc("select dokks_Status from nex_wyp_dokumentyKsef where dokks_IdDok=113"));
+        Assert.Equal(2, Baza.Wartosc("select count(*) from nex_wyp_dokumentyKsef where dokks_IdDok in (111,112) and dokks_UPO is not null"));
 
         KsefDane.Uruchom("wysylkaOfflineAll", "WSZYSTKIE", "1");
         Assert.Equal(0, Baza.Wartosc("select count(*) from nex_wyp_dokumenty where dok_id in (111,112,113) and dok_NumerKSeF=''"));

@@ -23,7 +23,8 @@ public class KsefPdfTests
         KsefDane.Faktura(121);
         KsefDane.Uruchom("wysylka", "121", "1");
         string nrKsef = (string)Baza.Wartosc("select dokks_NrKsef from nex_wyp_dokumentyKsef where dokks_IdDok=121");
-        string log = KsefDane.Uruchom("pdfSprzedaz", "121");
+        // The PDF is written, then handed to the system's viewer; Mono has none, and that failure is logged.
+        string log = KsefDane.UruchomZBledem("pdfSprzedaz", "121");
         Assert.True(File.Exists(Path.Combine(FolderTemp, nrKsef + ".pdf")), log);
         string pdf = Tekst(Path.Combine(FolderTemp, nrKsef + ".pdf"));
         foreach (string s in new[] { "FV 121/12/2026", "Hurtownia Nabywca", "Olej silnikowy 5W30", "Wymiana oleju", "356", nrKsef })
@@ -31,7 +32,7 @@ public class KsefPdfTests
 
         KsefDane.Faktura(122);
         KsefDane.Uruchom("offline", "122", "1");
-        KsefDane.Uruchom("pdfSprzedaz", "122");
+        KsefDane.UruchomZBledem("pdfSprzedaz", "122");
         pdf = Tekst(Path.Combine(FolderTemp, "122.pdf"));
         Assert.Contains("FV 122/12/2026", pdf);
         Assert.Contains("OFFLINE", pdf);

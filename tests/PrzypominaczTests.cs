@@ -438,6 +438,8 @@ static class Starter {
             Pole<CheckBox>(f, "chMojeEmail").Checked = true;
             Klik(f, "btWyslij_Click");
             Assert.Empty(Wiersze(f, "dgvWiadomosci"));
+            // The settings' test message, with no login: it is sent from the configured address.
+            Klik(f, "button4_Click");
         }, s => { Poczta(s); Odbicie.Ustaw(s, "idWiadomosci", "pt9-mail"); });
 
         string przyszlo = "";
@@ -450,6 +452,7 @@ static class Starter {
         Assert.Contains("Subject: Wezwanie PT9 " + znak + " 2", przyszlo);
         Assert.Contains("<p>Dla Mail PT9 pierwszy: 150,00 zl, nr " + pierwszy + "</p>", przyszlo);
         Assert.Contains("<p>Dla Mail PT9 drugi: 75,50 zl, nr " + drugi + "</p>", przyszlo);
+        Assert.Equal(3, System.Text.RegularExpressions.Regex.Matches(przyszlo, "From: wezwania@localhost").Count);
         // Unlicensed test mode: to the sender's own address only.
         Assert.Contains("To: wezwania@localhost", przyszlo);
         Assert.DoesNotContain("pierwszy@firma.example", przyszlo);
