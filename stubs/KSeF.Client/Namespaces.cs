@@ -1,5 +1,5 @@
 // Stand-in for the KSeF.Client library of this project (the Ministry of Finance's KSeF client is not served by NuGet).
-// Namespaces that 002_KSeFValraNex names in `using` lines but takes nothing from: each holds one small type, so the
+// Namespaces that KSeF_ValraNex names in `using` lines but takes nothing from: each holds one small type, so the
 // `using` lines compile. Nothing else is written here.
 
 namespace KSeF.Client.Api.Builders.Auth

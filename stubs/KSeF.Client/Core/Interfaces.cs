@@ -1,5 +1,5 @@
 // Stand-in for the KSeF.Client library of this project (the Ministry of Finance's KSeF client is not served by NuGet).
-// The client and cryptography interfaces, with the members 002_KSeFValraNex calls.
+// The client and cryptography interfaces, with the members KSeF_ValraNex calls.
 using System;
 using System.Threading;
 using System.Threading.Tasks;

@@ -1,5 +1,5 @@
 // Stand-in for the KSeF.Client library of this project (the Ministry of Finance's KSeF client is not served by NuGet).
-// Data types that 002_KSeFValraNex reads or builds.
+// Data types that KSeF_ValraNex reads or builds.
 using System;
 using System.Collections.Generic;
 using System.Xml.Linq;
