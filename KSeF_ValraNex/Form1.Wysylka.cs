@@ -543,11 +543,11 @@ namespace KSeF_ValraNex
                         
                         // The link hashes the original unencrypted XML bytes, SHA-256 in Base64Url
                         // form, not the encrypted payload.
-                        String sejfu = ToBase64UrlSha256(invoiceBytes);
+                        String skrotFaktury = ToBase64UrlSha256(invoiceBytes);
 
                         AppendLog("Rozpoczęto generowanie kodu QR dokumentu");
                                 // Buduj URL
-                            WygenerowanyLinkDokumentu = qrService.BuildInvoiceVerificationUrl(NipWystawcy, dataWystawienia, sejfu);
+                            WygenerowanyLinkDokumentu = qrService.BuildInvoiceVerificationUrl(NipWystawcy, dataWystawienia, skrotFaktury);
                                 await Task.Delay(200).ConfigureAwait(false);
 
                                 // Arguments are passed to QrCodeService as given (20, 300, and

@@ -23,7 +23,7 @@ namespace KSeF_ValraNex
         /// </summary>
         private void GenerujXML(string ID)
         {
-            string adres2disabled = "";
+            string podmiot2Tekst = "";
             string nabywcaNIP = "";
             // Reset first so that every early return below leaves the document marked as not
             // ready.
@@ -283,7 +283,7 @@ namespace KSeF_ValraNex
                         // Only the PL-with-NIP branch records these two values. The correction
                         // step compares the joined text of Podmiot2 and the NIP with the corrected
                         // invoice, so buyers in the other branches never get a Podmiot2K.
-                        adres2disabled = Podmiot2.Value.ToString();
+                        podmiot2Tekst = Podmiot2.Value.ToString();
                         nabywcaNIP = nabywca.Rows[0]["kh_nip"].ToString().ToUpper().Replace("-", "").Replace(" ", "").Replace("PL", "");
 
                         faktura.Root.Add(Podmiot2);
@@ -842,7 +842,7 @@ namespace KSeF_ValraNex
                                     // original's name and address. Any exception in this block,
                                     // for example a missing element, is swallowed, and generation
                                     // carries on without Podmiot2K.
-                                    if (adres2disabled != "" && adres2disabled != fakt_Podmiot2.Value.ToString() && nabywcaNIP != "" && nabywcaNIP == nipFaktura)
+                                    if (podmiot2Tekst != "" && podmiot2Tekst != fakt_Podmiot2.Value.ToString() && nabywcaNIP != "" && nabywcaNIP == nipFaktura)
                                     {
                                         XElement Podmiot2K = new XElement(ns_v + "Podmiot2K",
                                             new XElement(ns_v + "DaneIdentyfikacyjne",

@@ -1137,11 +1137,11 @@ SELECT @wynik;";
                     return;
                 }
 
-                var xmlfdfk = fa.Elements(ns + "DaneFaKorygowanej").First();
+                var daneFaKorygowanej = fa.Elements(ns + "DaneFaKorygowanej").First();
 
                 //Pobranie referencji dokumentu oryginalnego z pliku xml
-                string refSysKSeF = xmlfdfk.Element(ns+ "NrKSeFFaKorygowanej")?.Value.Trim() ?? "";
-                string refNrOryg = xmlfdfk.Element(ns + "NrFaKorygowanej")?.Value.Trim() ?? "";
+                string refSysKSeF = daneFaKorygowanej.Element(ns+ "NrKSeFFaKorygowanej")?.Value.Trim() ?? "";
+                string refNrOryg = daneFaKorygowanej.Element(ns + "NrFaKorygowanej")?.Value.Trim() ?? "";
 
                 string idSql = "";
                 string numSql = "";

@@ -130,17 +130,17 @@ namespace Program
                 string pracownik = "";
                 try
                 {
-                    string[] a = global::Program.Properties.Settings.Default.programUzytkownikNazwiskoImie.Split(new[] { " " }, StringSplitOptions.None);
-                    int aaa = 0;
-                    foreach (var aa in a)
+                    string[] slowa = global::Program.Properties.Settings.Default.programUzytkownikNazwiskoImie.Split(new[] { " " }, StringSplitOptions.None);
+                    int numerSlowa = 0;
+                    foreach (var slowo in slowa)
                     {
-                        if (aaa > 1)
+                        if (numerSlowa > 1)
                         {
                             break;
                         }
 
-                        pracownik += a[aaa].Substring(0, 1);
-                        aaa++;
+                        pracownik += slowa[numerSlowa].Substring(0, 1);
+                        numerSlowa++;
                     }
                 }
                 catch
@@ -738,16 +738,16 @@ namespace Program
                         zest1 = zest2;
 
 
-                    SqlDataAdapter da010 = new SqlDataAdapter(zest1, polacz);
-                    da010.SelectCommand.Parameters.AddWithValue("@dok_doDokId", dgvNaglowek.Rows[0].Cells["dok_doDokId"].FormattedValue.ToString());
-                    DataTable dts010 = new DataTable();
-                    da010.Fill(dts010);
+                    SqlDataAdapter daVatPrzed = new SqlDataAdapter(zest1, polacz);
+                    daVatPrzed.SelectCommand.Parameters.AddWithValue("@dok_doDokId", dgvNaglowek.Rows[0].Cells["dok_doDokId"].FormattedValue.ToString());
+                    DataTable vatPrzedDt = new DataTable();
+                    daVatPrzed.Fill(vatPrzedDt);
 
-                    DataGridView dgv010 = new DataGridView();
+                    DataGridView dgvVatPrzed = new DataGridView();
                     // The grid is added to the form so it gets a BindingContext. A bound
                     // DataGridView without one produces no rows to loop over.
-                    Controls.Add(dgv010);
-                    dgv010.DataSource = dts010;
+                    Controls.Add(dgvVatPrzed);
+                    dgvVatPrzed.DataSource = vatPrzedDt;
 
                     // A label row with empty amount cells introduces the pre-correction figures.
                     tabelaTowaryVatHTML.AppendLine(richTowaryVatPozycje.Text
@@ -756,13 +756,13 @@ namespace Program
                     .Replace("{vat}", "")
                     .Replace("{brutto}", ""));
 
-                    foreach (DataGridViewRow rs10 in dgv010.Rows)
+                    foreach (DataGridViewRow wiersz in dgvVatPrzed.Rows)
                     {
                         tabelaTowaryVatHTML.AppendLine(richTowaryVatPozycje.Text
-                            .Replace("{nazwa}", rs10.Cells["wg stawki vat"].Value.ToString())
-                            .Replace("{netto}", Convert.ToDecimal(rs10.Cells["netto"].Value.ToString()).ToString("n2"))
-                            .Replace("{vat}", Convert.ToDecimal(rs10.Cells["vat"].Value.ToString()).ToString("n2"))
-                            .Replace("{brutto}", Convert.ToDecimal(rs10.Cells["brutto"].Value.ToString()).ToString("n2")));
+                            .Replace("{nazwa}", wiersz.Cells["wg stawki vat"].Value.ToString())
+                            .Replace("{netto}", Convert.ToDecimal(wiersz.Cells["netto"].Value.ToString()).ToString("n2"))
+                            .Replace("{vat}", Convert.ToDecimal(wiersz.Cells["vat"].Value.ToString()).ToString("n2"))
+                            .Replace("{brutto}", Convert.ToDecimal(wiersz.Cells["brutto"].Value.ToString()).ToString("n2")));
                     }
                 }
             }

@@ -930,29 +930,29 @@ order by kolejnosc".Replace("5000", "@idWydruku");
                 // 0 is the order footer, row 1 the reservation footer and row 2 the document
                 // footer. A missing id shifts the rest. Too few rows throw, and since all three
                 // blocks share this try, every later value stays unset.
-                SqlDataAdapter rodovYodl = new SqlDataAdapter("SELECT *  FROM [nex_wyp_ustawienia] where us_id between 30 and 39 order by us_id", polacz);
-                System.Data.DataTable rodonDt = new System.Data.DataTable();
-                rodovYodl.Fill(rodonDt);
-                stopkaZleceniaRodo = rodonDt.Rows[0]["us_wartosc1"].ToString();
-                stopkaRezerwacjeRodo = rodonDt.Rows[1]["us_wartosc1"].ToString();
-                stopkaDokumentyRodo = rodonDt.Rows[2]["us_wartosc1"].ToString();
+                SqlDataAdapter adapterStopkiRodo = new SqlDataAdapter("SELECT *  FROM [nex_wyp_ustawienia] where us_id between 30 and 39 order by us_id", polacz);
+                System.Data.DataTable ustawieniaDt = new System.Data.DataTable();
+                adapterStopkiRodo.Fill(ustawieniaDt);
+                stopkaZleceniaRodo = ustawieniaDt.Rows[0]["us_wartosc1"].ToString();
+                stopkaRezerwacjeRodo = ustawieniaDt.Rows[1]["us_wartosc1"].ToString();
+                stopkaDokumentyRodo = ustawieniaDt.Rows[2]["us_wartosc1"].ToString();
 
-                SqlDataAdapter rodovYodl2 = new SqlDataAdapter("SELECT *  FROM [nex_wyp_ustawienia] where us_id between 40 and 49 order by us_id", polacz);
-                rodonDt = new System.Data.DataTable();
-                rodovYodl2.Fill(rodonDt);
-                stopkaZlecenia = rodonDt.Rows[0]["us_wartosc1"].ToString();
-                stopkaRezerwacje = rodonDt.Rows[1]["us_wartosc1"].ToString();
-                stopkaDokumenty = rodonDt.Rows[2]["us_wartosc1"].ToString();
+                SqlDataAdapter adapterStopki = new SqlDataAdapter("SELECT *  FROM [nex_wyp_ustawienia] where us_id between 40 and 49 order by us_id", polacz);
+                ustawieniaDt = new System.Data.DataTable();
+                adapterStopki.Fill(ustawieniaDt);
+                stopkaZlecenia = ustawieniaDt.Rows[0]["us_wartosc1"].ToString();
+                stopkaRezerwacje = ustawieniaDt.Rows[1]["us_wartosc1"].ToString();
+                stopkaDokumenty = ustawieniaDt.Rows[2]["us_wartosc1"].ToString();
 
-                SqlDataAdapter rodovYodl3 = new SqlDataAdapter("SELECT *  FROM [nex_wyp_ustawienia] where us_id between 10 and 19 order by us_id", polacz);
-                rodonDt = new System.Data.DataTable();
-                rodovYodl3.Fill(rodonDt);
-                rodoAdministrator = rodonDt.Rows[0]["us_wartosc1"].ToString();
-                rodoInspektor = rodonDt.Rows[1]["us_wartosc1"].ToString();
-                rodoOdbiorcy = rodonDt.Rows[2]["us_wartosc1"].ToString();
-                rodoZrodloPozyskania = rodonDt.Rows[3]["us_wartosc1"].ToString();
-                rodoPrawoDostepu = rodonDt.Rows[4]["us_wartosc1"].ToString();
-                rodoCofniecieZgody = rodonDt.Rows[5]["us_wartosc1"].ToString();
+                SqlDataAdapter adapterRodo = new SqlDataAdapter("SELECT *  FROM [nex_wyp_ustawienia] where us_id between 10 and 19 order by us_id", polacz);
+                ustawieniaDt = new System.Data.DataTable();
+                adapterRodo.Fill(ustawieniaDt);
+                rodoAdministrator = ustawieniaDt.Rows[0]["us_wartosc1"].ToString();
+                rodoInspektor = ustawieniaDt.Rows[1]["us_wartosc1"].ToString();
+                rodoOdbiorcy = ustawieniaDt.Rows[2]["us_wartosc1"].ToString();
+                rodoZrodloPozyskania = ustawieniaDt.Rows[3]["us_wartosc1"].ToString();
+                rodoPrawoDostepu = ustawieniaDt.Rows[4]["us_wartosc1"].ToString();
+                rodoCofniecieZgody = ustawieniaDt.Rows[5]["us_wartosc1"].ToString();
             }
             catch { }
 

@@ -602,10 +602,10 @@ INSERT INTO [nex_wyp__sl_wzorceWydrukowOstatnie]
         {
             // Sends Alt+PrtSc, which copies the active window to the clipboard.
             SendKeys.Send("%{PrtSc}");
-            ToolTip tooltip000111 = new ToolTip();
-            tooltip000111.ToolTipTitle = "Print Screen";
-            tooltip000111.ToolTipIcon = System.Windows.Forms.ToolTipIcon.Info;
-            tooltip000111.Show("Skopiowano do schowka.", btScreen, 50, 50, 3000);
+            ToolTip podpowiedz = new ToolTip();
+            podpowiedz.ToolTipTitle = "Print Screen";
+            podpowiedz.ToolTipIcon = System.Windows.Forms.ToolTipIcon.Info;
+            podpowiedz.Show("Skopiowano do schowka.", btScreen, 50, 50, 3000);
 
 
         }

@@ -447,9 +447,9 @@ namespace Program
 		{
 			try
 			{
-				bool zktora64bit = Environment.Is64BitOperatingSystem;
+				bool system64bit = Environment.Is64BitOperatingSystem;
 				string pathToCheck = "";
-				if (zktora64bit)
+				if (system64bit)
 				{
 					pathToCheck = "SOFTWARE\\dotnet\\Setup\\InstalledVersions\\x64\\sharedfx\\Microsoft.WindowsDesktop.App";
 				}
@@ -463,7 +463,7 @@ namespace Program
 				RegistryKey key = Registry.LocalMachine.OpenSubKey(pathToCheck);
 				if (key == null)
 				{
-					if (zktora64bit)
+					if (system64bit)
 					{
 						if (File.Exists("C:\\ValraNex_install\\install_m\\windowsdesktop-runtime-8.0.23-win-x64.exe"))
 						{

@@ -573,9 +573,9 @@ select khp_id,khp_nazwisko from nex_wyp__kontrahenciPracownicy where khp_khId= @
                 try
                 {
                     //powtorka na wypadek problemow w w/w
-                    Ping timee = new Ping();  //test czy jest polaczenie z siecia
-                    PingReply timee_reply = timee.Send("1.1.1.1", 5500);
-                    if (timee_reply.RoundtripTime > 0 && timee_reply.RoundtripTime < 5000)
+                    Ping myPing = new Ping();  //test czy jest polaczenie z siecia
+                    PingReply reply = myPing.Send("1.1.1.1", 5500);
+                    if (reply.RoundtripTime > 0 && reply.RoundtripTime < 5000)
                     {
                         return true;
                     }

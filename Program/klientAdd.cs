@@ -1492,21 +1492,21 @@ namespace Program
             }
             fz.Text = "";
             liCzytnik.Text = "Czytnik 2D: Stan: Gotowy.";
-            liczcacadu = 0;
+            liczbaZnakow = 0;
             fz.Select();
             ToolTip toolTip1 = new ToolTip() { ToolTipTitle = "Czytnik 2D - Gotowy", ToolTipIcon = ToolTipIcon.Info };
             toolTip1.Show("Czekam na kod z dowodu rejestracyjnego", btCzytnik, 0, -30, 3000);
         }
 
-        private int liczcacadu = 0;
+        private int liczbaZnakow = 0;
         private void fz_KeyPress(object sender, KeyPressEventArgs e)
         {
         }
 
         private void fz_KeyUp(object sender, KeyEventArgs e)
         {
-            liczcacadu++;
-            liCzytnik.Text = "Przetwarzam: " + liczcacadu;
+            liczbaZnakow++;
+            liCzytnik.Text = "Przetwarzam: " + liczbaZnakow;
             if (e.KeyData.ToString() == Keys.Return.ToString())
             {
                 try

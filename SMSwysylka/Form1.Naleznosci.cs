@@ -354,12 +354,12 @@ sql = sql + "union all " +
                                 dgvWieleWalut.Rows.Add(row.Cells["Nr dokumentu"].Value.ToString().Substring(row.Cells["Nr dokumentu"].Value.ToString().Length - 4, 3), 0);
                             }
                             bool found = true;
-                            foreach (DataGridViewRow rowww in dgvWieleWalut.Rows)
+                            foreach (DataGridViewRow wierszWaluty in dgvWieleWalut.Rows)
                             {
-                                if (rowww.Cells[0].Value.ToString() == row.Cells["Nr dokumentu"].Value.ToString().Substring(row.Cells["Nr dokumentu"].Value.ToString().Length - 4, 3))
+                                if (wierszWaluty.Cells[0].Value.ToString() == row.Cells["Nr dokumentu"].Value.ToString().Substring(row.Cells["Nr dokumentu"].Value.ToString().Length - 4, 3))
                                 {
                                     found = true;
-                                    rowww.Cells[1].Value = Convert.ToDecimal(rowww.Cells[1].Value.ToString().Replace(".", ",").Replace(" ", "")) + Convert.ToDecimal(row.Cells["Pozostało do zapłaty"].Value.ToString().Replace(".", ",").Replace(" ", ""));
+                                    wierszWaluty.Cells[1].Value = Convert.ToDecimal(wierszWaluty.Cells[1].Value.ToString().Replace(".", ",").Replace(" ", "")) + Convert.ToDecimal(row.Cells["Pozostało do zapłaty"].Value.ToString().Replace(".", ",").Replace(" ", ""));
                                     break;
 
                                 }

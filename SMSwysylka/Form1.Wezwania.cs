@@ -100,16 +100,16 @@ namespace program
                 // "MAX dni" cell.
                 sda1.SelectCommand.Parameters.AddWithValue("@szId", cbSzablony.SelectedValue.ToString());
                 sda1.SelectCommand.Parameters.AddWithValue("@klient", klient);
-                DataTable dt123 = new DataTable();
-                sda1.Fill(dt123);
+                DataTable szablonDt = new DataTable();
+                sda1.Fill(szablonDt);
                 // Column 0 is sz_wiadomosc, so temat holds the body here and tresc holds the
                 // subject. The parameters below are crossed back, so wia_temat gets the subject
                 // and wia_wiadomosc gets the body.
-                temat = dt123.Rows[0][0].ToString();
+                temat = szablonDt.Rows[0][0].ToString();
                 // {Platnik} is filled into the subject now, with line breaks removed because a
                 // subject must be one line. Placeholders in the body are filled only at preview or
                 // send time.
-                tresc = dt123.Rows[0][1].ToString().Replace("{Platnik}", platnikNazwa.Replace(Environment.NewLine, "").Replace("\r", "").Trim());
+                tresc = szablonDt.Rows[0][1].ToString().Replace("{Platnik}", platnikNazwa.Replace(Environment.NewLine, "").Replace("\r", "").Trim());
             }
 
             if (rodzaj == "sms")
@@ -131,11 +131,11 @@ namespace program
                 sda1.SelectCommand.Parameters.AddWithValue("@maxDni", Convert.ToDecimal(maxDni));
                 sda1.SelectCommand.Parameters.AddWithValue("@szId", cbSzablonySMS.SelectedValue.ToString());
                 sda1.SelectCommand.Parameters.AddWithValue("@klient", klient);
-                DataTable dt123 = new DataTable();
-                sda1.Fill(dt123);
-                temat = dt123.Rows[0][0].ToString();
+                DataTable szablonDt = new DataTable();
+                sda1.Fill(szablonDt);
+                temat = szablonDt.Rows[0][0].ToString();
                 // For text messages {Platnik} is left in place here.
-                tresc = dt123.Rows[0][1].ToString();
+                tresc = szablonDt.Rows[0][1].ToString();
             }
 
 
