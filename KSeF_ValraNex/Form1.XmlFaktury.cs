@@ -831,12 +831,12 @@ namespace KSeF_ValraNex
                                 XElement fakt_Podmiot2_DaneIdentyfikacyjne = fakt_Podmiot2.Descendants(ns + "DaneIdentyfikacyjne").First();
                                 if (fakt_Podmiot2_DaneIdentyfikacyjne.Elements(ns + "NIP").Any())
                                 {
-                                    string nazwaFaktura = fakt_Podmiot2_DaneIdentyfikacyjne.Element(ns + "Nazwa").Value.ToString();
-                                    string nipFaktura = fakt_Podmiot2_DaneIdentyfikacyjne.Element(ns + "NIP").Value.ToString();
+                                    string nazwaFaktura = fakt_Podmiot2_DaneIdentyfikacyjne.Element(ns + "Nazwa").Value;
+                                    string nipFaktura = fakt_Podmiot2_DaneIdentyfikacyjne.Element(ns + "NIP").Value;
                                     XElement fakt_Podmiot2_Adres = fakt_Podmiot2.Descendants(ns + "Adres").First();
-                                    string kodKrajuFaktura = fakt_Podmiot2_Adres.Element(ns + "KodKraju").Value.ToString();
-                                    string adresL1Faktura = fakt_Podmiot2_Adres.Element(ns + "AdresL1").Value.ToString();
-                                    string adresL2Faktura = fakt_Podmiot2_Adres.Element(ns + "AdresL2").Value.ToString();
+                                    string kodKrajuFaktura = fakt_Podmiot2_Adres.Element(ns + "KodKraju").Value;
+                                    string adresL1Faktura = fakt_Podmiot2_Adres.Element(ns + "AdresL1").Value;
+                                    string adresL2Faktura = fakt_Podmiot2_Adres.Element(ns + "AdresL2").Value;
                                     // Podmiot2K is written only when the new Podmiot2 text differs
                                     // from the original, and only for the same NIP. It carries the
                                     // original's name and address. Any exception in this block,

@@ -56,7 +56,7 @@ namespace KSeF_ValraNex
             InitializeComponent();
             plikUstawien p = new plikUstawien();
             polaczenie = new SqlConnection(p.pobierzCS());
-            FolderTempKsef = Path.Combine(Path.GetTempPath(), "KSeF_ValraNex").ToString();
+            FolderTempKsef = Path.Combine(Path.GetTempPath(), "KSeF_ValraNex");
             WarunekAktualizacji = true;
             this.WystapilKomunikatBledu = false;
         }
@@ -68,7 +68,7 @@ namespace KSeF_ValraNex
             plikUstawien p = new plikUstawien();
             polaczenie = new SqlConnection(p.pobierzCS());
             ArgumentyProgramu = argumenty;
-            FolderTempKsef = Path.Combine(Path.GetTempPath(), "KSeF_ValraNex").ToString();
+            FolderTempKsef = Path.Combine(Path.GetTempPath(), "KSeF_ValraNex");
             WarunekAktualizacji = true;
             HasloCertyfikatu = "";
             SciezkaCertyfikatu = "";

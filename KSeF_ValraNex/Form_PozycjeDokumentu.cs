@@ -196,7 +196,7 @@ SELECT @wynik;";
                     ns = "http://crd.gov.pl/wzor/2025/06/25/13775/";
                 }
                 //jeżeli faktura VAT to dodaj
-                if (xmlDoc.Descendants(ns + "Fa").First().Element(ns + "RodzajFaktury").Value.ToString().ToUpper() == "VAT")
+                if (xmlDoc.Descendants(ns + "Fa").First().Element(ns + "RodzajFaktury").Value.ToUpper() == "VAT")
                 {
                     //czy faktura ze spec marża
                     if (xmlDoc.Descendants(ns + "P_PMarzy").Any())
@@ -239,27 +239,27 @@ SELECT @wynik;";
                             string Ppozycji_Symbol = "";
                             if (Pozycja.Element(ns + "Indeks") != null)
                             {
-                                Ppozycji_Symbol = Pozycja.Element(ns + "Indeks").Value.ToString();
+                                Ppozycji_Symbol = Pozycja.Element(ns + "Indeks").Value;
                             }
                             string Ppozycji_Nazwa = "";
                             if (Pozycja.Element(ns + "P_7") != null)
                             {
-                                Ppozycji_Nazwa = Pozycja.Element(ns + "P_7").Value.ToString().Replace("\r\n", " ").Replace("\n", " ");
+                                Ppozycji_Nazwa = Pozycja.Element(ns + "P_7").Value.Replace("\r\n", " ").Replace("\n", " ");
                             }
                             string Ppozycji_PKWIU = "";
                             if (Pozycja.Element(ns + "PKWIU") != null)
                             {
-                                Ppozycji_PKWIU = Pozycja.Element(ns + "PKWIU").Value.ToString();
+                                Ppozycji_PKWIU = Pozycja.Element(ns + "PKWIU").Value;
                             }
                             string Ppozycji_EAN = "";
                             if (Pozycja.Element(ns + "GTIN") != null)
                             {
-                                Ppozycji_EAN = Pozycja.Element(ns + "GTIN").Value.ToString();
+                                Ppozycji_EAN = Pozycja.Element(ns + "GTIN").Value;
                             }
                             string Ppozycji_jm = "szt.";
                             if (Pozycja.Element(ns + "P_8A") != null)
                             {
-                                Ppozycji_jm = Pozycja.Element(ns + "P_8A").Value.ToString();
+                                Ppozycji_jm = Pozycja.Element(ns + "P_8A").Value;
                             }
                             double Ppozycji_ilosc = 0;
                             if (Pozycja.Element(ns + "P_8B") != null) {
@@ -267,15 +267,15 @@ SELECT @wynik;";
                                 // culture with a comma decimal separator, such as Polish. Under a
                                 // dot-decimal culture, "12.5" would then parse as 125. A P_8B with
                                 // an empty value throws and aborts the whole decode.
-                                Ppozycji_ilosc = Math.Round(Convert.ToDouble(Pozycja.Element(ns + "P_8B").Value.ToString().Replace(" ", "").Replace(".", ",")), 3, MidpointRounding.AwayFromZero);
+                                Ppozycji_ilosc = Math.Round(Convert.ToDouble(Pozycja.Element(ns + "P_8B").Value.Replace(" ", "").Replace(".", ",")), 3, MidpointRounding.AwayFromZero);
                             }
                             string Ppozycji_stawkaVat = "";
                             string Ppozycji_stawkaVatLiczba = "";
 
                             if (Pozycja.Element(ns + "P_12") != null)
                             {
-                                Ppozycji_stawkaVat = Pozycja.Element(ns + "P_12").Value.ToString();
-                                Ppozycji_stawkaVatLiczba = Pozycja.Element(ns + "P_12").Value.ToString();
+                                Ppozycji_stawkaVat = Pozycja.Element(ns + "P_12").Value;
+                                Ppozycji_stawkaVatLiczba = Pozycja.Element(ns + "P_12").Value;
                                 if (Ppozycji_stawkaVat == "23" || Ppozycji_stawkaVat == "8" || Ppozycji_stawkaVat == "5" || Ppozycji_stawkaVat == "3")
                                 {
                                     Ppozycji_stawkaVat = Ppozycji_stawkaVat+"%";
@@ -335,12 +335,12 @@ SELECT @wynik;";
                             // discount 30 at quantity 6 gives 10 − 5 = 5.
                             if (Pozycja.Element(ns + "P_10") != null) //Rabat
                             {
-                                KwotaVAT = Math.Round(Convert.ToDouble(Pozycja.Element(ns + "P_10").Value.ToString().Replace(" ", "").Replace(".", ",")), 2, MidpointRounding.AwayFromZero);//Rabat
+                                KwotaVAT = Math.Round(Convert.ToDouble(Pozycja.Element(ns + "P_10").Value.Replace(" ", "").Replace(".", ",")), 2, MidpointRounding.AwayFromZero);//Rabat
                                 KwotaVAT = Math.Abs(KwotaVAT);
                             }
                             if (Pozycja.Element(ns + "P_9A") != null) //Cena Netto
                             {
-                                CenaNetto = Math.Round(Convert.ToDouble(Pozycja.Element(ns + "P_9A").Value.ToString().Replace(" ", "").Replace(".", ",")), 2, MidpointRounding.AwayFromZero);
+                                CenaNetto = Math.Round(Convert.ToDouble(Pozycja.Element(ns + "P_9A").Value.Replace(" ", "").Replace(".", ",")), 2, MidpointRounding.AwayFromZero);
                                 // If the quantity is 0, the division yields infinity or NaN, and
                                 // the price becomes non-finite.
                                 if (KwotaVAT > 0 && KwotaVAT < CenaNetto) { CenaNetto = CenaNetto - KwotaVAT; }
@@ -349,19 +349,19 @@ SELECT @wynik;";
                             }
                             if (Pozycja.Element(ns + "P_9B") != null)//Cena Brutto
                             {
-                                CenaBrutto = Math.Round(Convert.ToDouble(Pozycja.Element(ns + "P_9B").Value.ToString().Replace(" ", "").Replace(".", ",")), 2, MidpointRounding.AwayFromZero);
+                                CenaBrutto = Math.Round(Convert.ToDouble(Pozycja.Element(ns + "P_9B").Value.Replace(" ", "").Replace(".", ",")), 2, MidpointRounding.AwayFromZero);
                                 if (KwotaVAT > 0 && KwotaVAT < CenaBrutto) { CenaBrutto = CenaBrutto - KwotaVAT; }
                                 else if (KwotaVAT > 0 && KwotaVAT >= CenaBrutto) { CenaBrutto = CenaBrutto - Math.Round(KwotaVAT / Ppozycji_ilosc, 2, MidpointRounding.AwayFromZero); }
                                 AktywujCenyNetto = false;
                             }
                             if (Pozycja.Element(ns + "P_11A") != null)//Wartość Brutto
                             {
-                                WartoscBrutto = Math.Round(Convert.ToDouble(Pozycja.Element(ns + "P_11A").Value.ToString().Replace(" ", "").Replace(".", ",")), 2, MidpointRounding.AwayFromZero);
+                                WartoscBrutto = Math.Round(Convert.ToDouble(Pozycja.Element(ns + "P_11A").Value.Replace(" ", "").Replace(".", ",")), 2, MidpointRounding.AwayFromZero);
                                 AktywujCenyNetto = false;
                             }
                             if (Pozycja.Element(ns + "P_11") != null) //Wartość Netto
                             {
-                                WartoscNetto = Math.Round(Convert.ToDouble(Pozycja.Element(ns + "P_11").Value.ToString().Replace(" ", "").Replace(".", ",")), 2, MidpointRounding.AwayFromZero);
+                                WartoscNetto = Math.Round(Convert.ToDouble(Pozycja.Element(ns + "P_11").Value.Replace(" ", "").Replace(".", ",")), 2, MidpointRounding.AwayFromZero);
                                 AktywujCenyNetto = true;
                             }
 
@@ -453,7 +453,7 @@ SELECT @wynik;";
                             double P_11Vat = 0;
                             if (Pozycja.Element(ns + "P_11Vat") != null)
                             {
-                                P_11Vat = Math.Round(Convert.ToDouble(Pozycja.Element(ns + "P_11Vat").Value.ToString().Replace(" ", "").Replace(".", ",")), 2, MidpointRounding.AwayFromZero); 
+                                P_11Vat = Math.Round(Convert.ToDouble(Pozycja.Element(ns + "P_11Vat").Value.Replace(" ", "").Replace(".", ",")), 2, MidpointRounding.AwayFromZero); 
                             }
                             else
                             {
@@ -467,7 +467,7 @@ SELECT @wynik;";
                             {
                                 // "GTU_01" becomes 1 and "GTU_12" becomes 12. Text without those
                                 // prefixes makes Convert.ToInt32 throw and aborts the decode.
-                                GTU = Convert.ToInt32(Pozycja.Element(ns + "GTU").Value.ToString().Replace("GTU_0", "").Replace("GTU_", ""));
+                                GTU = Convert.ToInt32(Pozycja.Element(ns + "GTU").Value.Replace("GTU_0", "").Replace("GTU_", ""));
                             }
 
                             string TypPozycji = "T";
@@ -1129,7 +1129,7 @@ SELECT @wynik;";
                 var fa = xmlDoc.Descendants(ns + "Fa").First();
                 // A document that is not a correction returns OK with no lines, which matches what
                 // the VAT path does for other kinds.
-                if (fa.Element(ns + "RodzajFaktury").Value.ToString().ToUpper() != "KOR")
+                if (fa.Element(ns + "RodzajFaktury").Value.ToUpper() != "KOR")
                 {
                     PozycjeLiczoneOdNetto = true;
                     DialogResult = DialogResult.OK;

@@ -797,7 +797,7 @@ order by kolejnosc".Replace("5000", "@idWydruku");
             {
                 SqlDataAdapter adapter = new SqlDataAdapter(_sql, polacz);
                 // A null id is sent as an empty string.
-                adapter.SelectCommand.Parameters.AddWithValue("@idWydruku", (object)id ?? "");
+                adapter.SelectCommand.Parameters.AddWithValue("@idWydruku", id ?? "");
                 DataTable tabela = new DataTable();
                 adapter.Fill(tabela);
                 dgvNaglowek.DataSource = tabela;
@@ -961,7 +961,7 @@ order by kolejnosc".Replace("5000", "@idWydruku");
             try // uslugi
             {
                 SqlDataAdapter adapterUslugi = new SqlDataAdapter(_sql1, polacz);
-                adapterUslugi.SelectCommand.Parameters.AddWithValue("@idWydruku", (object)id ?? "");
+                adapterUslugi.SelectCommand.Parameters.AddWithValue("@idWydruku", id ?? "");
                 DataTable tabelaUslugi = new DataTable();
                 adapterUslugi.Fill(tabelaUslugi);
                 dgvPozycje.DataSource = tabelaUslugi;
@@ -976,7 +976,7 @@ order by kolejnosc".Replace("5000", "@idWydruku");
             try //  towary
             {
                 SqlDataAdapter adapterTowary = new SqlDataAdapter(_sql2, polacz);
-                adapterTowary.SelectCommand.Parameters.AddWithValue("@idWydruku", (object)id ?? "");
+                adapterTowary.SelectCommand.Parameters.AddWithValue("@idWydruku", id ?? "");
                 DataTable tabelaTowary = new DataTable();
                 adapterTowary.Fill(tabelaTowary);
                 dgvMaterialy.DataSource = tabelaTowary;
@@ -1000,7 +1000,7 @@ order by kolejnosc".Replace("5000", "@idWydruku");
             try // informacje dodatkowe 1
             {
                 SqlDataAdapter adapterDodatkowa1 = new SqlDataAdapter(_sql3, polacz);
-                adapterDodatkowa1.SelectCommand.Parameters.AddWithValue("@idWydruku", (object)id ?? "");
+                adapterDodatkowa1.SelectCommand.Parameters.AddWithValue("@idWydruku", id ?? "");
                 DataTable tabela = new DataTable();
                 adapterDodatkowa1.Fill(tabela);
                 dgvDodatkowa1.DataSource = tabela;
@@ -1099,7 +1099,7 @@ order by kolejnosc".Replace("5000", "@idWydruku");
             try // informacje dodatkowe 2
             {
                 SqlDataAdapter adapterDodatkowa2 = new SqlDataAdapter(_sql3a, polacz);
-                adapterDodatkowa2.SelectCommand.Parameters.AddWithValue("@idWydruku", (object)id ?? "");
+                adapterDodatkowa2.SelectCommand.Parameters.AddWithValue("@idWydruku", id ?? "");
                 DataTable tabela = new DataTable();
                 adapterDodatkowa2.Fill(tabela);
                 dgvDodatkowa2.DataSource = tabela;
@@ -1206,7 +1206,7 @@ order by kolejnosc".Replace("5000", "@idWydruku");
             try // informacje dodatkowe 3
             {
                 SqlDataAdapter adapterDodatkowa3 = new SqlDataAdapter(_sql3b, polacz);
-                adapterDodatkowa3.SelectCommand.Parameters.AddWithValue("@idWydruku", (object)id ?? "");
+                adapterDodatkowa3.SelectCommand.Parameters.AddWithValue("@idWydruku", id ?? "");
                 DataTable tabela = new DataTable();
                 adapterDodatkowa3.Fill(tabela);
                 dgvDodatkowa3.DataSource = tabela;
@@ -1285,7 +1285,7 @@ order by kolejnosc".Replace("5000", "@idWydruku");
             try
             {
                 SqlDataAdapter adapterCzasPracy = new SqlDataAdapter(_sql4, polacz);
-                adapterCzasPracy.SelectCommand.Parameters.AddWithValue("@idWydruku", (object)id ?? "");
+                adapterCzasPracy.SelectCommand.Parameters.AddWithValue("@idWydruku", id ?? "");
                 czasPracy = new DataTable();
                 adapterCzasPracy.Fill(czasPracy);
             }
@@ -1302,7 +1302,7 @@ order by kolejnosc".Replace("5000", "@idWydruku");
                 }
 
                 SqlDataAdapter adapterVat = new SqlDataAdapter(_sql6, polacz);
-                adapterVat.SelectCommand.Parameters.AddWithValue("@idWydruku", (object)id ?? "");
+                adapterVat.SelectCommand.Parameters.AddWithValue("@idWydruku", id ?? "");
                 DataTable tabela = new DataTable();
                 adapterVat.Fill(tabela);
                 dgvVat.DataSource = tabela;
@@ -1313,8 +1313,8 @@ order by kolejnosc".Replace("5000", "@idWydruku");
             // The default template sorts first (rezw_domyslny desc), and binding selects the first
             // item. So the default is preselected, and the steps below only override it.
             System.Data.SqlClient.SqlDataAdapter tabelaCB = new System.Data.SqlClient.SqlDataAdapter("SELECT [rezw_id] id,[rezw_nazwa] nazwa FROM [nex_wyp__sl_wzorceWydrukow] where [rezw_rodzaj] =@rodzaj and rezw_przeznaczenie =@przeznaczenie order  by  rezw_domyslny desc, rezw_nazwa", polacz);
-            tabelaCB.SelectCommand.Parameters.AddWithValue("@rodzaj", (object)rodzajWydruku ?? "");
-            tabelaCB.SelectCommand.Parameters.AddWithValue("@przeznaczenie", (object)Properties.Settings.Default.programWybranyPrzeznaczenie ?? "");
+            tabelaCB.SelectCommand.Parameters.AddWithValue("@rodzaj", rodzajWydruku ?? "");
+            tabelaCB.SelectCommand.Parameters.AddWithValue("@przeznaczenie", Properties.Settings.Default.programWybranyPrzeznaczenie ?? "");
             System.Data.DataTable tabelaDt = new System.Data.DataTable();
             tabelaCB.Fill(tabelaDt);
             cbWzorceWydrukow.ValueMember = "id";
@@ -1459,8 +1459,8 @@ order by kolejnosc".Replace("5000", "@idWydruku");
                         // true nothing throws, so the last used lookup never runs.
                         string idKontrahenta = dgvNaglowek.Rows[0].Cells["kh_id"].Value.ToString();
                         SqlDataAdapter tabela1 = new SqlDataAdapter("select * from nex_wyp__KantrahenciWydruki inner join nex_wyp__sl_wzorceWydrukow on khw_wydrukId=rezw_id \r\nwhere isnull( rezw_rodzaj,'')=@rodzaj and rezw_przeznaczenie=@przeznaczenie and isnull(rezw_del,0)=0 and khw_khid=@kontrahent", polacz);
-                        tabela1.SelectCommand.Parameters.AddWithValue("@rodzaj", (object)rodzajWydruku ?? "");
-                        tabela1.SelectCommand.Parameters.AddWithValue("@przeznaczenie", (object)Properties.Settings.Default.programWybranyPrzeznaczenie ?? "");
+                        tabela1.SelectCommand.Parameters.AddWithValue("@rodzaj", rodzajWydruku ?? "");
+                        tabela1.SelectCommand.Parameters.AddWithValue("@przeznaczenie", Properties.Settings.Default.programWybranyPrzeznaczenie ?? "");
                         tabela1.SelectCommand.Parameters.AddWithValue("@kontrahent", idKontrahenta);
                         System.Data.DataTable tabelaDt1 = new System.Data.DataTable();
                         tabela1.Fill(tabelaDt1);
@@ -1479,9 +1479,9 @@ order by kolejnosc".Replace("5000", "@idWydruku");
                         // The last used template is looked up by document id, print type and
                         // przeznaczenie. It applies only while chZapisujWzorzec is checked.
                         SqlDataAdapter tabela2 = new SqlDataAdapter("SELECT * FROM [nex_wyp__sl_wzorceWydrukowOstatnie] where ost_dokid=@dokId and ost_typ=@rodzaj  and ost_przeznaczenie=@przeznaczenie \r\n", polacz);
-                        tabela2.SelectCommand.Parameters.AddWithValue("@dokId", (object)id ?? "");
-                        tabela2.SelectCommand.Parameters.AddWithValue("@rodzaj", (object)rodzajWydruku ?? "");
-                        tabela2.SelectCommand.Parameters.AddWithValue("@przeznaczenie", (object)Properties.Settings.Default.programWybranyPrzeznaczenie ?? "");
+                        tabela2.SelectCommand.Parameters.AddWithValue("@dokId", id ?? "");
+                        tabela2.SelectCommand.Parameters.AddWithValue("@rodzaj", rodzajWydruku ?? "");
+                        tabela2.SelectCommand.Parameters.AddWithValue("@przeznaczenie", Properties.Settings.Default.programWybranyPrzeznaczenie ?? "");
                         System.Data.DataTable tabelaDt2 = new System.Data.DataTable();
                         tabela2.Fill(tabelaDt2);
 
@@ -1491,7 +1491,7 @@ order by kolejnosc".Replace("5000", "@idWydruku");
                             {
                                 cbWzorceWydrukow.SelectedValue = tabelaDt2.Rows[0]["ost_rezwId"].ToString();
                                 toolStripStatusLabel1.Text = "Wybrano ostatni użyty wzorzec";
-                                DevComponents.DotNetBar.Controls.DesktopAlert.Show("UWAGA:\r\n\r\nWybrano ostatni użyty wzorzec\r\n" + cbWzorceWydrukow.Text.ToString(), "\uF016", DevComponents.DotNetBar.eSymbolSet.Awesome, Color.Empty, (DevComponents.DotNetBar.Controls.eDesktopAlertColor)10, (DevComponents.DotNetBar.Controls.eAlertPosition)1, 9, 0L, null);
+                                DevComponents.DotNetBar.Controls.DesktopAlert.Show("UWAGA:\r\n\r\nWybrano ostatni użyty wzorzec\r\n" + cbWzorceWydrukow.Text, "\uF016", DevComponents.DotNetBar.eSymbolSet.Awesome, Color.Empty, (DevComponents.DotNetBar.Controls.eDesktopAlertColor)10, (DevComponents.DotNetBar.Controls.eAlertPosition)1, 9, 0L, null);
                             }
                         }
                     }

@@ -66,7 +66,7 @@ namespace Program
         {
           try
           {
-          string twNazwa = dgvPoz.Cells["tw_nazwa"].Value.ToString(); ;
+          string twNazwa = dgvPoz.Cells["tw_nazwa"].Value.ToString();
 
           // An extra parameter line is added under the name only when its flag is on and its value
           // is non-empty, prefixed by the label from settings.
@@ -101,7 +101,7 @@ namespace Program
         {
           try
           {
-          string twNazwa = dgvPoz.Cells["tw_nazwa"].Value.ToString(); ;
+          string twNazwa = dgvPoz.Cells["tw_nazwa"].Value.ToString();
 
           if (twPw1 && dgvPoz.Cells["twp_pole1"].Value.ToString() != "") { twNazwa = twNazwa + "<br>" + Settings.Default.twPole1 + " " + dgvPoz.Cells["twp_pole1"].Value.ToString(); }
           if (twPw2 && dgvPoz.Cells["twp_pole2"].Value.ToString() != "") { twNazwa = twNazwa + "<br>" + Settings.Default.twPole2 + " " + dgvPoz.Cells["twp_pole2"].Value.ToString(); }
@@ -213,7 +213,7 @@ namespace Program
       {
         foreach (DataGridViewRow dgvPoz in dgvMaterialy.Rows)
         {
-          string twNazwa = dgvPoz.Cells["tw_nazwa"].Value.ToString(); ;
+          string twNazwa = dgvPoz.Cells["tw_nazwa"].Value.ToString();
 
           if (twPw1 && dgvPoz.Cells["twp_pole1"].Value.ToString() != "") { twNazwa = twNazwa + "<br>" + Settings.Default.twPole1 + " " + dgvPoz.Cells["twp_pole1"].Value.ToString(); }
           if (twPw2 && dgvPoz.Cells["twp_pole2"].Value.ToString() != "") { twNazwa = twNazwa + "<br>" + Settings.Default.twPole2 + " " + dgvPoz.Cells["twp_pole2"].Value.ToString(); }
@@ -264,7 +264,7 @@ namespace Program
         {
           try
           {
-          string twNazwa = dgvPoz.Cells["tw_nazwa"].Value.ToString(); ;
+          string twNazwa = dgvPoz.Cells["tw_nazwa"].Value.ToString();
 
           if (twPw1 && dgvPoz.Cells["twp_pole1"].Value.ToString() != "") { twNazwa = twNazwa + "<br>" + Settings.Default.twPole1 + " " + dgvPoz.Cells["twp_pole1"].Value.ToString(); }
           if (twPw2 && dgvPoz.Cells["twp_pole2"].Value.ToString() != "") { twNazwa = twNazwa + "<br>" + Settings.Default.twPole2 + " " + dgvPoz.Cells["twp_pole2"].Value.ToString(); }

@@ -260,7 +260,7 @@ INSERT INTO [nex_wyp__sl_wzorceWydrukowOstatnie]
             }
 
             Properties.Settings.Default.Save();
-            MessageBox.Show("Zapisano wzorzec: " + cbWzorceWydrukow.Text.ToString() + " \r\njako domyślny dla użytkownika");
+            MessageBox.Show("Zapisano wzorzec: " + cbWzorceWydrukow.Text + " \r\njako domyślny dla użytkownika");
 
         }
 
@@ -345,7 +345,7 @@ INSERT INTO [nex_wyp__sl_wzorceWydrukowOstatnie]
             }
 
             Properties.Settings.Default.Save();
-            MessageBox.Show("Usunięto wzorzec: " + cbWzorceWydrukow.Text.ToString() + " \r\njako domyślny dla użytkownika");
+            MessageBox.Show("Usunięto wzorzec: " + cbWzorceWydrukow.Text + " \r\njako domyślny dla użytkownika");
         }
 
         private void timer1_Tick(object sender, EventArgs e)

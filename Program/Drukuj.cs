@@ -165,9 +165,7 @@ namespace Program
         {
             uint X = 100;
             uint Y = 100;
-            // 0x0002 | 0x0004 are the MOUSEEVENTF_LEFTDOWN and MOUSEEVENTF_LEFTUP values declared
-            // above.
-            mouse_event(0x0002 | 0x0004, X, Y, 0, 0);
+            mouse_event(MOUSEEVENTF_LEFTDOWN | MOUSEEVENTF_LEFTUP, X, Y, 0, 0);
             // Blocks the calling thread, usually the UI thread, for one second after the click.
             System.Threading.Thread.Sleep(1000);
         }
@@ -339,9 +337,7 @@ namespace Program
         {
             try
             {
-                // This new table is replaced straight away by the one from the settings.
-                DataTable DT = new DataTable();
-                DT = global::Program.Properties.Settings.Default.programUprawnieniaTabela;
+                DataTable DT = global::Program.Properties.Settings.Default.programUprawnieniaTabela;
                 bool wynik = true;
 
                 foreach (DataRow dataRow in DT.Rows)

@@ -498,7 +498,7 @@ namespace Program
 				}
 				// The KSeF helper lives in the "ksef" subfolder and runs with that folder as its
 				// working directory. The "test" mode receives the current user id.
-				string basePathLocal = Path.GetFullPath(Path.Combine(AppContext.BaseDirectory)).ToString();
+				string basePathLocal = Path.GetFullPath(Path.Combine(AppContext.BaseDirectory));
 				ProcessStartInfo startInfo = new ProcessStartInfo
 				{
 					FileName = Path.Combine(basePathLocal, "ksef", "KSeF_ValraNex.exe"),
@@ -540,7 +540,7 @@ namespace Program
 			}
 			try
 			{
-				string basePathLocal = Path.GetFullPath(Path.Combine(AppContext.BaseDirectory)).ToString();
+				string basePathLocal = Path.GetFullPath(Path.Combine(AppContext.BaseDirectory));
 				ProcessStartInfo startInfo = new ProcessStartInfo
 				{
 					FileName = Path.Combine(basePathLocal, "ksef", "KSeF_ValraNex.exe"),
@@ -597,7 +597,7 @@ namespace Program
 			}
 			try
 			{
-				string basePathLocal = Path.GetFullPath(Path.Combine(AppContext.BaseDirectory)).ToString();
+				string basePathLocal = Path.GetFullPath(Path.Combine(AppContext.BaseDirectory));
 				ProcessStartInfo startInfo = new ProcessStartInfo
 				{
 					FileName = Path.Combine(basePathLocal, "ksef", "KSeF_ValraNex.exe"),

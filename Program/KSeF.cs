@@ -173,7 +173,7 @@ namespace Program
         {
             try
             {
-                string basePathLocal = Path.GetFullPath(Path.Combine(AppContext.BaseDirectory)).ToString();
+                string basePathLocal = Path.GetFullPath(Path.Combine(AppContext.BaseDirectory));
                 ProcessStartInfo startInfo = new ProcessStartInfo
                 {
                     FileName = Path.Combine(basePathLocal, "ksef", "KSeF_ValraNex.exe"),

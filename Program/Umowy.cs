@@ -71,8 +71,8 @@ namespace Program
         string polacz = Properties.Settings.Default.connectString;
         public string tryb = "";
         public string rezerwacjaId = "0";
-        string nazwakomputera = SystemInformation.ComputerName.ToString().Replace("'", "") +
-             SystemInformation.UserName.ToString().Replace("'", "");
+        string nazwakomputera = SystemInformation.ComputerName.Replace("'", "") +
+             SystemInformation.UserName.Replace("'", "");
         classZlecenieEdytuj zlecenieClass = new classZlecenieEdytuj();
 
         public Umowy()

@@ -22,7 +22,7 @@ namespace Program
 
         string polacz = Properties.Settings.Default.connectString;
         classZlecenieEdytuj zlecenieClass = new classZlecenieEdytuj();
-        string nazwakomputera = (SystemInformation.ComputerName.ToString() + SystemInformation.UserName.ToString()).Replace("'", "");
+        string nazwakomputera = (SystemInformation.ComputerName + SystemInformation.UserName).Replace("'", "");
         bool zablokowane = false;
         DataTable pozycje;
 

@@ -13,7 +13,7 @@ namespace Program
     class classZlecenieEdytuj
     {
 
-        private string nazwakomputera = (SystemInformation.ComputerName.ToString() + SystemInformation.UserName.ToString()).Replace("'", "");
+        private string nazwakomputera = (SystemInformation.ComputerName + SystemInformation.UserName).Replace("'", "");
         public String id { get; set; }
 
         public int wylicz(int x, int y)

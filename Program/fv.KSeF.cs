@@ -52,15 +52,15 @@ namespace Program
                     // The exact match "VAT" is case-sensitive, while the correction branch
                     // compares with ToUpper. Any other RodzajFaktury value ends in the "not
                     // supported" message and fills nothing.
-                    if (Fakturka.Element(xmlns + "RodzajFaktury").Value.ToString() == "VAT")
+                    if (Fakturka.Element(xmlns + "RodzajFaktury").Value == "VAT")
                     {
                         XElement kontrahent = xDoc.Descendants(xmlns + "Podmiot1").First().Descendants(xmlns + "DaneIdentyfikacyjne").First();
 
                         // Dashes and spaces are stripped so the NIP matches the normalised
                         // comparison in SprawdzKontrahentaKSeF. Example: "123-456-78-90" becomes
                         // "1234567890".
-                        string NipK = kontrahent.Element(xmlns + "NIP").Value.ToString().Replace("-", "").Replace(" ", "");
-                        string NazwaK = kontrahent.Element(xmlns + "Nazwa").Value.ToString();
+                        string NipK = kontrahent.Element(xmlns + "NIP").Value.Replace("-", "").Replace(" ", "");
+                        string NazwaK = kontrahent.Element(xmlns + "Nazwa").Value;
 
                         // The supplier is resolved before any other field. A database error is
                         // reported inside the call, and the import still continues with the rest
@@ -70,19 +70,19 @@ namespace Program
                         // Element.Value is never null, so the second condition always holds; only
                         // the presence check matters. DateTime.Parse uses the current culture, and
                         // a bad date throws to the outer catch.
-                        if (Fakturka.Elements(xmlns + "P_1").Any() && Fakturka.Element(xmlns + "P_1").Value.ToString() != null)
+                        if (Fakturka.Elements(xmlns + "P_1").Any() && Fakturka.Element(xmlns + "P_1").Value != null)
                         {
-                            dtFvZakonczenia.Value = DateTime.Parse(Fakturka.Element(xmlns + "P_1").Value.ToString());
+                            dtFvZakonczenia.Value = DateTime.Parse(Fakturka.Element(xmlns + "P_1").Value);
                         }
                         // P_2 is read without a presence check. If it is missing, a
                         // NullReferenceException aborts the import at this point, after the
                         // supplier has already been set.
-                        textNrOryginalu.Text = Fakturka.Element(xmlns + "P_2").Value.ToString();
+                        textNrOryginalu.Text = Fakturka.Element(xmlns + "P_2").Value;
                         if (Fakturka.Elements(xmlns + "Adnotacje").Any())
                         {
                             // Only P_18A equal to "1" turns on chMpp; any other value clears it.
                             // If Adnotacje exists but has no P_18A, this line throws.
-                            if (Fakturka.Descendants(xmlns + "Adnotacje").First().Element(xmlns + "P_18A").Value.ToString() == "1")
+                            if (Fakturka.Descendants(xmlns + "Adnotacje").First().Element(xmlns + "P_18A").Value == "1")
                             {
                                 chMpp.Checked = true;
                             }
@@ -99,7 +99,7 @@ namespace Program
                                 XElement PlatnoscXml = Fakturka.Descendants(xmlns + "Platnosc").First();
                                 if (PlatnoscXml.Elements(xmlns + "FormaPlatnosci").Any())
                                 {
-                                    string FormaPlatnosciTyp = PlatnoscXml.Element(xmlns + "FormaPlatnosci").Value.ToString();
+                                    string FormaPlatnosciTyp = PlatnoscXml.Element(xmlns + "FormaPlatnosci").Value;
 
                                     // FormaPlatnosci codes: 1 cash, 2 card, 5 credit, 6 transfer,
                                     // 7 mobile. Codes 3 and 4, and anything unknown, only show a
@@ -119,10 +119,10 @@ namespace Program
                                                 // issue date keeps cash and leaves dtPlatnoscTermin
                                                 // untouched. The comparison includes the time part
                                                 // of the DateTimePicker value.
-                                                if (DateTime.Parse(TerminPlatnosciXml.Element(xmlns + "Termin").Value.ToString()) != dtFvZakonczenia.Value)
+                                                if (DateTime.Parse(TerminPlatnosciXml.Element(xmlns + "Termin").Value) != dtFvZakonczenia.Value)
 
                                                 {
-                                                    dtPlatnoscTermin.Value = DateTime.Parse(TerminPlatnosciXml.Element(xmlns + "Termin").Value.ToString());
+                                                    dtPlatnoscTermin.Value = DateTime.Parse(TerminPlatnosciXml.Element(xmlns + "Termin").Value);
                                                     cbPlatnosc.SelectedItem = "Przelew";
                                                     MessageBox.Show("Forma płatności zmieniona automatycznie na Przelew.\n\rForma płatności Gotówka nie obsługuje terminu płatności.");
                                                 }
@@ -154,7 +154,7 @@ namespace Program
                                             {
                                                 XElement TerminPlatnosciXml = PlatnoscXml.Descendants(xmlns + "TerminPlatnosci").First();
 
-                                                dtPlatnoscTermin.Value = DateTime.Parse(TerminPlatnosciXml.Element(xmlns + "Termin").Value.ToString());
+                                                dtPlatnoscTermin.Value = DateTime.Parse(TerminPlatnosciXml.Element(xmlns + "Termin").Value);
                                             }
                                             catch (Exception ex)
                                             {
@@ -179,7 +179,7 @@ namespace Program
                                         {
                                             XElement TerminPlatnosciXml = PlatnoscXml.Descendants(xmlns + "TerminPlatnosci").First();
 
-                                            dtPlatnoscTermin.Value = DateTime.Parse(TerminPlatnosciXml.Element(xmlns + "Termin").Value.ToString());
+                                            dtPlatnoscTermin.Value = DateTime.Parse(TerminPlatnosciXml.Element(xmlns + "Termin").Value);
                                         }
                                         catch (Exception ex)
                                         {
@@ -349,7 +349,7 @@ namespace Program
                             MessageBox.Show("Brak pozycji dokumentu. Dodaj ręcznie.");
                         }
                     }
-                    else if (Fakturka.Element(xmlns + "RodzajFaktury").Value.ToString().ToUpper() == "KOR")
+                    else if (Fakturka.Element(xmlns + "RodzajFaktury").Value.ToUpper() == "KOR")
                     {
                         string[] NumerKSeFTMP = null;
                         if (File.Exists(Path.Combine(FolderTempKsef, LosowaNazwaPliku + ".txt")))
@@ -378,19 +378,19 @@ namespace Program
                         // except that the KSeF number and side file were already read above.
                         XElement kontrahent = xDoc.Descendants(xmlns + "Podmiot1").First().Descendants(xmlns + "DaneIdentyfikacyjne").First();
 
-                        string NipK = kontrahent.Element(xmlns + "NIP").Value.ToString().Replace("-", "").Replace(" ", "");
-                        string NazwaK = kontrahent.Element(xmlns + "Nazwa").Value.ToString();
+                        string NipK = kontrahent.Element(xmlns + "NIP").Value.Replace("-", "").Replace(" ", "");
+                        string NazwaK = kontrahent.Element(xmlns + "Nazwa").Value;
 
                         SprawdzKontrahentaKSeF(NipK, NazwaK);
 
-                        if (Fakturka.Elements(xmlns + "P_1").Any() && Fakturka.Element(xmlns + "P_1").Value.ToString() != null)
+                        if (Fakturka.Elements(xmlns + "P_1").Any() && Fakturka.Element(xmlns + "P_1").Value != null)
                         {
-                            dtFvZakonczenia.Value = DateTime.Parse(Fakturka.Element(xmlns + "P_1").Value.ToString());
+                            dtFvZakonczenia.Value = DateTime.Parse(Fakturka.Element(xmlns + "P_1").Value);
                         }
-                        textNrOryginalu.Text = Fakturka.Element(xmlns + "P_2").Value.ToString();
+                        textNrOryginalu.Text = Fakturka.Element(xmlns + "P_2").Value;
                         if (Fakturka.Elements(xmlns + "Adnotacje").Any())
                         {
-                            if (Fakturka.Descendants(xmlns + "Adnotacje").First().Element(xmlns + "P_18A").Value.ToString() == "1")
+                            if (Fakturka.Descendants(xmlns + "Adnotacje").First().Element(xmlns + "P_18A").Value == "1")
                             {
                                 chMpp.Checked = true;
                             }
@@ -407,7 +407,7 @@ namespace Program
                                 XElement PlatnoscXml = Fakturka.Descendants(xmlns + "Platnosc").First();
                                 if (PlatnoscXml.Elements(xmlns + "FormaPlatnosci").Any())
                                 {
-                                    string FormaPlatnosciTyp = PlatnoscXml.Element(xmlns + "FormaPlatnosci").Value.ToString();
+                                    string FormaPlatnosciTyp = PlatnoscXml.Element(xmlns + "FormaPlatnosci").Value;
 
                                     if (FormaPlatnosciTyp == "1")//1-gotówka; // 2-karta; 3-bon; 4-czek; 5-kredyt; 6-przelew; 7-mobilna
                                     {
@@ -418,10 +418,10 @@ namespace Program
                                             {
                                                 XElement TerminPlatnosciXml = PlatnoscXml.Descendants(xmlns + "TerminPlatnosci").First();
 
-                                                if (DateTime.Parse(TerminPlatnosciXml.Element(xmlns + "Termin").Value.ToString()) != dtFvZakonczenia.Value)
+                                                if (DateTime.Parse(TerminPlatnosciXml.Element(xmlns + "Termin").Value) != dtFvZakonczenia.Value)
 
                                                 {
-                                                    dtPlatnoscTermin.Value = DateTime.Parse(TerminPlatnosciXml.Element(xmlns + "Termin").Value.ToString());
+                                                    dtPlatnoscTermin.Value = DateTime.Parse(TerminPlatnosciXml.Element(xmlns + "Termin").Value);
                                                     cbPlatnosc.SelectedItem = "Przelew";
                                                     MessageBox.Show("Forma płatności zmieniona automatycznie na Przelew.\n\rForma płatności Gotówka nie obsługuje terminu płatności.");
                                                 }
@@ -450,7 +450,7 @@ namespace Program
                                             {
                                                 XElement TerminPlatnosciXml = PlatnoscXml.Descendants(xmlns + "TerminPlatnosci").First();
 
-                                                dtPlatnoscTermin.Value = DateTime.Parse(TerminPlatnosciXml.Element(xmlns + "Termin").Value.ToString());
+                                                dtPlatnoscTermin.Value = DateTime.Parse(TerminPlatnosciXml.Element(xmlns + "Termin").Value);
                                             }
                                             catch (Exception ex)
                                             {
@@ -473,7 +473,7 @@ namespace Program
                                         {
                                             XElement TerminPlatnosciXml = PlatnoscXml.Descendants(xmlns + "TerminPlatnosci").First();
 
-                                            dtPlatnoscTermin.Value = DateTime.Parse(TerminPlatnosciXml.Element(xmlns + "Termin").Value.ToString());
+                                            dtPlatnoscTermin.Value = DateTime.Parse(TerminPlatnosciXml.Element(xmlns + "Termin").Value);
                                         }
                                         catch (Exception ex)
                                         {

@@ -46,7 +46,7 @@ namespace Program
                         }
                         string pass = new string(losowe.Select(b => znaki[b % znaki.Length]).ToArray());
 
-                        string directoryPath = System.IO.Path.GetFullPath(System.IO.Path.Combine(AppContext.BaseDirectory)).ToString();
+                        string directoryPath = System.IO.Path.GetFullPath(System.IO.Path.Combine(AppContext.BaseDirectory));
 
                         var processInfo = new ProcessStartInfo();
                         processInfo.FileName = System.IO.Path.Combine(directoryPath, "ksef", "KSeF_ValraNex.exe");
@@ -110,11 +110,11 @@ namespace Program
                         {
                             try
                             {
-                                lp2 = poz["lp"].InnerText.ToString().Replace("'", "''"); ;
-                                indeks2 = poz["indeks"].InnerText.ToString().Replace("'", "''"); ;
-                                towar2 = poz["nazwa"].InnerText.ToString().Replace("'", "''"); ;
+                                lp2 = poz["lp"].InnerText.Replace("'", "''");
+                                indeks2 = poz["indeks"].InnerText.Replace("'", "''");
+                                towar2 = poz["nazwa"].InnerText.Replace("'", "''");
                                 SqlDataAdapter da = new SqlDataAdapter("select * from nex_wyp__towary where tw_symbol=@symbol", con);
-                                da.SelectCommand.Parameters.AddWithValue("@symbol", poz["indeks"].InnerText.ToString());
+                                da.SelectCommand.Parameters.AddWithValue("@symbol", poz["indeks"].InnerText);
                                 DataTable dt = new DataTable();
                                 da.Fill(dt);
 
@@ -129,28 +129,28 @@ namespace Program
                                 if (dt.Rows.Count == 0)
                                 {
                                     int gtu2a = 0;
-                                    if (poz["vat"].InnerText.ToString() == "23")
+                                    if (poz["vat"].InnerText == "23")
                                     {
                                         idFaKraj_vat = "1000";
                                         przelicznik = Convert.ToDecimal("1,23");
                                     }
-                                    else if (poz["vat"].InnerText.ToString() == "8")
+                                    else if (poz["vat"].InnerText == "8")
                                     {
                                         idFaKraj_vat = "1001";
                                         przelicznik = Convert.ToDecimal("1,08");
                                     }
-                                    else if (poz["vat"].InnerText.ToString() == "0")
+                                    else if (poz["vat"].InnerText == "0")
                                     {
                                         idFaKraj_vat = "1002";
                                         przelicznik = Convert.ToDecimal("1,00");
                                     }
 
-                                    wartoscBruttoPozycji = Convert.ToDecimal(poz["cenadet"].InnerText.ToString().Replace(".", ",").Replace(" ", "")) * przelicznik;
-                                    wartoscNettoPozycji = Convert.ToDecimal(poz["cena"].InnerText.ToString().Replace(".", ",").Replace(" ", "")) * przelicznik;
+                                    wartoscBruttoPozycji = Convert.ToDecimal(poz["cenadet"].InnerText.Replace(".", ",").Replace(" ", "")) * przelicznik;
+                                    wartoscNettoPozycji = Convert.ToDecimal(poz["cena"].InnerText.Replace(".", ",").Replace(" ", "")) * przelicznik;
 
                                     try
                                     {
-                                        opis = poz["opis"].InnerText.ToString().Replace("'", "''");
+                                        opis = poz["opis"].InnerText.Replace("'", "''");
                                     }
                                     catch
                                     {
@@ -159,41 +159,41 @@ namespace Program
 
                                     try
                                     {
-                                        gtu2a = Convert.ToInt16(poz["gtu"].InnerText.ToString().Replace("'", "''").Replace("GTU_", ""));
+                                        gtu2a = Convert.ToInt16(poz["gtu"].InnerText.Replace("'", "''").Replace("GTU_", ""));
                                     }
                                     catch
                                     {
                                         gtu2a = 0;
                                     }
 
-                                    SqlCommand cmd = new SqlCommand(rImportDodajTw.Text.Replace("<tw_id>", "(select isnull(MAX(isnull(tw_id,0)),0)+1 from [nex_wyp__towary])").Replace("<tw_rodzaj>", "1").Replace("<tw_symbol>", poz["indeks"].InnerText.ToString().Replace("'", "''")).Replace("<tw_nazwa>", poz["nazwa"].InnerText.ToString().Replace("'", "''")).Replace("<tw_opis>", opis).Replace("<tw_grupa>", "Podstawowa").Replace("<tw_vatid>", idFaKraj_vat).Replace("<tw_jm>", "szt.").Replace("<tw_pkwiu>", "").Replace("<tw_cenaNetto>", poz["cenadet"].InnerText.ToString().Replace(",", ".").Replace(" ", "").Replace("\u00A0", "")).Replace("<tw_cenaBrutto>", wartoscBruttoPozycji.ToString("n2").Replace(",", ".").Replace(" ", "").Replace("\u00A0", "")).Replace("<tw_cenaNettoEwidencyjna>", poz["cena"].InnerText.ToString().Replace(",", ".").Replace(" ", "").Replace("\u00A0", "")).Replace("<tw_aktywny>", "1").Replace("<tw_del>", "0").Replace("<tw_pktKlient>", "0").Replace("<tw_pktMechanik>", "0").Replace("<tw_pktHandlowiec>", "0").Replace("<tw_kodKreskowy1>","").Replace("<tw_GTU>", gtu2a.ToString()), con);
+                                    SqlCommand cmd = new SqlCommand(rImportDodajTw.Text.Replace("<tw_id>", "(select isnull(MAX(isnull(tw_id,0)),0)+1 from [nex_wyp__towary])").Replace("<tw_rodzaj>", "1").Replace("<tw_symbol>", poz["indeks"].InnerText.Replace("'", "''")).Replace("<tw_nazwa>", poz["nazwa"].InnerText.Replace("'", "''")).Replace("<tw_opis>", opis).Replace("<tw_grupa>", "Podstawowa").Replace("<tw_vatid>", idFaKraj_vat).Replace("<tw_jm>", "szt.").Replace("<tw_pkwiu>", "").Replace("<tw_cenaNetto>", poz["cenadet"].InnerText.Replace(",", ".").Replace(" ", "").Replace("\u00A0", "")).Replace("<tw_cenaBrutto>", wartoscBruttoPozycji.ToString("n2").Replace(",", ".").Replace(" ", "").Replace("\u00A0", "")).Replace("<tw_cenaNettoEwidencyjna>", poz["cena"].InnerText.Replace(",", ".").Replace(" ", "").Replace("\u00A0", "")).Replace("<tw_aktywny>", "1").Replace("<tw_del>", "0").Replace("<tw_pktKlient>", "0").Replace("<tw_pktMechanik>", "0").Replace("<tw_pktHandlowiec>", "0").Replace("<tw_kodKreskowy1>","").Replace("<tw_GTU>", gtu2a.ToString()), con);
                                     cmd.ExecuteNonQuery();
 
                                 }
                                 else
                                 {
-                                    if (poz["vat"].InnerText.ToString() == "23")
+                                    if (poz["vat"].InnerText == "23")
                                     {
                                         idFaKraj_vat = "1000";
                                         przelicznik = Convert.ToDecimal("1,23");
                                     }
-                                    else if (poz["vat"].InnerText.ToString() == "8")
+                                    else if (poz["vat"].InnerText == "8")
                                     {
                                         idFaKraj_vat = "1001";
                                         przelicznik = Convert.ToDecimal("1,08");
                                     }
-                                    else if (poz["vat"].InnerText.ToString() == "0")
+                                    else if (poz["vat"].InnerText == "0")
                                     {
                                         idFaKraj_vat = "1002";
                                         przelicznik = Convert.ToDecimal("1,00");
                                     }
 
-                                    wartoscBruttoPozycji = Convert.ToDecimal(poz["cenadet"].InnerText.ToString().Replace(".", ",").Replace(" ", "")) * przelicznik;
-                                    wartoscNettoPozycji = Convert.ToDecimal(poz["cena"].InnerText.ToString().Replace(".", ",").Replace(" ", "")) * przelicznik;
+                                    wartoscBruttoPozycji = Convert.ToDecimal(poz["cenadet"].InnerText.Replace(".", ",").Replace(" ", "")) * przelicznik;
+                                    wartoscNettoPozycji = Convert.ToDecimal(poz["cena"].InnerText.Replace(".", ",").Replace(" ", "")) * przelicznik;
                                 }
 
                                 SqlDataAdapter da2 = new SqlDataAdapter("select * from nex_wyp__towary where tw_symbol=@symbol", con);
-                                da2.SelectCommand.Parameters.AddWithValue("@symbol", poz["indeks"].InnerText.ToString());
+                                da2.SelectCommand.Parameters.AddWithValue("@symbol", poz["indeks"].InnerText);
                                 dt = new DataTable();
                                 da2.Fill(dt);
 
@@ -201,7 +201,7 @@ namespace Program
 
                                 try
                                 {
-                                    nr_wzx = poz["nr_wz"].InnerText.ToString().Replace("'", "''");
+                                    nr_wzx = poz["nr_wz"].InnerText.Replace("'", "''");
                                 }
                                 catch
                                 {
@@ -211,7 +211,7 @@ namespace Program
                                 opis = "";
                                 try
                                 {
-                                    opis = poz["opis"].InnerText.ToString().Replace("'", "''");
+                                    opis = poz["opis"].InnerText.Replace("'", "''");
                                 }
                                 catch
                                 {
@@ -225,7 +225,7 @@ namespace Program
                                     barCode2 = DataDodania2.ToString("yyMMddHHmmssff") + (dgvTowary.Rows.Count).ToString();
 
                                     wczytuje = true;
-                                    dodajTowarRowsAdd(lp2, barCode2, dok_id, dt.Rows[0]["tw_id"].ToString(), "T", "", poz["indeks"].InnerText.ToString().Replace("'", "''"), poz["nazwa"].InnerText.ToString().Replace("'", "''"), Convert.ToDecimal(poz["ilosc"].InnerText.ToString().Replace(".", ",").Replace(" ", "")).ToString("n2"), Convert.ToDecimal(poz["cena"].InnerText.ToString().Replace(".", ",").Replace(" ", "")).ToString("n2"), przelicznik.ToString("n2"), poz["vat"].InnerText.ToString() + "%", wartoscNettoPozycji.ToString("n2"), "0", Convert.ToDecimal(poz["cena"].InnerText.ToString().Replace(".", ",").Replace(" ", "")).ToString("n2"), wartoscNettoPozycji.ToString("n2"), "", nr_wzx, "", opis, "0", "0", Convert.ToDecimal(poz["cena"].InnerText.ToString().Replace(".", ",").Replace(" ", "")).ToString("n2"), idFaKraj_vat, "0", "0");
+                                    dodajTowarRowsAdd(lp2, barCode2, dok_id, dt.Rows[0]["tw_id"].ToString(), "T", "", poz["indeks"].InnerText.Replace("'", "''"), poz["nazwa"].InnerText.Replace("'", "''"), Convert.ToDecimal(poz["ilosc"].InnerText.Replace(".", ",").Replace(" ", "")).ToString("n2"), Convert.ToDecimal(poz["cena"].InnerText.Replace(".", ",").Replace(" ", "")).ToString("n2"), przelicznik.ToString("n2"), poz["vat"].InnerText + "%", wartoscNettoPozycji.ToString("n2"), "0", Convert.ToDecimal(poz["cena"].InnerText.Replace(".", ",").Replace(" ", "")).ToString("n2"), wartoscNettoPozycji.ToString("n2"), "", nr_wzx, "", opis, "0", "0", Convert.ToDecimal(poz["cena"].InnerText.Replace(".", ",").Replace(" ", "")).ToString("n2"), idFaKraj_vat, "0", "0");
                                 }
                             }
                             catch (Exception err)
@@ -485,9 +485,9 @@ namespace Program
 
                         foreach (XElement element in xd.Descendants(ns + "poz"))
                         {
-                            string indeks = element.Element("indeks").Value.ToString();                           
+                            string indeks = element.Element("indeks").Value;                           
 
-                            string towar = element.Element("nazwa").Value.ToString(); 
+                            string towar = element.Element("nazwa").Value; 
 
                             string sww = "";
                             //sww
@@ -495,7 +495,7 @@ namespace Program
                             {
                                 if(element.Element("sww") != null)
                                 {
-                                    sww = element.Element("sww").Value.ToString();
+                                    sww = element.Element("sww").Value;
                                 }
                             }
                             catch
@@ -512,7 +512,7 @@ namespace Program
 
                             string tow_kod = "";
 
-                            tow_kod = element.Element("tow_kod").Value.ToString();
+                            tow_kod = element.Element("tow_kod").Value;
 
                             string opis2 = "";
                             //opis
@@ -520,7 +520,7 @@ namespace Program
                             {
                                 if (element.Element("opis") != null)
                                 {
-                                    opis2 = element.Element("opis").Value.ToString();
+                                    opis2 = element.Element("opis").Value;
                                 }
                             }
                             catch
@@ -543,14 +543,14 @@ namespace Program
                                 towar = towar.Substring(0, 50);
                             }
 
-                            double ilosc = Convert.ToDouble(element.Element("ilosc").Value.ToString().Replace(" ", ""));
-                            string stawkaVat = element.Element("vat").Value.ToString();
-                            double cenaNetto = Math.Round(Convert.ToDouble(element.Element("cena").Value.ToString().Replace(" ","").Replace(".",",")), 2, MidpointRounding.AwayFromZero);
+                            double ilosc = Convert.ToDouble(element.Element("ilosc").Value.Replace(" ", ""));
+                            string stawkaVat = element.Element("vat").Value;
+                            double cenaNetto = Math.Round(Convert.ToDouble(element.Element("cena").Value.Replace(" ","").Replace(".",",")), 2, MidpointRounding.AwayFromZero);
                             double nettoPoz = Math.Round(cenaNetto * ilosc, 2, MidpointRounding.AwayFromZero);
                             double cenaBrutto = Math.Round(cenaNetto * ((100 + Convert.ToDouble(stawkaVat)) / 100), 2, MidpointRounding.AwayFromZero);
                             double bruttoPoz = Math.Round(cenaBrutto * ilosc, 2, MidpointRounding.AwayFromZero);
                             double vatKwotaPoz = Math.Round(bruttoPoz - nettoPoz, 2, MidpointRounding.AwayFromZero);
-                            double cenaBruttoCDetal = Math.Round(Convert.ToDouble(element.Element("cenadet").Value.ToString().Replace(" ", "").Replace(".", ",")), 2, MidpointRounding.AwayFromZero);
+                            double cenaBruttoCDetal = Math.Round(Convert.ToDouble(element.Element("cenadet").Value.Replace(" ", "").Replace(".", ",")), 2, MidpointRounding.AwayFromZero);
                             double bruttoCdetal = Math.Round(cenaBruttoCDetal * ((100 + Convert.ToDouble(stawkaVat)) / 100), 2, MidpointRounding.AwayFromZero);
 
                             info.Rows.Add("T", indeks, towar, opis2, ilosc.ToString("N3"), "szt.", cenaNetto.ToString("N2"), cenaBrutto.ToString("N2"), nettoPoz.ToString("N2"), bruttoPoz.ToString("N2"), vatKwotaPoz.ToString("N2"), stawkaVat, sww);
@@ -563,7 +563,7 @@ namespace Program
                             {
                                 if (element.Element("numer") != null)
                                 {
-                                    string numer = element.Element("numer").Value.ToString();
+                                    string numer = element.Element("numer").Value;
                                     textNrOryginalu.Text = numer;
                                 }
                                 

@@ -1379,10 +1379,10 @@ namespace Program
                 comm2.Parameters.AddWithValue("@komunikat", textKomunikat.Text.Trim());
                 comm2.Parameters.AddWithValue("@regon", textRegon.Text.Trim());
                 comm2.Parameters.AddWithValue("@krs", textKrs.Text.Trim());
-                comm2.Parameters.AddWithValue("@formaPlatnosci", cbPlatnosc.Text.ToString());
+                comm2.Parameters.AddWithValue("@formaPlatnosci", cbPlatnosc.Text);
                 comm2.Parameters.AddWithValue("@bdo", textBDO.Text.Trim());
-                comm2.Parameters.AddWithValue("@nazwaSkrocona", symbol.Text.ToString().Trim());
-                comm2.Parameters.AddWithValue("@ulNumerdomu", (ulica.Text.ToString().Trim() + " " + nrdom.Text.Trim() + "/" + nrlok.Text.Trim()).TrimEnd('/'));
+                comm2.Parameters.AddWithValue("@nazwaSkrocona", symbol.Text.Trim());
+                comm2.Parameters.AddWithValue("@ulNumerdomu", (ulica.Text.Trim() + " " + nrdom.Text.Trim() + "/" + nrlok.Text.Trim()).TrimEnd('/'));
                 comm2.Parameters.AddWithValue("@khid", khid);
                 conn.Open();
                 comm2.ExecuteNonQuery();
@@ -1405,10 +1405,8 @@ namespace Program
 
                         try
                         {
-                            string NALcdnxnoop = "KH";
-                            string NALcdnxrodz = "KH";
                             enovaLaczenie enL = new enovaLaczenie();
-                            enL.wypisz(symbol.Text.Trim().Replace("'", "''"), NALcdnxnoop, NALcdnxrodz, "1");
+                            enL.wypisz(symbol.Text.Trim().Replace("'", "''"), "KH", "KH", "1");
 
 
                             enovaSynchronizacja enS = new enovaSynchronizacja();
@@ -1590,7 +1588,7 @@ namespace Program
             }
 
             GUS g1 = new GUS();
-            g1.textBox2.Text = nip.Text.ToString();
+            g1.textBox2.Text = nip.Text;
             g1.ShowDialog();
 
             if (g1.DialogResult == DialogResult.OK)
@@ -2229,7 +2227,7 @@ namespace Program
             string nip2 = "";
             try
             {
-                nip2 = nip.Text.ToString().Trim().Replace(" ", "").Replace("-","").Replace("\"", "").Trim();
+                nip2 = nip.Text.Trim().Replace(" ", "").Replace("-","").Replace("\"", "").Trim();
             }
             catch
             {

@@ -65,7 +65,7 @@ namespace Program
                     sql = "select rezw_id id, rezw_nazwa nazwa from nex_wyp__sl_wzorceWydrukow where isnull(rezw_del,0)=0 and rezw_rodzaj like 'Rodo - %' order by rezw_nazwa";
                 }
                 SqlDataAdapter da = new SqlDataAdapter(sql, polacz);
-                da.SelectCommand.Parameters.AddWithValue("@przeznaczenie", (object)Properties.Settings.Default.programWybranyPrzeznaczenie ?? "");
+                da.SelectCommand.Parameters.AddWithValue("@przeznaczenie", Properties.Settings.Default.programWybranyPrzeznaczenie ?? "");
                 DataTable dt = new DataTable();
                 da.Fill(dt);
                 cbWzorzec.DisplayMember = "nazwa";

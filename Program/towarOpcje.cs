@@ -103,7 +103,7 @@ namespace Program
             command.Parameters.AddWithValue("@pole6", this.textTwPole6.Text.Trim());
             command.Parameters.AddWithValue("@kodyInne", this.textKodyInne.Text.Trim());
             command.Parameters.AddWithValue("@uwagi", this.textUwagi.Text.Trim());
-            command.Parameters.AddWithValue("@bazar", this.cbBazar.Text.ToString());
+            command.Parameters.AddWithValue("@bazar", this.cbBazar.Text);
             command.Parameters.AddWithValue("@komunikat", this.textKomunikat.Text.Trim());
             command.ExecuteNonQuery();
             selectConnection.Close();

@@ -294,7 +294,7 @@ namespace program
             if (checktest.Checked == true && checktest.Enabled)
             {
                 // In test mode, mail goes only to the sender address typed in txtemail.
-                MessageBox.Show("Poczta zostanie wysłana tylko do nadawcy na email: " + txtemail.Text.ToString());
+                MessageBox.Show("Poczta zostanie wysłana tylko do nadawcy na email: " + txtemail.Text);
             }
             if (checktest.Checked == false && checktest.Enabled)
             {

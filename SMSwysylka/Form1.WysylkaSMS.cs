@@ -114,8 +114,7 @@ public partial class Form1 : Form
 				System.Threading.Thread.Sleep(2000);
 				string datetime,recipient,path;
 				
-				DateTime now1 = DateTime.Now;
-				datetime = now1.ToString("yyyyMMddHHmmss");
+				datetime = DateTime.Now.ToString("yyyyMMddHHmmss");
 				recipient= r.Cells["telefon"].Value.ToString().Replace("-","").Replace(" ","").Replace(" ","").Replace("(","").Replace(")","");
 				if (chTestSMS.Checked)
 				{recipient = textTelSMS.Text.Trim().Replace("-","").Replace(" ","").Replace(" ","").Replace("(","").Replace(")","");}
