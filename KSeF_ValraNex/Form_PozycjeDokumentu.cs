@@ -1021,18 +1021,18 @@ SELECT @wynik;";
                 {
                     _form1.polaczenie.Open();
                 }
+                // The symbol is stored without apostrophes and semicolons, and looked up the same way.
+                string symbol = row.Cells["Symbol"].Value.ToString().Replace("'", "").Replace(";", "").Trim();
                 SqlCommand cmdDodaj = new SqlCommand(SQLtekst, _form1.polaczenie);
-                cmdDodaj.Parameters.AddWithValue("@tw_symbol", row.Cells["Symbol"].Value.ToString().Replace("'", "").Replace(";", "").Trim());
+                cmdDodaj.Parameters.AddWithValue("@tw_symbol", symbol);
                 cmdDodaj.Parameters.AddWithValue("@tw_nazwa", row.Cells["Nazwa"].Value.ToString().Replace("'", "").Replace(";", "").Trim());
                 cmdDodaj.Parameters.AddWithValue("@tw_pkwiu", row.Cells["PKWiU"].Value.ToString());
                 cmdDodaj.Parameters.AddWithValue("@tw_jm", row.Cells["JM"].Value.ToString().Trim());
                 cmdDodaj.Parameters.AddWithValue("@tw_kodKreskowy1", row.Cells["EAN"].Value.ToString());
                 cmdDodaj.ExecuteNonQuery();
 
-                // The symbol is looked up as the INSERT stored it, without apostrophes and
-                // semicolons.
                 SqlCommand cmdId = new SqlCommand("", _form1.polaczenie) { CommandText = "select tw_id from nex_wyp__towary where tw_symbol=@s" };
-                cmdId.Parameters.AddWithValue("@s", row.Cells["Symbol"].Value.ToString().Replace("'", "").Replace(";", "").Trim());
+                cmdId.Parameters.AddWithValue("@s", symbol);
                 SqlDataReader ddr = cmdId.ExecuteReader();
                 if (ddr != null)
                 {
