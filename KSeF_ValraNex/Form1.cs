@@ -312,7 +312,7 @@ namespace KSeF_ValraNex
                             {
                                 while (czytnik.Read())
                                 {
-                                    fileContent = (byte[])czytnik["rezhc_CertOnline"];
+                                    fileContent = czytnik.IsDBNull(0) ? null : (byte[])czytnik["rezhc_CertOnline"];
                                 }
                                 czytnik.Close();
                             }
@@ -376,7 +376,7 @@ namespace KSeF_ValraNex
                             {
                                 while (czytnik.Read())
                                 {
-                                    fileContent = (byte[])czytnik["rezhc_CertOffline"];
+                                    fileContent = czytnik.IsDBNull(0) ? null : (byte[])czytnik["rezhc_CertOffline"];
                                 }
                                 czytnik.Close();
                             }

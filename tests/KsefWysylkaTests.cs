@@ -48,4 +48,19 @@ public class KsefWysylkaTests
         string plik = Directory.GetFiles(Path.Combine(Path.GetTempPath(), "KSeF_ValraNex"), "blad_*.txt").Single(f => File.GetLastWriteTime(f) >= start);
         Assert.Contains("Błędy XML:", File.ReadAllText(plik));
     }
+
+    [Fact]
+    public void ASalespersonSavedWithoutCertificateFilesGetsTheCertificateErrorAndTheErrorIsLoggedOnClose()
+    {
+        KsefDane.Faktura(132);
+        string haslo = (string)Odbicie.Wywolaj(typeof(KSeF_ValraNex.Form_Handlowiec), "SzyfrujHaslo", "test", "cert-132");
+        Baza.Wykonaj("insert into nex_wyp__sl_handlowcyCertyfikaty(rezhc_IdHandlowca,rezhc_HasloOnline,rezhc_idCertOnline,rezhc_HasloOffline,rezhc_idCertOffline) values(132,@h,'cert-132',@h,'cert-132')", ("@h", haslo));
+        int bledow = (int)Baza.Wartosc("select count(*) from nex_wyp_dokumentyKsefBledy");
+
+        string log = KsefDane.UruchomZBledem("wysylka", "132", "132");
+
+        Assert.Contains("Błąd certyfikatu online użytkownika.", log);
+        Assert.DoesNotContain("Specified cast", log);
+        Assert.Equal(bledow + 1, Baza.Wartosc("select count(*) from nex_wyp_dokumentyKsefBledy"));
+    }
 }
