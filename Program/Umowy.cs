@@ -491,12 +491,11 @@ namespace Program
 
         private void symbol_KeyPress(object sender, KeyPressEventArgs e)
         {
-
-            button3_Click(null, null);
         }
 
         private void symbol_TextChanged(object sender, EventArgs e)
         {
+            button3_Click(null, null);
         }
 
         private void cbRodzaj_SelectedIndexChanged(object sender, EventArgs e)

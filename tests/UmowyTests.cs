@@ -72,8 +72,8 @@ public class UmowyTests
                 rodzaj = Numery(okno);
                 Kontrolka<ComboBox>(okno, "cbRodzaj").Text = " Wszystkie";
 
+                // Typing in the search box reloads the list with the text as it now stands.
                 Kontrolka<TextBox>(okno, "symbol").Text = "kowalski trans";
-                Szukaj(okno);
                 nazwa = Numery(okno);
                 Kontrolka<TextBox>(okno, "symbol").Text = "";
 
