@@ -289,7 +289,7 @@ namespace Program {
                                           .Replace("<baz_tel>", bTel.Replace("'", "''"))
                                           .Replace("<baz_email>", bEmail.Replace("'", "''"))
                                           .Replace("<baz_przeznaczenie>", Settings.Default.programWybranyPrzeznaczenie)
-                                          .Replace("<baz_data>", DateTime.Now.ToString("yyyyMMddhhmm"))
+                                          .Replace("<baz_data>", DateTime.Now.ToString("yyyyMMddHHmm"))
 
 
                                           .Replace("<baz_twBazarGrupa>", dr["BazarNEX"].ToString().Replace("'", "''"))
@@ -316,7 +316,7 @@ namespace Program {
                                           .Replace("<baz_tel>", bTel.Replace("'", "''"))
                                           .Replace("<baz_email>", bEmail.Replace("'", "''"))
                                           .Replace("<baz_przeznaczenie>", Settings.Default.programWybranyPrzeznaczenie)
-                                          .Replace("<baz_data>", DateTime.Now.ToString("yyyyMMddhhmm"))
+                                          .Replace("<baz_data>", DateTime.Now.ToString("yyyyMMddHHmm"))
 
                                           .Replace("<baz_twBazarGrupa>", dr["BazarNEX"].ToString().Replace("'", "''"))
                                           .Replace("<baz_twId>", dr["tw_id"].ToString())
